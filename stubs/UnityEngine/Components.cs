@@ -6,12 +6,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Shader : Object
+	public partial class Shader : Object
 	{
 		public static Shader Find(string name) { return new Shader { name = name }; }
 	}
 
-	public class Material : Object
+	public partial class Material : Object
 	{
 		public Shader shader;
 		public Texture mainTexture;
@@ -27,7 +27,7 @@ namespace UnityEngine
 		public void SetTextureOffset(string prop, Vector2 o) { props[prop + "_ST"] = o; if (prop == "_MainTex") mainTextureOffset = o; }
 	}
 
-	public class Renderer : Component
+	public partial class Renderer : Component
 	{
 		public bool enabled = true;
 		public Material[] materials = { new Material(Shader.Find("Diffuse")) };
@@ -35,10 +35,10 @@ namespace UnityEngine
 		public Material sharedMaterial { get { return materials[0]; } set { materials[0] = value; } }
 		public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
 	}
-	public class MeshRenderer : Renderer { }
+	public partial class MeshRenderer : Renderer { }
 
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-	public class Rigidbody : Component
+	public partial class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
 		public bool isKinematic, useGravity = true;
@@ -51,16 +51,16 @@ namespace UnityEngine
 		internal void Move() { if (!isKinematic) transform.position += velocity * Time.deltaTime; }
 	}
 
-	public class Collider : Component { public bool enabled = true, isTrigger; }
-	public class Collision
+	public partial class Collider : Component { public bool enabled = true, isTrigger; }
+	public partial class Collision
 	{
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
 		public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
 	}
 
-	public class AudioClip : Object { public float length = 1; }
-	public class AudioSource : Behaviour
+	public partial class AudioClip : Object { public float length = 1; }
+	public partial class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
@@ -72,11 +72,11 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip c) { }
 		public void PlayOneShot(AudioClip c, float volume) { }
 	}
-	public class AudioListener : Behaviour { public static float volume = 1; public static bool pause; }
+	public partial class AudioListener : Behaviour { public static float volume = 1; public static bool pause; }
 
-	public class Light : Behaviour { public Color color = Color.white; public float intensity = 1; }
+	public partial class Light : Behaviour { public Color color = Color.white; public float intensity = 1; }
 
-	public class Camera : Behaviour
+	public partial class Camera : Behaviour
 	{
 		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000;
 		public Rect rect = new Rect(0, 0, 1, 1);
@@ -86,14 +86,14 @@ namespace UnityEngine
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public struct Touch
+	public partial struct Touch
 	{
 		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 	}
 
-	public static class Input
+	public static partial class Input
 	{
 		public static Vector3 mousePosition;
 		public static bool[] mouseButtons = new bool[3];
@@ -103,14 +103,14 @@ namespace UnityEngine
 		public static Touch GetTouch(int i) { return touches[i]; }
 	}
 
-	public static class Screen
+	public static partial class Screen
 	{
 		public static int width = 1280, height = 720;
 		public static int sleepTimeout;
 	}
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public static partial class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
-	public static class SystemInfo
+	public static partial class SystemInfo
 	{
 		public static string deviceUniqueIdentifier = "armoredcar-player";
 		public static string deviceModel = "Stand-in player";

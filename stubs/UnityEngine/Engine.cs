@@ -8,7 +8,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public static class Engine
+	public static partial class Engine
 	{
 		static List<GameObject> roots = new List<GameObject>();
 		static List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
@@ -144,7 +144,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A running coroutine: a stack of enumerators and what the top one waits for.</summary>
-	public class Coroutine : YieldInstruction
+	public partial class Coroutine : YieldInstruction
 	{
 		internal IEnumerator root;
 		internal string method;
@@ -188,15 +188,15 @@ namespace UnityEngine
 	}
 
 	public interface IAsync { bool isDone { get; } }
-	public class YieldInstruction { }
-	public class WaitForSeconds : YieldInstruction
+	public partial class YieldInstruction { }
+	public partial class WaitForSeconds : YieldInstruction
 	{
 		internal float seconds, until;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
-	public class AsyncOperation : YieldInstruction, IAsync
+	public partial class WaitForEndOfFrame : YieldInstruction { }
+	public partial class WaitForFixedUpdate : YieldInstruction { }
+	public partial class AsyncOperation : YieldInstruction, IAsync
 	{
 		internal int frame;
 		public bool isDone { get { return Engine.pendingLevel == null && Time.frameCount > frame; } }

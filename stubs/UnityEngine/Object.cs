@@ -258,7 +258,7 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 	}
 
-	public class Behaviour : Component
+	public partial class Behaviour : Component
 	{
 		bool m_enabled = true;
 		public bool enabled
@@ -273,7 +273,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class MonoBehaviour : Behaviour
+	public partial class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
 		internal List<Coroutine> routines = new List<Coroutine>();

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public static class Time
+	public static partial class Time
 	{
 		/// <summary>The fixed step of one frame, in seconds (the player sets it).</summary>
 		public static float step = 0.05f;
@@ -23,7 +23,7 @@ namespace UnityEngine
 		internal static void Reset() { time = 0; realtimeSinceStartup = 0; frameCount = 0; timeScale = 1; }
 	}
 
-	public static class Debug
+	public static partial class Debug
 	{
 		/// <summary>Where the game's log lines go; null keeps them quiet.</summary>
 		public static Action<string> Output = Environment.GetEnvironmentVariable("ARMOREDCAR_LOG") == "1" ? (Action<string>)Console.Error.WriteLine : null;
@@ -36,7 +36,7 @@ namespace UnityEngine
 	public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, OSXEditor, WindowsPlayer, LinuxPlayer }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
-	public static class Application
+	public static partial class Application
 	{
 		public static int loadedLevel = -1;
 		public static string loadedLevelName = "";
@@ -75,7 +75,7 @@ namespace UnityEngine
 		}
 	}
 
-	public static class PlayerPrefs
+	public static partial class PlayerPrefs
 	{
 		internal static PrefsFile file = new PrefsFile("playerprefs.txt");
 		/// <summary>Reads the saves again from the save folder (a new start of the game).</summary>
@@ -133,18 +133,18 @@ namespace UnityEngine
 		}
 	}
 
-	public class TextAsset : Object
+	public partial class TextAsset : Object
 	{
 		public string text;
 		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 	}
 
-	public class Texture : Object
+	public partial class Texture : Object
 	{
 		public int width = 4, height = 4;
 	}
 
-	public class Texture2D : Texture
+	public partial class Texture2D : Texture
 	{
 		internal static readonly byte[] BlankPng = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8/5+hHgAHggJ/PchI7wAAAABJRU5ErkJggg==");
 		public Texture2D() { }
@@ -157,7 +157,7 @@ namespace UnityEngine
 	}
 	public enum TextureFormat { RGB24, ARGB32, RGBA32 }
 
-	public static class Resources
+	public static partial class Resources
 	{
 		/// <summary>Prefabs by path (the player's prefab table): a template object kept out of the scene.</summary>
 		public static Func<string, GameObject> PrefabProvider;
@@ -194,8 +194,8 @@ namespace UnityEngine
 namespace UnityEngine
 {
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public class GUIStyleState { public Texture2D background; public Color textColor = Color.white; }
-	public class GUIStyle
+	public partial class GUIStyleState { public Texture2D background; public Color textColor = Color.white; }
+	public partial class GUIStyle
 	{
 		public GUIStyleState normal = new GUIStyleState(), onNormal = new GUIStyleState(), hover = new GUIStyleState(), onHover = new GUIStyleState(), active = new GUIStyleState();
 		public TextAnchor alignment;
