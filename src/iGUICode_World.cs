@@ -6,15 +6,6 @@ using UnityEngine;
 
 public partial class iGUICode_World : MonoBehaviour
 {
-    public class clsLang
-    {
-        public string str_EN;     //英文
-        public string str_TW;     //正體(台灣)
-        public string str_CN;     //简體(中国)
-        public string str_KR;     //한국의
-        public string str_JP;     //日本
-    }
-
     private int g_n_WeaponDeal_Sel_One = -1;
     private int g_n_WeaponDeal_Sel_Two = -1;
 
@@ -1416,13 +1407,6 @@ public partial class iGUICode_World : MonoBehaviour
     private List<iGUIButton> g_lis_igui_btn;
     private List<iGUIContainer> g_lis_igui_Container;
     private List<iGUIImage> g_lis_igui_Color;
-
-    private class clsRankData
-    {
-        public int nUserID;
-        public string strUserName;
-        public int nValue;
-    }
 
 
     private List<clsRankData> lis_RankData;

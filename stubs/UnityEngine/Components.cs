@@ -55,10 +55,12 @@ namespace UnityEngine
 	public partial class Collision
 	{
 		public GameObject gameObject;
+		public ContactPoint[] contacts = new ContactPoint[0];
 		public Transform transform { get { return gameObject.transform; } }
 		public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
 	}
 
+	public partial struct ContactPoint { public Vector3 point, normal; }
 	public partial class AudioClip : Object { public float length = 1; }
 	public partial class AudioSource : Behaviour
 	{

@@ -30,6 +30,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			roots.Clear(); toDestroy.Clear(); pendingLevel = null;
+			lock (later) later.Clear();
 			Time.Reset();
 			Application.loadedLevel = -1; Application.loadedLevelName = "";
 		}
@@ -55,10 +56,17 @@ namespace UnityEngine
 			return Array.IndexOf(LevelNames, (string)level);
 		}
 
+		static List<Action> later = new List<Action>();
+		/// <summary>Runs an action at the start of the next frame, on the game's thread (stand-ins' callbacks).</summary>
+		public static void Later(Action a) { lock (later) later.Add(a); }
+
 		/// <summary>Runs one frame.</summary>
 		public static void Frame()
 		{
 			Time.Advance();
+			List<Action> now;
+			lock (later) { now = later.ToList(); later.Clear(); }
+			foreach (Action a in now) a();
 			List<MonoBehaviour> live = Behaviours();
 			foreach (MonoBehaviour m in live)
 				if (!m.started && m.enabled && !m.destroyed && m.gameObject.activeInHierarchy) { m.started = true; object r = Invoke(m, "Start", null); if (r is IEnumerator) m.StartCoroutine((IEnumerator)r); }

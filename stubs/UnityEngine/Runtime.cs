@@ -142,6 +142,7 @@ namespace UnityEngine
 	public partial class Texture : Object
 	{
 		public int width = 4, height = 4;
+		public Vector2 texelSize { get { return new Vector2(1f / width, 1f / height); } }
 	}
 
 	public partial class Texture2D : Texture
@@ -193,6 +194,7 @@ namespace UnityEngine
 
 namespace UnityEngine
 {
+	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public partial class GUIStyleState { public Texture2D background; public Color textColor = Color.white; }
 	public partial class GUIStyle

@@ -20,7 +20,9 @@ namespace iGUI
 		public iGUIContent label = new iGUIContent();
 		public bool passive;
 		public float opacity = 1f;
-		public Texture2D image;
+		public Texture image;
+		public ScaleMode scaleMode;
+		public float fontScale = 1f;
 		public Color labelColor = Color.white;
 		public Color color = Color.white;
 		public GUIStyle style = new GUIStyle();
@@ -47,6 +49,7 @@ namespace iGUI
 		public void moveTo(Vector2 value, float time) { setPosition(value); }
 		public Rect getAbsoluteRect() { return rect; }
 		public void focus() { }
+		public void setDynamicFontSize(float value) { fontScale = value; }
 		public iGUITextureAnimation getTextureAnimation(string name) { return new iGUITextureAnimation(); }
 	}
 
@@ -77,6 +80,7 @@ namespace iGUI
 	{
 		public bool isPlaying;
 		public void play() { isPlaying = true; }
+		public void playFromStart() { isPlaying = true; }
 		public void stop() { isPlaying = false; }
 	}
 	public class iGUIRoot : iGUIContainer

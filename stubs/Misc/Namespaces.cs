@@ -1,0 +1,8 @@
+// Stand-ins for libraries whose namespaces the game's files import but whose members they do not call here:
+// the Facebook SDK, the Google Ads SDK, mixpanel analytics, Unity's social and networking namespaces.
+namespace Facebook { public static partial class FB { } }
+namespace GoogleAds { public class AdRequest { } }
+namespace GoogleMobileAds.Api { public class AdRequest { } }
+namespace mixpanel { public static class Mixpanel { public static void Track(string name) { } } }
+namespace UnityEngine.SocialPlatforms { public interface ILocalUser { } }
+namespace UnityEngine.Networking { public class UnityWebRequest { } }
