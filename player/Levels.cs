@@ -1,11 +1,13 @@
 using System.Collections.Generic;
+using System.Linq;
 using iGUI;
 using UnityEngine;
 
 // The scenes' objects (no art): what each level holds at load, and the prefabs the game loads by path.
-public static class Levels
+// Level 0 is the splash, level 1 the menu (Levels.Menu.cs), the race tracks follow (Levels.Race.cs).
+public static partial class Levels
 {
-	public static readonly string[] Names = { "Welcome", "World" };
+	public static string[] Names { get { return new[] { "Welcome", "World" }.Concat(RaceNames).ToArray(); } }
 
 	public static void Build(int index)
 	{
@@ -15,6 +17,10 @@ public static class Levels
 			Screen<iGUICode_Welcome>("iGUI_Welcome");
 			break;
 		case 1:
+			BuildMenu();
+			break;
+		default:
+			BuildRace(index);
 			break;
 		}
 	}
@@ -28,10 +34,25 @@ public static class Levels
 		return code;
 	}
 
-	static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+	// an object of the level, with its components
+	static GameObject Object(string name, Transform parent, params System.Type[] components)
+	{
+		GameObject go = new GameObject(name, components);
+		if (parent != null) go.transform.parent = parent;
+		return go;
+	}
+
+	static readonly Dictionary<string, System.Func<GameObject>> prefabs = new Dictionary<string, System.Func<GameObject>>();
+	static readonly Dictionary<string, GameObject> made = new Dictionary<string, GameObject>();
+	// a prefab: a template object made once, kept out of the scene (Instantiate copies it)
 	public static GameObject Prefab(string path)
 	{
 		GameObject p;
-		return prefabs.TryGetValue(path, out p) ? p : null;
+		if (made.TryGetValue(path, out p) && p) return p;
+		System.Func<GameObject> make;
+		if (!prefabs.TryGetValue(path, out make)) return null;
+		p = Engine.MakePrefab(make);
+		made[path] = p;
+		return p;
 	}
 }

@@ -50,6 +50,20 @@ namespace UnityEngine
 					foreach (MonoBehaviour m in c.components.OfType<MonoBehaviour>().ToList()) Call(m, "OnLevelWasLoaded", index);
 		}
 
+		/// <summary>Makes a prefab: an object kept out of the scene, whose components wake only in its copies.</summary>
+		public static GameObject MakePrefab(Func<GameObject> make)
+		{
+			bool was = loading;
+			loading = true;
+			try
+			{
+				GameObject g = make();
+				Unregister(g);
+				return g;
+			}
+			finally { loading = was; }
+		}
+
 		internal static int LevelIndex(object level)
 		{
 			if (level is int) return (int)level;
