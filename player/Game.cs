@@ -68,6 +68,12 @@ public static class Game
 			e.root.Raise(w[1], "ValueChange");
 			Frames(1);
 			return "";
+		case "swipe":
+			// a swipe of the gesture library: OnSwipe to the scene's objects
+			SwipeInfo sw = new SwipeInfo { angle = float.Parse(w[1], CultureInfo.InvariantCulture) };
+			foreach (GameObject g in Engine.Roots()) g.BroadcastMessage("OnSwipe", sw, SendMessageOptions.DontRequireReceiver);
+			Frames(1);
+			return "";
 		case "type":
 			if (!(e is iGUITextfield)) return "no text field " + w[1];
 			((iGUITextfield)e).value = w.Length > 2 ? w[2] : "";
@@ -78,13 +84,20 @@ public static class Game
 		return "unknown command: " + line;
 	}
 
+	// enabled, and so is every container it lies in
+	static bool Visible(iGUIElement x)
+	{
+		for (; x != null; x = x.container) if (!x.enabled) return false;
+		return true;
+	}
+
 	public static string Show()
 	{
 		var sb = new StringBuilder();
 		sb.AppendLine("level " + Application.loadedLevel + " " + Application.loadedLevelName);
 		foreach (iGUIRoot root in UnityEngine.Object.FindObjectsOfType<iGUIRoot>())
 		{
-			var live = root.Elements.Where(x => x.enabled).ToList();
+			var live = root.Elements.Where(Visible).ToList();
 			sb.AppendLine("containers: " + string.Join(" ", live.Where(x => x.GetType() == typeof(iGUIContainer)).Select(x => x.name)));
 			foreach (iGUIElement x in live)
 				if ((x is iGUILabel || x is iGUIButton) && !string.IsNullOrEmpty(x.label.text))
