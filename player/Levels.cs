@@ -14,6 +14,7 @@ public static partial class Levels
 		switch (index)
 		{
 		case 0:
+			Object("XML_DB", null, typeof(XML_DB));	// the game's data, kept across levels
 			Screen<iGUICode_Welcome>("iGUI_Welcome");
 			break;
 		case 1:

@@ -4,7 +4,7 @@ using System;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
 	// an int kept as is; converts to and from int, so arithmetic and comparisons go through int
-	public struct ObscuredInt : IEquatable<ObscuredInt>, IComparable<ObscuredInt>
+	public struct ObscuredInt : IEquatable<ObscuredInt>
 	{
 		int value;
 
@@ -18,12 +18,9 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public bool Equals(ObscuredInt o) { return value == o.value; }
 		public override bool Equals(object o) { return o is ObscuredInt && Equals((ObscuredInt)o); }
 		public override int GetHashCode() { return value.GetHashCode(); }
-		public int CompareTo(ObscuredInt o) { return value.CompareTo(o.value); }
 
 		public override string ToString() { return value.ToString(); }
 		public string ToString(string format) { return value.ToString(format); }
-		public string ToString(IFormatProvider provider) { return value.ToString(provider); }
-		public string ToString(string format, IFormatProvider provider) { return value.ToString(format, provider); }
 	}
 
 	// a string kept as is; converts to and from string and compares by value
@@ -38,8 +35,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static bool operator ==(ObscuredString a, ObscuredString b) { return (string)a == (string)b; }
 		public static bool operator !=(ObscuredString a, ObscuredString b) { return (string)a != (string)b; }
-
-		public int Length { get { return value.Length; } }
 
 		public bool Equals(ObscuredString o) { return !ReferenceEquals(o, null) && value == o.value; }
 		public override bool Equals(object o) { return Equals(o as ObscuredString); }

@@ -29,6 +29,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object and state (a new run of the game, as a test starts one).</summary>
 		public static void Reset()
 		{
+			foreach (GameObject g in roots.ToList()) DestroyNow(g);
 			roots.Clear(); toDestroy.Clear(); pendingLevel = null;
 			lock (later) later.Clear();
 			Time.Reset();
