@@ -57,15 +57,21 @@ public static partial class Levels
 		iGUICode_World world = Screen<iGUICode_World>("iGUI_World");
 		iGUIRoot root = iGUICode_World.root1;
 		// containers: tagged with their names (Set_All_Container_Passive finds them by tag); the main menu (container2)
-		// lies under the opening (container1) and takes clicks once the opening is over
+		// lies under the opening (container1) and takes clicks once the opening is over; the garage (container15) opens
+		// on its car choice (container31)
 		foreach (iGUIElement e in root.Elements)
 		{
 			if (e.GetType() != typeof(iGUIContainer)) continue;
 			e.gameObject.tag = e.name;
-			e.enabled = e.name == "container2";
+			e.enabled = e.name == "container2" || e.name == "container31";
 		}
 		root["container2"].passive = true;
 		foreach (string name in MenuHidden) root[name].enabled = false;
+		// texts of the scene that the language table leaves alone
+		root["button100"].label.text = "<";
+		root["button101"].label.text = ">";
+		root["button102"].label.text = "APPLY";
+		root["label150"].label.text = "NOT OWNED";
 		foreach (string line in MenuLayout)
 		{
 			string[] w = line.Replace(":", "").Split(' ');
