@@ -42,7 +42,7 @@ public static partial class Levels
 		"container26: label65 button63 button64",
 		"container25: label66 image43 image44 image45 image46 image47 image50 image70 image75 image76 button61",
 		"container28: label132 label133 label134 label136 image62 image63 button75 button76 button77 button78",
-		"container29: button82 button83 button86 label128",
+		"container29: button82 button86 label128",
 		"container27: label126 button71 button72",
 		"container30: label140 label141 label142 label143 label144 label145 button87",
 		"container38: label226 button143 button144",

@@ -405,7 +405,7 @@ public partial class iGUICode_World : MonoBehaviour {
         container6.setEnabled(true);
         Scene_Action ( XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue ) ;
         Scene_Action ( XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue ) ;
-        long seconds = 0;
+        long seconds = System.DateTime.Now.Ticks/10000000;
         
         XML_DB.g_lis_Owner[0].nRec_Item_Gun_G = XML_DB.g_lis_GV_I[1].nValue;
         XML_DB.g_lis_Owner[0].nRec_Item_Speed = XML_DB.g_lis_GV_I[2].nValue;
