@@ -59,6 +59,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.Advance();
+			Loopback.Pump();	// what the network links received, on the game's thread (Loopback.cs)
 			List<MonoBehaviour> live = Behaviours();
 			foreach (MonoBehaviour m in live)
 				if (!m.started && m.enabled && !m.destroyed && m.gameObject.activeInHierarchy) { m.started = true; object r = Invoke(m, "Start", null); if (r is IEnumerator) m.StartCoroutine((IEnumerator)r); }
