@@ -7,7 +7,7 @@ using CodeStage.AntiCheat.Storage;
 public partial class iGUICode_Scence0 : MonoBehaviour {
 
 	public void image23_Click (iGUIImage caller) {
-		
+		FrontView_Selection();
 	}
 	
 	
@@ -47,7 +47,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 	}
 
 	public void image44_Click (iGUIImage caller) {
-		
+		RearView_Selection();
 	}
 	
 	
