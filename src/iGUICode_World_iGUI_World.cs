@@ -50,15 +50,15 @@ public partial class iGUICode_World : MonoBehaviour
     private int g_n_Rank_Input_Type = -1;                    // -1:default, 0:login, 1:strage, 2:t2table
     private bool g_bReqGameInit = true;
 
-    private ObscuredString g_PostScoreT3Url = "";
-    private ObscuredString g_PostOtherT3Url = "";
-    private ObscuredString g_PostAddCoinsUrl = "";
-    private ObscuredString g_PostPurchased = "";
-    private ObscuredString g_PostIndivUrl = "";
-    private ObscuredString g_POst_GameInitUrl = "";
-    private ObscuredString g_PostText = "";
-    private ObscuredString g_GetIndvDailyTotalUrl = "";
-    private ObscuredString g_PostDeviceFileUDID_Url_T2 = "";
+    private ObscuredString g_PostScoreT3Url = "https://ss.studio.example/app_db/acar2/postScoreT3.php";
+    private ObscuredString g_PostOtherT3Url = "https://ss.studio.example/app_db/acar2/postOtherT3.php";
+    private ObscuredString g_PostAddCoinsUrl = "https://ss.studio.example/app_db/acar2/postAddCoins.php";
+    private ObscuredString g_PostPurchased = "https://ss.studio.example/app_db/acar2/postPurchased.php";
+    private ObscuredString g_PostIndivUrl = "https://ss.studio.example/app_db/acar2/postIndiv.php";
+    private ObscuredString g_POst_GameInitUrl = "https://ss.studio.example/app_db/acar2/postGameInit.php";
+    private ObscuredString g_PostText = "https://ss.studio.example/app_db/acar2/postText.php";
+    private ObscuredString g_GetIndvDailyTotalUrl = "https://ss.studio.example/app_db/acar2/getIndvDailyTotal.php";
+    private ObscuredString g_PostDeviceFileUDID_Url_T2 = "https://ss.studio.example/app_db/acar2/postDeviceFileUDID.php";
     
     private bool g_b_InitReq = true;
     private int getLimitScore = 10;
