@@ -250,16 +250,6 @@ public partial class iGUICode_World : MonoBehaviour
 		label52.label.text = XML_DB.g_lis_GV_I[31].nValue.ToString();
 	}
 
-	// once a run: the device id the posts carry
-	void Check_UDID()
-	{
-		if (g_b_UDID) return;
-		g_b_UDID = true;
-		if (XML_DB.g_strUDID.Length > 0) return;
-		XML_DB.g_strUDID = SystemInfo.deviceModel + SystemInfo.graphicsDeviceName + SystemInfo.graphicsDeviceVendor;
-		XML_DB.GV_Save();
-	}
-
 	// back from a race: coins got by sharing the result show in the labels
 	void Check_FB_Input_After_Battle()
 	{

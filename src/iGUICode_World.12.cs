@@ -67,17 +67,6 @@ public partial class iGUICode_World : MonoBehaviour
 		container38.setEnabled(true);
 	}
 
-	// watch the ad; its reward comes when it closes (Check_Admob_Click)
-	public void button143_ClickUp(iGUIButton caller)
-	{
-		XML_DB.SndEffect_Play(0);
-		g_b_Adv_Click_Done = true;
-		g_b_InterAdvShowing = true;
-		button143.setEnabled(false);
-		welvitra_adv_work.Act_Start_InterAd();
-		welvitra_adv_work.Act_Show_InterAd();
-	}
-
 	// close the ad offer
 	public void button144_ClickUp(iGUIButton caller)
 	{
