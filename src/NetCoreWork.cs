@@ -33,9 +33,9 @@ public class NetCoreWork : MonoBehaviour
 	// 通訊登入
 	private int g_nRunCount=120;
 	private string server_ip = "none";
-	public static int server_port = 5000;
-	private int startup_port = 5100;
-	private IPAddress group_address = IPAddress.Parse("224.0.0.224");
+	public static int server_port = Loopback.Setting("ARMOREDCAR_LAN_PORT", 5000);
+	private int startup_port = Loopback.Setting("ARMOREDCAR_LAN_UDP_PORT", 5100);
+	private IPAddress group_address = IPAddress.Parse(Loopback.Setting("ARMOREDCAR_LAN_GROUP", "224.0.0.224"));
 	public 	bool g_b_WiFIUDP_Join=false;
 	public  static bool g_b_WiFIUDP_BroadCast=false;
 	public static bool g_b_Req_Del_UDP=false;
@@ -85,6 +85,8 @@ public class NetCoreWork : MonoBehaviour
 	public static bool g_b_BToothLock=false;
 
 	public static string g_str_RoomName_Disp=string.Empty;
+	// kind of link, as XML_DB.g_lis_GV_I[50] 15 Bluetooth, 20 LAN
+	public enum TCP_TYPE { BT=15, IP=20 }
 
 	
 	// 清流程
