@@ -2,14 +2,14 @@ using UnityEngine;
 using iGUI;
 using LostPolygon.AndroidBluetoothMultiplayer.Examples;
 
-// Multiplayer lobby: the transports of the mode screen (container6: button112 Bluetooth, button25 LAN, button26 Photon),
-// host or join (container22), the room: members, chat, ready, count-down (container23).
+// Multiplayer lobby: button112 of the main menu opens it (container22: the transports button25 Bluetooth, button26 LAN,
+// button27 Photon, then host or join); the room (container23): members, chat, ready, count-down, the race for all.
 public partial class iGUICode_World : MonoBehaviour
 {
 	private float g_f_Multi_CountDown = 0.0f;
 
 	//========================================
-	// Rules Response: a chosen transport opens host or join; back from a race of the room, the room again
+	// Rules Response: a chosen transport; back from a race of the room, the room again
 	void Go2MultiMode()
 	{
 		if (NetCoreWork.g_n_Stage == 3 && container23.enabled == false)
@@ -25,15 +25,8 @@ public partial class iGUICode_World : MonoBehaviour
 		XML_DB.g_lis_GV_I[50].nValue = g_n_Go2_MultiMode;
 		g_n_Go2_MultiMode = 0;
 		XML_DB.GV_Save();
-
 		NetCoreWork.Reset();
-		NetCoreWork.g_str_Name = XML_DB.g_Rec_Name;
-		NetCoreWork.g_n_Sel_Car = XML_DB.g_lis_GV_I[33].nValue;
-		NetCoreWork.g_n_Sel_Track = XML_DB.g_lis_GV_I[51].nValue;
 		if (XML_DB.g_lis_GV_I[50].nValue == 25) PhotonCore.Init();
-
-		container6.setEnabled(false);
-		container22.setEnabled(true);
 	}
 
 	//========================================
@@ -41,15 +34,13 @@ public partial class iGUICode_World : MonoBehaviour
 	void Multi_Update()
 	{
 		int nMode = XML_DB.g_lis_GV_I[50].nValue;
-		if (nMode != 15 && nMode != 20 && nMode != 25) return;
-
 		if (container22.enabled)
 		{
-			label151.label.text = PhotonCore.g_str_Msg2;
-			if (nMode == 15) label152.label.text = BTooth.g_str_Msg0;
-			if (nMode == 20) label152.label.text = NetCoreWork.g_str_Msg0;
-			if (nMode == 25) label152.label.text = PhotonCore.g_str_Msg0;
-			button19.passive = (nMode == 25 && PhotonCore.g_n_PhotonInit != 1);
+			// host and join once a transport is chosen (Photon: connected)
+			if (nMode == 15) label151.label.text = BTooth.g_str_Msg0;
+			if (nMode == 20) label151.label.text = NetCoreWork.g_str_Msg0;
+			if (nMode == 25) label151.label.text = PhotonCore.g_str_Msg2;
+			button19.passive = (nMode != 15 && nMode != 20 && nMode != 25) || (nMode == 25 && PhotonCore.g_n_PhotonInit != 1);
 			button20.passive = button19.passive;
 
 			// a seat in the room
@@ -141,30 +132,47 @@ public partial class iGUICode_World : MonoBehaviour
 	}
 
 	//========================================
-	// transports
+	// multiplayer, from the main menu
 	public void button112_ClickUp(iGUIButton caller)
+	{
+		XML_DB.SndEffect_Play(0);
+		container2.setEnabled(false);
+		container22.setEnabled(true);
+	}
+
+	// transports
+	public void button25_ClickUp(iGUIButton caller)
 	{
 		XML_DB.SndEffect_Play(0);
 		g_n_Go2_MultiMode = (int)NetCoreWork.TCP_TYPE.BT;
 	}
 
-	public void button25_ClickUp(iGUIButton caller)
+	public void button26_ClickUp(iGUIButton caller)
 	{
 		XML_DB.SndEffect_Play(0);
 		g_n_Go2_MultiMode = (int)NetCoreWork.TCP_TYPE.IP;
 	}
 
-	public void button26_ClickUp(iGUIButton caller)
+	public void button27_ClickUp(iGUIButton caller)
 	{
 		XML_DB.SndEffect_Play(0);
 		g_n_Go2_MultiMode = 25;
+	}
+
+	// the player enters a room with the name, car and track of the menu
+	void Multi_Enter()
+	{
+		NetCoreWork.g_n_Stage = 1;
+		NetCoreWork.g_str_Name = XML_DB.g_Rec_Name;
+		NetCoreWork.g_n_Sel_Car = XML_DB.g_lis_GV_I[33].nValue;
+		NetCoreWork.g_n_Sel_Track = XML_DB.g_lis_GV_I[51].nValue;
 	}
 
 	// host a room
 	public void button19_ClickUp(iGUIButton caller)
 	{
 		XML_DB.SndEffect_Play(0);
-		NetCoreWork.g_n_Stage = 1;
+		Multi_Enter();
 		NetCoreWork.g_str_RoomName_Disp = g_str_OnlineRoom_Header + "_" + NetCoreWork.g_str_Name;
 		switch ((int)XML_DB.g_lis_GV_I[50].nValue)
 		{
@@ -178,7 +186,7 @@ public partial class iGUICode_World : MonoBehaviour
 	public void button20_ClickUp(iGUIButton caller)
 	{
 		XML_DB.SndEffect_Play(0);
-		NetCoreWork.g_n_Stage = 1;
+		Multi_Enter();
 		switch ((int)XML_DB.g_lis_GV_I[50].nValue)
 		{
 		case 15: BTooth.ConnectServer(); break;
@@ -197,12 +205,12 @@ public partial class iGUICode_World : MonoBehaviour
 		}
 	}
 
-	// back to the modes
+	// back to the main menu
 	public void button21_ClickUp(iGUIButton caller)
 	{
 		XML_DB.SndEffect_Play(0);
 		container22.setEnabled(false);
-		container6.setEnabled(true);
+		container2.setEnabled(true);
 	}
 
 	// chat
