@@ -69,7 +69,7 @@ public class PhotonCore : Photon.MonoBehaviour
 
     static public void Init() 
     {
-        if (PhotonNetwork.connected == false && PhotonCore.g_n_PhotonInit == 0) 
+        if (PhotonNetwork.connected == false && PhotonCore.g_n_PhotonInit <= 0) 
         {
             PhotonNetwork.ConnectUsingSettings(g_str_GameVersion);
         }
@@ -117,6 +117,7 @@ public class PhotonCore : Photon.MonoBehaviour
 	public void OnDisconnectedFromPhoton()
 	{
         g_str_Msg0 += "OnDisconnectedFromPhoton\n";
+        g_n_PhotonInit = 0;
         
         
         print("OnDisconnectedFromPhoton");

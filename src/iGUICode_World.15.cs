@@ -39,7 +39,7 @@ public partial class iGUICode_World : MonoBehaviour
 			// host and join once a transport is chosen (Photon: connected)
 			if (nMode == 15) label151.label.text = BTooth.g_str_Msg0;
 			if (nMode == 20) label151.label.text = NetCoreWork.g_str_Msg0;
-			if (nMode == 25) label151.label.text = PhotonCore.g_str_Msg2;
+			if (nMode == 25) label151.label.text = PhotonCore.g_str_Msg0 + PhotonCore.g_str_Msg2;
 			button19.passive = (nMode != 15 && nMode != 20 && nMode != 25) || (nMode == 25 && PhotonCore.g_n_PhotonInit != 1);
 			button20.passive = button19.passive;
 
