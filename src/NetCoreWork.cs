@@ -231,7 +231,7 @@ public class NetCoreWork : MonoBehaviour
 	private void WIFI_CreateServer()
 	{
 		// 開始Server模式
-		Network.InitializeServer(6, server_port, false);
+		Network.InitializeServer(5, server_port, false);
 		
 		// 展開UDP廣播本機IP
 		g_b_WiFIUDP_BroadCast=true;

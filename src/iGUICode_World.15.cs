@@ -43,9 +43,10 @@ public partial class iGUICode_World : MonoBehaviour
 			button19.passive = (nMode != 15 && nMode != 20 && nMode != 25) || (nMode == 25 && PhotonCore.g_n_PhotonInit != 1);
 			button20.passive = button19.passive;
 
-			// a seat in the room
+			// a seat in the room (LAN: the joiner stops listening for the announcement)
 			if (NetCoreWork.g_n_ChatRoomSeqID >= 0)
 			{
+				if (nMode == 20 && NetCoreWork.g_n_Server == 0) NetCoreWork.g_b_Req_Del_UDP = true;
 				container22.setEnabled(false);
 				container23.setEnabled(true);
 				NetCoreWork.g_b_ReqUpdate = true;
