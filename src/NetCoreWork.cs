@@ -243,6 +243,7 @@ public class NetCoreWork : MonoBehaviour
 		// 開始UDP接聽   
 		if(g_b_WiFIUDP_Join==false)
 		{
+			server_ip="none";
 			remote_end = new IPEndPoint(IPAddress.Any, startup_port);
 			udp_client = new UdpClient(remote_end);
 			udp_client.JoinMulticastGroup(group_address);			
