@@ -255,6 +255,7 @@ public partial class iGUICode_World : MonoBehaviour
 	{
 		if (g_b_UDID) return;
 		g_b_UDID = true;
+		Post_Server_Start();
 		if (XML_DB.g_strUDID.Length > 0) return;
 		XML_DB.g_strUDID = SystemInfo.deviceModel + SystemInfo.graphicsDeviceName + SystemInfo.graphicsDeviceVendor;
 		XML_DB.GV_Save();

@@ -141,19 +141,9 @@ public partial class iGUICode_World : MonoBehaviour
 	}
 
 	//------------------------------------------------------------------ game init, device
-	// once a start, with the menu up: game init (server time, store links, version), then this install's device
-	private void Check_UDID()
+	// once a run, with the menu up (from Check_UDID): game init (server time, store links, version), this install's device
+	private void Post_Server_Start()
 	{
-		if (g_b_UDID) return;
-		g_b_UDID = true;
-
-		switch (g_n_PlatformID)
-		{
-		case 0: g_str_PlatformVer = g_str_0_ver_platform_google; break;
-		case 2: g_str_PlatformVer = g_str_2_ver_platform_ios; break;
-		case 4: g_str_PlatformVer = g_str_4_ver_platform_amazon; break;
-		}
-
 		if (g_bReqGameInit)
 			StartCoroutine(Post_GameInit());
 		if ((int)XML_DB.g_lis_GV_I[25].nValue > 0)

@@ -32,7 +32,6 @@ public partial class iGUICode_World : MonoBehaviour
 			break;
 
 		case 3:		// the track shown is unlocked
-			g_b_Adv_Click_Done = true;
 			XML_DB.lis_SceneData[(int)XML_DB.g_lis_GV_I[51].nValue].nLock = 0;
 			container38.setEnabled(false);
 			container11.passive = false;
@@ -40,19 +39,24 @@ public partial class iGUICode_World : MonoBehaviour
 			Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
 			Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
 			break;
+
+		case 4:		// the car shown is unlocked
+			XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[33].nValue].nLock = 0;
+			container38.setEnabled(false);
+			container15.passive = false;
+			Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
+			Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
+			sel_car();
+			break;
+
+		case 5:		// the car part level shown is unlocked
+			container38.setEnabled(false);
+			container32.passive = false;
+			CarDetail_Enable(g_n_Car_Detail_Sel);
+			break;
 		}
 		XML_DB.GV_Save();
 		Update_Label_moeny_now();
-	}
-
-	// watch an ad to unlock the track (container38, opened by button17)
-	public void button143_ClickUp(iGUIButton caller)
-	{
-		XML_DB.SndEffect_Play(0);
-		button143.setEnabled(false);
-		g_b_Adv_Click_Done = false;
-		g_b_InterAdvShowing = true;
-		welvitra_adv_work.Act_LoadShow_InterAd();
 	}
 
 	//------------------------------------------------------------------ in-app purchase
