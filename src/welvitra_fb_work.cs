@@ -12,10 +12,6 @@ public class welvitra_fb_work : MonoBehaviour {
 
 	// signs the player in and reads the id
 	public static	void	Act_LoadUserData () {
-		if (FB.IsLoggedIn) {
-			g_str_User_ID = FB.UserId;
-			return;
-		}
 		FB.Login("public_profile,publish_actions", OnLogin);
 	}
 

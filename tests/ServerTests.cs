@@ -1,0 +1,95 @@
+using System;
+using System.Linq;
+using System.Threading;
+using ArmoredCarServer;
+using iGUI;
+using UnityEngine;
+using Xunit;
+
+// The menu with the stand-in game server running in this process on a free port.
+public abstract class ServerTest : GameTest, IDisposable
+{
+	protected readonly GameServer server = new GameServer();
+
+	protected ServerTest()
+	{
+		server.Start(0);
+		Environment.SetEnvironmentVariable("ARMOREDCAR_SERVER", server.Url);
+		Environment.SetEnvironmentVariable("ARMOREDCAR_FB_USER", null);
+	}
+
+	// a new run of the game on the saves (a new process: gpic fetches its list again)
+	protected void Menu()
+	{
+		gpic.g_b_InitDone = false;
+		Game.Start();
+		Game.Frames(30);
+		if (E("container18").enabled) Run("click button1");
+		Until(() => !E("container1").enabled && !E("container17").enabled);
+		if (E("container25").enabled) Run("click button61");
+		if (E("container30").enabled) Run("click button87");
+		Game.Frames(5);
+	}
+
+	protected static iGUIElement E(string name) { return Game.Element(name); }
+
+	// frames until the condition holds (the server answers on other threads)
+	protected static void Until(Func<bool> done)
+	{
+		for (int i = 0; i < 600 && !done(); i++)
+		{
+			Game.Frames(1);
+			Thread.Sleep(2);
+		}
+		Assert.True(done());
+	}
+
+	protected GameServer.Post[] Posts(string endpoint)
+	{
+		lock (server) return server.Data.Posts.Where(p => p.Endpoint == endpoint).ToArray();
+	}
+
+	// back from a race with a prize: the name asked, then the score posted
+	protected void RaceScore(string name, int score, int car)
+	{
+		XML_DB.g_lis_GV_I[18].nValue = score;
+		XML_DB.g_lis_GV_I[33].nValue = car;
+		XML_DB.g_lis_GV_I[49].nValue = 100;
+		XML_DB.g_lis_GV_I[44].nValue = 1;
+		Until(() => E("container19").enabled);
+		Run("type textfield1 " + name, "click button42");
+		Until(() => Posts("postindiv.php").Length > 0);
+	}
+
+	public new void Dispose()
+	{
+		server.Stop();
+		base.Dispose();
+	}
+}
+
+[Collection("game")]
+public class ServerTests : ServerTest
+{
+	[Fact]
+	public void RankingBoardListsTwoPlayersBestFirstWithTheirCars()
+	{
+		Menu();
+		RaceScore("Ann", 5000, 2);
+		Environment.SetEnvironmentVariable("ARMOREDCAR_SAVE_DIR", System.IO.Path.Combine(saveDir, "bob"));
+		Menu();
+		RaceScore("Bob", 9000, 3);
+		Until(() => E("container11").enabled);
+		Run("click button15", "click button11", "click button6");
+		Until(() => !E("dropDownList1").passive);
+		Run("select dropDownList1 14");
+		Until(() => E("label195").enabled);
+		Assert.Equal(new[] { "Bob", "Ann" }, new[] { E("label194").label.text, E("label195").label.text });
+		Assert.Equal(new[] { "9,100", "5,100" }, new[] { E("label204").label.text, E("label205").label.text });
+		Assert.Equal("car/rank_car3", E("image250").image.name);
+		// the board chosen stays chosen when the ranking opens again
+		Until(() => !E("dropDownList1").passive);
+		Run("click button6");
+		Assert.Equal(14, ((iGUIDropDownList)E("dropDownList1")).selectedIndex);
+	}
+}
