@@ -25,8 +25,7 @@ public partial class iGUICode_World : MonoBehaviour
 		case 1:		// free coins
 			XML_DB.g_lis_GV_LG[0].lValue = DateTime.Now.Ticks / 10000000;
 			XML_DB.g_lis_GV_I[0].nValue += ADV_REWARD_COINS;
-			label126.label.text = XML_Get_ITEM_Text("label126", 1);
-			label128.label.text = "+" + ADV_REWARD_COINS.ToString("c0");
+			label128.label.text = "+" + ADV_REWARD_COINS;
 			label128.setEnabled(true);
 			StartCoroutine(PostAddCoins(XML_DB.g_Rec_Name, ADV_REWARD_COINS));
 			break;

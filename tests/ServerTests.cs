@@ -92,4 +92,55 @@ public class ServerTests : ServerTest
 		Run("click button6");
 		Assert.Equal(14, ((iGUIDropDownList)E("dropDownList1")).selectedIndex);
 	}
+
+	[Fact]
+	public void ScoreAfterARaceAndStatsAfterAPurchaseArePostedAndTheRegionStored()
+	{
+		Menu();
+		RaceScore("Ann", 5000, 2);
+		Assert.Equal(new[] { "Ann", "5100", "2" }, new[] { "name", "tscore", "carid" }.Select(k => Posts("postscoret3.php")[0].Fields[k]));
+		Until(() => XML_DB.g_str_Region == "US");
+		Assert.Equal(10001, (int)XML_DB.g_lis_GV_I[25].nValue);
+		// a track bought with coins: the stats go up without asking the name again
+		Until(() => E("container11").enabled && !E("container19").enabled);
+		Run("drag intHorizontalSlider1 2", "click button68");
+		Until(() => Posts("postothert3.php").Length > 0 && !E("container19").enabled);
+		Assert.Equal(new[] { "10001", "Ann", "1" }, new[] { "uid", "name", "scenes" }.Select(k => Posts("postothert3.php")[0].Fields[k]));
+	}
+
+	[Fact]
+	public void CloudBackupThenChangedProgressThenRestoreBringsItBack()
+	{
+		Environment.SetEnvironmentVariable("ARMOREDCAR_FB_USER", "fb-ann");
+		Menu();
+		Run("click button65", "click button140");
+		Until(() => E("label225").label.text == "Backup done");
+		XML_DB.g_lis_GV_I[0].nValue = 1;
+		Run("click button141");
+		Until(() => E("label225").label.text == "Restore done");
+		Assert.Equal(10000, (int)XML_DB.g_lis_GV_I[0].nValue);
+	}
+
+	[Fact]
+	public void BackupWithoutASignedInPlayerSendsNothing()
+	{
+		Menu();
+		Run("click button65", "click button140");
+		Game.Frames(20);
+		Assert.Empty(Posts("databackup.php"));
+		Assert.True(E("button140").enabled);
+		Assert.Equal(1, welvitra_fb_work.g_n_loginFail);
+	}
+
+	[Fact]
+	public void GameInitStoresServerTimeAndStoreLinksAndTellsOfANewVersion()
+	{
+		server.Now = () => 2000000000;
+		server.Version = "1.2.0";
+		Menu();
+		Until(() => XML_DB.g_strGoogleLink == server.LinkGoogle);
+		Assert.Equal(server.LinkIOS, XML_DB.g_strIOSLink);
+		Assert.InRange(System.DateTime.Now.Ticks / 10000000 + XML_DB.g_lis_GV_LG[2].lValue, 2000000000L, 2000000010L);
+		Assert.Equal("Version 1.2.0 is out", E("label57").label.text);
+	}
 }
