@@ -8,7 +8,7 @@ public static partial class Levels
 	// elements the menu's code shows when their time comes: hidden when the scene opens
 	static readonly string[] MenuHidden = (
 		"button16 button17 button18 button29 button31 button32 button41 button47 button48 button57 button66 button67 button68 " +
-		"button69 button71 button83 button95 button100 button101 button102 button103 button104 button118 button119 button120 " +
+		"button69 button71 button95 button100 button101 button102 button103 button104 button118 button119 button120 " +
 		"button126 button127 button128 button143 button145 image1 image16 image108 image109 image126 image142 image143 image166 " +
 		"image167 image168 image169 image170 image171 image201 image203 image234 image235 image236 image237 image238 image239 " +
 		"image285 image286 image287 image288 label1 label5 label16 label39 label42 label47 label48 label57 label113 label122 " +

@@ -146,8 +146,8 @@ public class gpic : MonoBehaviour {
 
 		string str_in = strIn;
 		strSplit = str_in.Split ('@');
-		if(strSplit.Length>9){
-			int 	ct=0;
+		for(int e=0; strSplit.Length>e*12+9; e++){
+			int 	ct=e*12;
 			int 	nIndex;
 			clsGPData tmp = new clsGPData() ;
 
