@@ -143,4 +143,20 @@ public class ServerTests : ServerTest
 		Assert.InRange(System.DateTime.Now.Ticks / 10000000 + XML_DB.g_lis_GV_LG[2].lValue, 2000000000L, 2000000010L);
 		Assert.Equal("Version 1.2.0 is out", E("label57").label.text);
 	}
+
+	[Fact]
+	public void AFailedScorePostIsSentAgainWithTheRetryButton()
+	{
+		Menu();
+		Environment.SetEnvironmentVariable("ARMOREDCAR_SERVER", null);
+		XML_DB.g_lis_GV_I[49].nValue = 100;
+		XML_DB.g_lis_GV_I[44].nValue = 1;
+		Until(() => E("container19").enabled);
+		Run("type textfield1 Ann", "click button42");
+		Until(() => E("button41").enabled && E("image203").enabled);
+		Environment.SetEnvironmentVariable("ARMOREDCAR_SERVER", server.Url);
+		Run("click button41");
+		Until(() => Posts("postindiv.php").Length > 0);
+		Assert.Equal("Ann", Posts("postscoret3.php")[0].Fields["name"]);
+	}
 }
