@@ -123,6 +123,8 @@ namespace iGUI
 		{
 			iGUIElement e = this[name];
 			if (e == null || !e.enabled || e.passive || !enabled) return false;
+			for (iGUIContainer c = e.container; c != null; c = c.container)
+				if (!c.enabled || c.passive) return false;	// a hidden or passive container holds its elements still
 			MethodInfo mi = code.GetType().GetMethod(name + "_" + action, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (mi == null) return false;
 			mi.Invoke(code, mi.GetParameters().Length == 0 ? null : new object[] { e });
