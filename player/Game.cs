@@ -11,6 +11,7 @@ public static class Game
 	public static void Start()
 	{
 		Engine.Reset();
+		CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-US");	// the device's culture: prices in "$"
 		PlayerPrefs.Reload();
 		Engine.LevelNames = Levels.Names;
 		Engine.LevelBuilder = Levels.Build;
@@ -98,7 +99,7 @@ public static class Game
 		foreach (iGUIRoot root in UnityEngine.Object.FindObjectsOfType<iGUIRoot>())
 		{
 			var live = root.Elements.Where(Visible).ToList();
-			sb.AppendLine("containers: " + string.Join(" ", live.Where(x => x.GetType() == typeof(iGUIContainer)).Select(x => x.name)));
+			sb.AppendLine("containers: " + string.Join(" ", live.Where(x => x.GetType() == typeof(iGUIContainer)).Select(x => x.passive ? x.name + "(passive)" : x.name)));
 			foreach (iGUIElement x in live)
 				if ((x is iGUILabel || x is iGUIButton) && !string.IsNullOrEmpty(x.label.text))
 					sb.AppendLine(x.name + ": " + x.label.text);
