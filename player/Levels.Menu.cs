@@ -42,7 +42,7 @@ public static partial class Levels
 		"container26: label65 button63 button64",
 		"container25: label66 image43 image44 image45 image46 image47 image50 image70 image75 image76 button61",
 		"container28: label132 label133 label134 label136 image62 image63 button75 button76 button77 button78",
-		"container29: button82 button83 button86 label128",
+		"container29: button82 button86 label128",
 		"container27: label126 button71 button72",
 		"container30: label140 label141 label142 label143 label144 label145 button87",
 		"container38: label226 button143 button144",
@@ -57,15 +57,21 @@ public static partial class Levels
 		iGUICode_World world = Screen<iGUICode_World>("iGUI_World");
 		iGUIRoot root = iGUICode_World.root1;
 		// containers: tagged with their names (Set_All_Container_Passive finds them by tag); the main menu (container2)
-		// lies under the opening (container1) and takes clicks once the opening is over
+		// lies under the opening (container1) and takes clicks once the opening is over; the garage (container15) opens
+		// on its car choice (container31)
 		foreach (iGUIElement e in root.Elements)
 		{
 			if (e.GetType() != typeof(iGUIContainer)) continue;
 			e.gameObject.tag = e.name;
-			e.enabled = e.name == "container2";
+			e.enabled = e.name == "container2" || e.name == "container31";
 		}
 		root["container2"].passive = true;
 		foreach (string name in MenuHidden) root[name].enabled = false;
+		// texts of the scene that the language table leaves alone
+		root["button100"].label.text = "<";
+		root["button101"].label.text = ">";
+		root["button102"].label.text = "APPLY";
+		root["label150"].label.text = "NOT OWNED";
 		foreach (string line in MenuLayout)
 		{
 			string[] w = line.Replace(":", "").Split(' ');

@@ -141,9 +141,12 @@ public partial class iGUICode_World : MonoBehaviour
 	}
 
 	//------------------------------------------------------------------ game init, device
-	// once a run, with the menu up (from Check_UDID): game init (server time, store links, version), this install's device
-	private void Post_Server_Start()
+	// once a run, with the menu up: game init (server time, store links, version), then this install's device
+	private void Check_UDID()
 	{
+		if (g_b_UDID) return;
+		g_b_UDID = true;
+
 		if (g_bReqGameInit)
 			StartCoroutine(Post_GameInit());
 		if ((int)XML_DB.g_lis_GV_I[25].nValue > 0)

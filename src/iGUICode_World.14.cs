@@ -58,6 +58,16 @@ public partial class iGUICode_World : MonoBehaviour
 		Update_Label_moeny_now();
 	}
 
+	// watch an ad to unlock what container38 offers (opened by Adv_Offer_Show); the reward comes when it closes
+	public void button143_ClickUp(iGUIButton caller)
+	{
+		XML_DB.SndEffect_Play(0);
+		button143.setEnabled(false);
+		g_b_Adv_Click_Done = true;
+		g_b_InterAdvShowing = true;
+		welvitra_adv_work.Act_LoadShow_InterAd();
+	}
+
 	//------------------------------------------------------------------ in-app purchase
 	// a purchase the store has finished adds its coins ("...coins50k": 50,000) and is reported to the server
 	private void Purchase_Done()
