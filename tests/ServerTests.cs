@@ -64,6 +64,8 @@ public abstract class ServerTest : GameTest, IDisposable
 	public new void Dispose()
 	{
 		server.Stop();
+		Environment.SetEnvironmentVariable("ARMOREDCAR_SERVER", null);
+		Environment.SetEnvironmentVariable("ARMOREDCAR_FB_USER", null);
 		base.Dispose();
 	}
 }
