@@ -39,12 +39,12 @@ public static partial class Levels
 				Object("WP" + (c * 3 + k + 1), line.transform).transform.position = p;
 			}
 
-		// start positions behind the start line, one a lane
+		// start positions behind the start line, one a lane; the player (Pos0) starts last
 		for (int i = 0; i < 6; i++)
 		{
 			GameObject pos = Object("Pos" + i, null);
 			pos.tag = "Pos" + i;
-			pos.transform.position = new Vector3(-4 - 3 * i, 0, -fH - 10 - (i - RCar2.LANE_MID) * RCar2.LANE_WIDTH);
+			pos.transform.position = new Vector3(-19 + 3 * i, 0, -fH - 10 - (i - RCar2.LANE_MID) * RCar2.LANE_WIDTH);
 			pos.transform.rotation = Quaternion.Euler(0, 90, 0);
 		}
 

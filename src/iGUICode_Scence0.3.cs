@@ -499,7 +499,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 			{
 				for( int i = 1 ; i < g_nTotalCar ; i++ )//1=>AI 
 				{
-					g_scpt_PlayerAI.g_f_CPU_Car_Speed_T2	= fApplyRate;
+					g_list_scp_Player[i].g_f_CPU_Car_Speed_T2	= fApplyRate;
 				}
 			}
 		}

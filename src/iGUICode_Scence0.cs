@@ -849,7 +849,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		g_fMap_Mid_X_Ratio = a.width / g_fMapWidth;
 		g_fMap_Mid_Y_Ratio = a.height/ g_fMapHeight;
 		if((int)XML_DB.g_lis_GV_I[50].nValue < 10){
-			for(int i=g_nTotalCar;i<6;++i){
+			for(int i=g_nTotalCar;i<7;++i){
 				switch(i){
 				case 2:image17.setEnabled(false);break;
 				case 3:image18.setEnabled(false);break;

@@ -1,0 +1,151 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The race (jobs 22-29): a track loaded with the selection the menu sets, driven through the race screen.
+[Collection("game")]
+public class RaceTests : GameTest
+{
+	public static iGUICode_Scence0 Screen { get { return iGUICode_Scence0.getInstance(); } }
+	public static RCar2 Player { get { return Object.FindObjectsOfType<RCar2>().First(c => c.g_bPlayerControl); } }
+	public static RCar2[] Cars { get { return Object.FindObjectsOfType<RCar2>(); } }
+
+	// the game past its splash, the menu's choices set, the track loaded
+	public static void Start_Track(int _nMode, int _nTrack, System.Action _Before = null)
+	{
+		Game.Start();
+		Game.Frames(6);
+		if (!Object.FindObjectOfType<XML_DB>()) new GameObject("XML_DB").AddComponent<XML_DB>();
+		Random.InitState(7);
+		if (_Before != null) _Before();
+		XML_DB.g_lis_GV_I[50].nValue = _nMode;
+		XML_DB.g_lis_GV_I[51].nValue = _nTrack;
+		Application.LoadLevel(XML_DB.g_lis_Scene[_nTrack].strLoadScene);
+		Game.Frames(2);
+	}
+
+	// frames until the countdown's GO
+	public static void Go() { Game.Frames(101); }
+
+	static string Text(string _name) { return Game.Element(_name).label.text; }
+
+	[Fact]
+	public void SetUpCountsDownAndStartsEveryCar()
+	{
+		Start_Track(1, 0);
+		Assert.Equal("Track1", Application.loadedLevelName);
+		Assert.Equal(4, Cars.Length);											// track 1 races four cars
+		Assert.Same(Player.transform, Camera.main.GetComponent<camfollow>().target);
+		Assert.All(Cars, c => Assert.Equal(0, c.g_nRunStage));
+		Assert.Equal("1  /  2", Text("label1"));
+		Assert.True(Game.Element("image18").enabled);								// a minimap icon for each car
+		Assert.False(Game.Element("image19").enabled || Game.Element("image20").enabled || Game.Element("image21").enabled);
+
+		Game.Frames(40);
+		Assert.True(Game.Element("image11").enabled);								// 3, 2, 1 ...
+		Vector3 v3Start = Player.transform.position;
+		Game.Frames(50);
+		Assert.Equal(v3Start, Player.transform.position);							// nobody moves before GO
+		Go();
+		Assert.True(Game.Element("image12").enabled || !Game.Element("image11").enabled);
+		Assert.All(Cars, c => Assert.Equal(1, c.g_nRunStage));
+		Assert.True(CreateTraps.g_b_Allow);
+		Assert.NotEqual(v3Start, Player.transform.position);
+	}
+
+	[Fact]
+	public void DrivingShowsSpeedTimeRankAndSteersTheLane()
+	{
+		Start_Track(1, 0);
+		Go();
+		Game.Frames(60);
+		string strSpeed = Text("label4"), strTime = Text("label3");
+		Vector2 v2Icon = Game.Element("image15").position;
+		Game.Frames(20);
+		Assert.NotEqual(strSpeed, Text("label4"));
+		Assert.EndsWith("km/h", Text("label4"));
+		Assert.NotEqual(strTime, Text("label3"));
+		Assert.NotEqual(v2Icon, Game.Element("image15").position);					// the minimap follows the car
+		Assert.InRange(int.Parse(Text("label2")), 1, 4);
+		Assert.Equal((Player.g_CarCtrl.currentGear + 1).ToString(), Text("label64"));
+
+		Assert.Equal(0f, Player.g_fRaceTrackLineID);
+		Game.Run("click image7");
+		Game.Frames(20);
+		Assert.Equal(1f, Player.g_fRaceTrackLineID);
+		Game.Run("click image6");
+		Game.Run("click image6");
+		Assert.Equal(0f, Player.g_fRaceTrackLineID);								// no lane left of the first
+
+		Game.Run("click image44");
+		Assert.Equal(10, (int)XML_DB.g_lis_GV_I[11].nValue);						// rear view
+		Assert.True(Vector3.Dot(Camera.main.transform.position - Player.transform.position, Player.transform.forward) > 0);
+	}
+
+	[Fact]
+	public void PauseStopsTheRaceAndResumeGoesOn()
+	{
+		Start_Track(1, 0);
+		Go();
+		Game.Run("click image5");
+		Assert.True(Game.Element("container3").enabled);
+		Assert.Equal(0f, Time.timeScale);
+		string strTime = Text("label3");
+		Vector3 v3 = Player.transform.position;
+		Game.Frames(30);
+		Assert.Equal(strTime, Text("label3"));
+		Assert.Equal(v3, Player.transform.position);
+		Assert.Equal("Race paused", Text("label29"));
+
+		Game.Run("click button7");
+		Game.Frames(10);
+		Assert.False(Game.Element("container3").enabled);
+		Assert.NotEqual(strTime, Text("label3"));
+	}
+
+	[Fact]
+	public void TheResultPaysThePrizeUnlocksTheNextTrackAndRestarts()
+	{
+		// the player's car with the best engine, so it wins
+		Start_Track(1, 0, () => XML_DB.lis_CarData[0].nL_Engine = XML_DB.Get_Max_CarDetail_Parts(1) - 1);
+		int nCoins = XML_DB.g_lis_GV_I[0].nValue, nPrize = XML_DB.g_lis_GV_I[49].nValue;
+		Go();
+		Game.Frames(600);
+		Assert.True(Game.Element("container2").enabled);
+		int nRank = int.Parse(Text("label6"));
+		Assert.InRange(nRank, 1, 3);
+		int nAward = int.Parse(XML_DB.g_lis_Scene[0].PrizeType0.Split('_')[nRank - 1]);
+		Assert.Equal(nAward.ToString(), Text("label8"));
+		Assert.Equal(nCoins + nAward, (int)XML_DB.g_lis_GV_I[0].nValue);
+		Assert.Equal(nPrize + nAward, (int)XML_DB.g_lis_GV_I[49].nValue);
+		Assert.Equal(0, (int)XML_DB.lis_SceneData[1].nLock);
+		Assert.True(Game.Element("label22").enabled);
+		Assert.Equal(XML_DB.Data_Int_set_Get(), PlayerPrefs.GetString("XML_DB_Data"));	// saved
+
+		Game.Run("click button4");
+		Game.Frames(2);
+		Assert.Equal("Track1", Application.loadedLevelName);
+		Assert.False(Game.Element("container2").enabled);
+		Assert.All(Cars, c => Assert.Equal(0, c.g_nRunStage));
+
+		Go();
+		Game.Run("click image5");
+		Game.Run("click button15");
+		Game.Frames(1);
+		Assert.Equal(1, Application.loadedLevel);									// the menu takes the prize from here
+		Assert.Equal(1, (int)XML_DB.g_lis_GV_I[44].nValue);
+	}
+
+	[Fact]
+	public void ATimeTrialEndsAtItsDistance()
+	{
+		Start_Track(2, 0);
+		Assert.Single(Cars);
+		Go();
+		Game.Frames(200);
+		Assert.True(Game.Element("container2").enabled);
+		Assert.Equal("1000 / 1000", Text("label2"));
+		Assert.Equal("1500", Text("label8"));										// PrizeType1 "1000_1500"
+		Assert.Equal("Time trial result", Text("label28"));
+	}
+}
