@@ -148,4 +148,78 @@ public class RaceTests : GameTest
 		Assert.Equal("1500", Text("label8"));										// PrizeType1 "1000_1500"
 		Assert.Equal("Time trial result", Text("label28"));
 	}
+
+	// a computer car put on the player's lane, that far ahead on the race line (it is there a few frames later)
+	public static RCar2 Car_Ahead(float _fAhead)
+	{
+		RCar2 car = Cars.First(c => !c.g_bPlayerControl);
+		Put_Car(car, _fAhead);
+		Game.Frames(30);
+		return car;
+	}
+
+	public static void Put_Car(RCar2 car, float _fAhead)
+	{
+		car.g_Race_nLastSetBlock = Player.g_Race_nLastSetBlock;
+		car.g_Race_fAccDistance = Player.g_Race_fAccDistance;
+		car.g_Race_fRunLength = Player.g_Race_fRunLength + _fAhead;
+		car.g_fRaceTrackLineID = Player.g_fRaceTrackLineID;
+	}
+
+	static int Power(int _nTop, int _nChild, int _nIdx)
+	{
+		return int.Parse(XML_DB.Get_WeaponDetail_Content(_nTop, _nChild, 0).Split('_')[_nIdx]);
+	}
+
+	[Fact]
+	public void WeaponsHitTheCarAheadAndAnEmptyStockOpensTheShop()
+	{
+		Start_Track(1, 0, () => XML_DB.g_lis_GV_I[6].nValue = 0);
+		RCar2 car = Car_Ahead(30);
+		int nArmor = car.g_nArmorDefend;
+
+		Game.Run("click button11");
+		Game.Frames(3);
+		Assert.Equal(nArmor -= Power(2, 0, 5), car.g_nArmorDefend);					// the gun's power
+		Assert.Equal("99", Text("button11"));
+		Game.Run("click button12");
+		Game.Frames(15);
+		Assert.Equal(nArmor -= Power(1, 0, 2), car.g_nArmorDefend);					// a ground missile's
+		Assert.Equal("4", Text("button12"));
+		Game.Run("click button1");
+		Game.Frames(15);
+		Assert.Equal(nArmor -= Power(1, 1, 2), car.g_nArmorDefend);					// an air missile's
+		Assert.Empty(GameObject.FindGameObjectsWithTag("Missile"));
+
+		Game.Run("click button13");
+		Game.Frames(15);
+		Put_Car(car, -4);															// the car reaches the mine
+		Game.Frames(2);
+		Assert.Equal(nArmor - Power(3, 0, 0), car.g_nArmorDefend);
+		Assert.Equal("4", Text("button13"));
+
+		Game.Run("click button2");													// no Zeus missile left: the shop
+		Assert.True(Game.Element("container7").enabled);
+		Assert.Equal(0f, Time.timeScale);
+		Game.Run("click image83");
+		Game.Run("click button21");													// an ad watched for Zeus missiles
+		Assert.Equal(XML_DB.g_lis_BaseValue_I[18].nValue.ToString(), Text("button2"));
+		Game.Run("click button32");
+		Assert.False(Game.Element("container7").enabled);
+		Assert.Equal(1f, Time.timeScale);
+
+		Go();
+		Game.Frames(80);
+		float fTop = Player.g_CarCtrl.speed;
+		Game.Run("click button10");
+		Game.Frames(30);
+		Assert.True(Player.g_CarCtrl.speed > fTop * 1.2f);							// boost
+		Game.Frames(100);
+		Assert.Equal(fTop, Player.g_CarCtrl.speed, 1);
+
+		Game.Run("click image5");
+		Game.Run("click button15");													// the stocks left are kept
+		Assert.Equal(99, (int)XML_DB.g_lis_GV_I[1].nValue);
+		Assert.Equal(4, (int)XML_DB.g_lis_GV_I[2].nValue);
+	}
 }
