@@ -29,6 +29,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object and state (a new run of the game, as a test starts one).</summary>
 		public static void Reset()
 		{
+			foreach (GameObject g in roots.ToList()) DestroyNow(g);
 			roots.Clear(); toDestroy.Clear(); pendingLevel = null;
 			lock (later) later.Clear();
 			Time.Reset();
@@ -81,6 +82,7 @@ namespace UnityEngine
 			List<Action> now;
 			lock (later) { now = later.ToList(); later.Clear(); }
 			foreach (Action a in now) a();
+			Loopback.Pump();	// what the network links received, on the game's thread (Loopback.cs)
 			List<MonoBehaviour> live = Behaviours();
 			foreach (MonoBehaviour m in live)
 				if (!m.started && m.enabled && !m.destroyed && m.gameObject.activeInHierarchy) { m.started = true; object r = Invoke(m, "Start", null); if (r is IEnumerator) m.StartCoroutine((IEnumerator)r); }
