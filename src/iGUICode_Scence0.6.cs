@@ -55,11 +55,17 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 		return string.Empty;
 	}
 
-	// the language table of the race screen in the chosen language
+	// the language table of the race screen in the chosen language, the English rows after it for the texts it lacks
 	void Language_Update()
 	{
 		g_lis_Lang.Clear();
-		TextAsset asset = Resources.Load( g_lang_table_name + XML_DB.g_str_Lang ) as TextAsset;
+		Language_Load_Rows( XML_DB.g_str_Lang );
+		if( XML_DB.g_str_Lang != "ENG" ) Language_Load_Rows( "ENG" );
+	}
+
+	void Language_Load_Rows( string _strLang )
+	{
+		TextAsset asset = Resources.Load( g_lang_table_name + _strLang ) as TextAsset;
 		if( asset == null ) return;
 
 		XmlDocument doc = new XmlDocument();
@@ -72,8 +78,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 			obj.Name = e.GetAttribute( "Name" );
 			int.TryParse( e.GetAttribute( "SEQ" ), out obj.SEQ );
 			obj.VAR = e.GetAttribute( "VAR" );
-			if( !float.TryParse( e.GetAttribute( "fDFS" ), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out obj.fDFS ) ) obj.fDFS = 1;
-			obj.sTEXT = e.GetAttribute( "sTEXT" );
+			float.TryParse( e.GetAttribute( "fDFS" ), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out obj.fDFS );
+			obj.sTEXT = e.InnerText;
 			g_lis_Lang.Add( obj );
 		}
 	}
@@ -81,31 +87,24 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 	// buttons with a text of their own name in the table
 	void Update_Direct_Button_Change()
 	{
-		foreach( iGUIButton btn in g_lis_igui_btn )
-		{
-			foreach( clsLang obj in g_lis_Lang )
-			{
-				if( obj.Name == btn.name && obj.SEQ == 0 )
-				{
-					btn.label.text = obj.sTEXT;
-					btn.setDynamicFontSize( obj.fDFS );
-				}
-			}
-		}
+		foreach( iGUIButton btn in g_lis_igui_btn ) Update_Direct_Change( btn );
 	}
 
 	// labels with a text of their own name in the table
 	void Update_Direct_Label_Change()
 	{
-		foreach( iGUILabel lbl in g_lis_igui_lbl )
+		foreach( iGUILabel lbl in g_lis_igui_lbl ) Update_Direct_Change( lbl );
+	}
+
+	void Update_Direct_Change( iGUIElement _ele )
+	{
+		foreach( clsLang obj in g_lis_Lang )
 		{
-			foreach( clsLang obj in g_lis_Lang )
+			if( obj.Name == _ele.name && obj.SEQ == 0 )
 			{
-				if( obj.Name == lbl.name && obj.SEQ == 0 )
-				{
-					lbl.label.text = obj.sTEXT;
-					lbl.setDynamicFontSize( obj.fDFS );
-				}
+				_ele.label.text = obj.sTEXT;
+				if( obj.fDFS > 0 ) _ele.setDynamicFontSize( obj.fDFS );
+				return;
 			}
 		}
 	}

@@ -15,7 +15,6 @@ public class RaceTests : GameTest
 	{
 		Game.Start();
 		Game.Frames(6);
-		if (!Object.FindObjectOfType<XML_DB>()) new GameObject("XML_DB").AddComponent<XML_DB>();
 		Random.InitState(7);
 		if (_Before != null) _Before();
 		XML_DB.g_lis_GV_I[50].nValue = _nMode;
