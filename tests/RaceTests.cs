@@ -221,4 +221,39 @@ public class RaceTests : GameTest
 		Assert.Equal(99, (int)XML_DB.g_lis_GV_I[1].nValue);
 		Assert.Equal(4, (int)XML_DB.g_lis_GV_I[2].nValue);
 	}
+
+	[Fact]
+	public void TheResultIsSharedOnFacebookAndASuccessfulPostIsRewarded()
+	{
+		Start_Track(2, 0);
+		Go();
+		Game.Frames(200);
+		int nShares = XML_DB.g_lis_GV_I[21].nValue, nFB = XML_DB.g_lis_GV_I[23].nValue;
+		Game.Run("click button16");
+		Game.Frames(5);
+		Assert.StartsWith("Capturing (", Text("label23"));
+		Game.Frames(40);
+		Assert.Equal("Post to Facebook", Text("button16"));
+		Assert.True(Game.Element("image33").enabled);								// the screenshot
+
+		System.Environment.SetEnvironmentVariable(Facebook.FB.UserSetting, null);
+		Game.Run("click button16");													// nobody signed in: no reward, try again
+		Game.Frames(2);
+		Assert.Equal("Not signed in, tap to try again", Text("button16"));
+		Assert.Equal(nShares, (int)XML_DB.g_lis_GV_I[21].nValue);
+
+		System.Environment.SetEnvironmentVariable(Facebook.FB.UserSetting, "ann");
+		try
+		{
+			Game.Run("click button16");
+			Game.Frames(2);
+		}
+		finally { System.Environment.SetEnvironmentVariable(Facebook.FB.UserSetting, null); }
+		Assert.Equal(nShares + 1, (int)XML_DB.g_lis_GV_I[21].nValue);
+		Assert.Equal(nFB + 1, (int)XML_DB.g_lis_GV_I[23].nValue);
+		Assert.False(Game.Element("button16").enabled);
+		Assert.Equal(XML_DB.Data_Int_set_Get(), PlayerPrefs.GetString("XML_DB_Data"));
+		Game.Frames(30);
+		Assert.Equal(nShares + 1, (int)XML_DB.g_lis_GV_I[21].nValue);				// once
+	}
 }
