@@ -84,7 +84,7 @@ public class RaceTests : GameTest
 	[Fact]
 	public void PauseStopsTheRaceAndResumeGoesOn()
 	{
-		Start_Track(1, 0);
+		Start_Track(1, 0, () => XML_DB.g_str_Lang = "SPA");
 		Go();
 		Game.Run("click image5");
 		Assert.True(Game.Element("container3").enabled);
@@ -94,7 +94,8 @@ public class RaceTests : GameTest
 		Game.Frames(30);
 		Assert.Equal(strTime, Text("label3"));
 		Assert.Equal(v3, Player.transform.position);
-		Assert.Equal("Race paused", Text("label29"));
+		Assert.Equal("Pausa", Text("label29"));										// the chosen language
+		Assert.Equal("Anti slip-out: off", Text("button31"));						// English where it has no text
 
 		Game.Run("click button7");
 		Game.Frames(10);
