@@ -86,11 +86,10 @@ public static partial class Levels
 		Object("ArrowsDown", null, typeof(MeshRenderer), typeof(ScrollingUVs));
 		for (int i = 0; i < 3; i++)
 		{
-			GameObject tree = Object("Tree" + i, null, typeof(MeshRenderer), typeof(Shader_Tree), typeof(Opt_Tree), typeof(TreeAI));
+			GameObject tree = Object("Tree" + i, null, typeof(MeshRenderer), typeof(Shader_Tree), typeof(TreeAI));
 			tree.transform.position = new Vector3(-fW + 30 * i, 0, 0);
 			tree.GetComponent<TreeAI>().g_obj_LeaveFall = Prefab("Effect/LeaveFall");
 		}
-		Object("Building", null, typeof(MeshRenderer), typeof(Opt_Reflect));
 		GameObject snd = Object("AmbientSound", null, typeof(SndControl));
 		Object("Sound", snd.transform, typeof(AudioSource)).GetComponent<AudioSource>().clip = new AudioClip();
 	}
@@ -136,7 +135,7 @@ public static partial class Levels
 		GameObject car = new GameObject(name, typeof(Rigidbody), typeof(AudioSource), typeof(CarAI_CKIT), typeof(RCar2));
 		car.GetComponent<AudioSource>().clip = new AudioClip();
 		Transform t = car.transform;
-		Object("Body", t, typeof(MeshRenderer), typeof(BodyClr));
+		Object("Body", t, typeof(MeshRenderer), typeof(BodyClr), typeof(Opt_Reflect));
 		CarAI_CKIT ctrl = car.GetComponent<CarAI_CKIT>();
 		WheelCollider[] w = new WheelCollider[4];
 		string[] wheels = { "WheelFL", "WheelFR", "WheelRL", "WheelRR" };

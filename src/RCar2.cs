@@ -69,10 +69,14 @@ public class RCar2 : MonoBehaviour
 	float g_f_CPU_Rate = 1;
 	int g_n_GunSide;
 	int g_n_SendCount;
+	WingTail_L[] g_scp_WingTail_L;
+	WingTail_R[] g_scp_WingTail_R;
 
 	void Awake()
 	{
 		if (!g_CarCtrl) g_CarCtrl = GetComponent<CarAI_CKIT>();
+		g_scp_WingTail_L = GetComponentsInChildren<WingTail_L>();
+		g_scp_WingTail_R = GetComponentsInChildren<WingTail_R>();
 	}
 
 	// a waypoint of the race line in the driving direction
@@ -128,6 +132,7 @@ public class RCar2 : MonoBehaviour
 		g_f_SteerRate = 2 + g_n_CS4_Wheel * 0.25f;
 
 		foreach (BodyClr scp in GetComponentsInChildren<BodyClr>(true)) scp.ChangeClr(g_n_CS0_Color);
+		foreach (Opt_Reflect scp in GetComponentsInChildren<Opt_Reflect>(true)) scp.ShaderUpdate(XML_DB.g_lis_GV_I[55].nValue);
 
 		foreach (SGun_Disp scp in GetComponentsInChildren<SGun_Disp>(true)) scp.BodyShow(g_nWD_L_Gun);
 		foreach (SMis_Disp scp in GetComponentsInChildren<SMis_Disp>(true)) scp.BodyShow(g_nWD_L_Launcher);
@@ -331,6 +336,9 @@ public class RCar2 : MonoBehaviour
 		g_f_LineNow += fSteer;
 		if (g_CarCtrl.FrontLeftWheelCollider) g_CarCtrl.FrontLeftWheelCollider.steerAngle = fSteer * 300;
 		if (g_CarCtrl.FrontRightWheelCollider) g_CarCtrl.FrontRightWheelCollider.steerAngle = fSteer * 300;
+		// the wing tails turn against the steering
+		foreach (WingTail_L scp in g_scp_WingTail_L) scp.RotX(-fSteer * 300);
+		foreach (WingTail_R scp in g_scp_WingTail_R) scp.RotX(fSteer * 300);
 
 		g_Race_fRunLength += g_f_Speed / 3f * Time.deltaTime;
 		while (g_Race_fRunLength >= SegLen(g_Race_nLastSetBlock))
