@@ -8,13 +8,14 @@ public static partial class Levels
 	const int MODELS = 6;		// weapon models (levels) a car carries
 
 	// which container holds which elements of the race screen (as far as the race's jobs reach); the rest lie on the root
+	// (the in-race shop, container7, lies over the pause menu, container3, which it makes passive)
 	static readonly string[] RaceLayout = {
 		"container1: image4 image5 image6 image7 image11 image12 image13 image14 image15 image16 image17 image18 image19 image20 " +
 			"image21 image23 image24 image42 image44 image79 label1 label2 label3 label4 label16 label17 label18 label19 label20 " +
 			"label62 label63 label64 button1 button2 button8 button10 button11 button12 button13 button23 progressBar1",
 		"container2: image26 image27 image28 image31 image33 image34 label5 label6 label7 label8 label9 label10 label11 label12 " +
 			"label22 label23 label28 button3 button4 button5 button16 button18",
-		"container3: label29 button7 button14 button15 button20 button22 button28 button31 container7",
+		"container3: label29 button7 button14 button15 button20 button22 button28 button31",
 		"container7: image35 image38 image54 image81 image82 image83 image84 label25 label26 label27 label54 label55 label56 " +
 			"label57 label59 label60 button21 button32",
 		"container6: image67 image68 image69 image70 image71 image72 label39 label40 label41 label42 label43 label44 label45 " +
