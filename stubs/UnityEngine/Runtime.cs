@@ -156,7 +156,7 @@ namespace UnityEngine
 		public void ReadPixels(Rect r, int x, int y) { }
 		public void Apply() { }
 	}
-	public enum TextureFormat { RGB24, ARGB32, RGBA32 }
+	public enum TextureFormat { RGB24, ARGB32, RGBA32, DXT1 }
 
 	public static partial class Resources
 	{
