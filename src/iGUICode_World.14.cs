@@ -112,5 +112,7 @@ public partial class iGUICode_World : MonoBehaviour
 		container21.setEnabled(false);
 		if (g_str_AddCoins_PrevMenu == XML_DB.g_lis_BaseValue_S[122].sValue)
 			container11.passive = false;
+		else if (g_str_AddCoins_PrevMenu == "car")
+			container15.passive = false;		// opened from the garage (button32)
 	}
 }
