@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Xunit;
+
+// Two players on this machine, each a player program of its own (the engine stand-in is one per process), in a
+// network namespace of the test's own with only the loopback (multicast routed there): LAN, Photon and Bluetooth.
+[Collection("game")]
+public class LobbyPlayersTests : IDisposable
+{
+	readonly string dir = Path.Combine(Path.GetTempPath(), "armoredcar-lobby-" + Guid.NewGuid().ToString("N"));
+	readonly Process ns;
+	readonly List<Player> players = new List<Player>();
+
+	public LobbyPlayersTests()
+	{
+		ns = Process.Start(new ProcessStartInfo("unshare", "-n sh -c \"ip link set lo up && ip route add 224.0.0.0/4 dev lo src 127.0.0.1 && exec sleep 600\""));
+		for (int i = 0; i < 50 && !File.ReadAllText("/proc/" + ns.Id + "/cmdline").StartsWith("sleep"); i++) Thread.Sleep(100);
+	}
+
+	public void Dispose()
+	{
+		foreach (Player p in players) p.Dispose();
+		ns.Kill();
+		try { Directory.Delete(dir, true); } catch (IOException) { }
+	}
+
+	sealed class Player : IDisposable
+	{
+		readonly Process p;
+		readonly List<string> lines = new List<string>();
+		int seen;
+		public Player[] others = new Player[0];
+
+		public Player(LobbyPlayersTests t, string name)
+		{
+			var si = new ProcessStartInfo("nsenter", "--net=/proc/" + t.ns.Id + "/ns/net dotnet " + Path.Combine(AppContext.BaseDirectory, "Player.dll"))
+			{ RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+			si.Environment["ARMOREDCAR_SAVE_DIR"] = Path.Combine(t.dir, name);
+			si.Environment["ARMOREDCAR_BT_DIR"] = Path.Combine(t.dir, "bt");
+			si.Environment["ARMOREDCAR_BT_NAME"] = name;
+			p = Process.Start(si);
+			p.OutputDataReceived += (s, e) => { if (e.Data != null) lock (lines) lines.Add(e.Data); };
+			p.BeginOutputReadLine();
+			p.BeginErrorReadLine();
+			t.players.Add(this);
+			// to the main menu: sound on, the first-start dialogs closed
+			Run("frames 10", "click button1", "frames 200", "click button61", "frames 1", "click button87", "frames 1");
+		}
+
+		public void Run(params string[] commands)
+		{
+			foreach (string c in commands) p.StandardInput.WriteLine(c);
+		}
+
+		// runs frames of both games until this one shows the text (after what the commands so far printed)
+		public void Sees(string text)
+		{
+			string mark = "unknown command: sync" + lines.GetHashCode() + seen;
+			Run(mark.Substring(17));
+			for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end; Thread.Sleep(100))
+			{
+				foreach (Player o in others) o.Run("frames 2");
+				Run("frames 2", "show");
+				lock (lines)
+				{
+					for (; seen < lines.Count; seen++)
+						if (lines[seen] == mark) mark = null;
+						else if (mark == null && lines[seen].Contains(text)) { seen++; return; }
+				}
+			}
+			lock (lines) Assert.Fail("no '" + text + "' in:\n" + string.Join("\n", lines.GetRange(Math.Max(0, lines.Count - 30), Math.Min(30, lines.Count))));
+		}
+
+		public void Dispose()
+		{
+			if (!p.HasExited) p.Kill();
+		}
+	}
+
+	// two players in the lobby with the transport of this button
+	Player[] Lobby(string transport)
+	{
+		Player a = new Player(this, "Ann"), b = new Player(this, "Bob");
+		a.others = new[] { b };
+		b.others = new[] { a };
+		foreach (Player p in players) p.Run("click button112", "click " + transport, "frames 5");
+		return new[] { a, b };
+	}
+
+	static void ReadyAndRace(Player a, Player b)
+	{
+		a.Run("click button23");
+		b.Run("click button23");
+		a.Sees("label152: 1");
+		a.Sees("level 2 Track1");
+		b.Sees("level 2 Track1");
+	}
+
+	[Fact]
+	public void LanHostIsFoundJoinedChattedWithAndRacedAgainst()
+	{
+		Player[] p = Lobby("button26");
+		p[0].Run("click button19");
+		p[0].Sees("1.  (host)  Wait");
+		p[1].Run("click button20");
+		p[1].Sees("2.   Wait");
+		p[0].Sees("2.   Wait");
+		p[1].Run("type textfield2 hello there", "click button22");
+		p[0].Sees("label177: : hello there");
+		ReadyAndRace(p[0], p[1]);
+	}
+
+	[Fact]
+	public void PhotonRoomIsListedJoinedAndTheGuestBecomesHostWhenTheHostLeaves()
+	{
+		Player[] p = Lobby("button27");
+		Thread.Sleep(500);
+		p[0].Run("frames 5", "click button19");
+		p[0].Sees("1.  (host)  Wait");
+		p[1].Sees("1/6  ACAR2_");
+		p[1].Run("click button20");
+		p[1].Sees("2.   Wait");
+		p[0].Run("click button24");
+		p[1].Sees("2.  (host)  Wait");
+		p[0].Run("frames 20", "click button20");
+		p[0].Sees("1.   Wait");
+		ReadyAndRace(p[1], p[0]);
+	}
+
+	[Fact]
+	public void BluetoothDeviceIsPickedAndADisconnectFreesTheSlot()
+	{
+		Player[] p = Lobby("button25");
+		p[0].Run("click button19");
+		p[0].Sees("1.  (host)  Wait");
+		p[1].Run("click button20");
+		p[1].Sees("2.   Wait");
+		p[1].Run("click button24", "frames 20", "click button20");
+		p[1].Sees("2.   Wait");		// Bob's seat again: the same device gets no seat while it holds one
+		ReadyAndRace(p[0], p[1]);
+	}
+}
