@@ -64,7 +64,7 @@ public class LobbyTests : GameTest, IDisposable
 	}
 
 	[Fact]
-	public void TheCountDownRunsWhileEveryoneIsReadyThenTheRaceLoads()
+	public void TheCountDownRunsWhileEveryoneIsReadyThenTheRaceLoadsAndLeadsBackToTheRoom()
 	{
 		Host();
 		Join("ann");
@@ -81,5 +81,9 @@ public class LobbyTests : GameTest, IDisposable
 		Run("frames 80");
 		Assert.Equal(2, NetCoreWork.g_lis_RoomMemeber[1].nStatus);
 		Assert.Equal(2, Application.loadedLevel);
+		Run("click image5", "click button15", "frames 300");	// back to the menu: the room again
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.True(Game.Element("container23").enabled);
+		Assert.Equal(1, NetCoreWork.g_n_Stage);
 	}
 }
