@@ -14,7 +14,7 @@ namespace LostPolygon.AndroidBluetoothMultiplayer.Examples {
 		private static NetworkView _networkView;
 		public static UnityEngine.Object g_obj_this;
 
-		private const int kMaxConnections = 6;
+		private const int kMaxConnections = 5;
 		
 		private bool _initResult;
 		public static BluetoothMultiplayerMode _desiredMode;
