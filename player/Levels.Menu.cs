@@ -82,6 +82,7 @@ public static partial class Levels
 		world.bgmMusic.clip = new AudioClip { name = "bgm_menu" };
 		world.bgmMusic.loop = true;
 
+		BuildLobby();	// the multiplayer lobby's layout and network objects (Levels.Lobby.cs)
 		Object("gpic", null, typeof(gpic));
 		Object("welvitra_adv_work", null, typeof(welvitra_adv_work));
 
