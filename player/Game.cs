@@ -75,6 +75,15 @@ public static class Game
 			foreach (GameObject g in Engine.Roots()) g.BroadcastMessage("OnSwipe", sw, SendMessageOptions.DontRequireReceiver);
 			Frames(1);
 			return "";
+		case "touch":
+			// a finger held on element X for N frames (the screen's own code tests where it touches)
+			if (e == null) return "no element " + w[1];
+			Rect r = e.getAbsoluteRect();
+			Input.mousePosition = new Vector3(r.x + r.width / 2, Screen.height - (r.y + r.height / 2), 0);
+			Input.mouseButtons[0] = true;
+			Frames(w.Length > 2 ? int.Parse(w[2]) : 1);
+			Input.mouseButtons[0] = false;
+			return "";
 		case "type":
 			if (!(e is iGUITextfield)) return "no text field " + w[1];
 			((iGUITextfield)e).value = w.Length > 2 ? w[2] : "";

@@ -72,6 +72,9 @@ public static partial class Levels
 		root["button101"].label.text = ">";
 		root["button102"].label.text = "APPLY";
 		root["label150"].label.text = "NOT OWNED";
+		// the touch arrows of the track and car choice, at the screen's sides
+		root["image285"].rect = root["image287"].rect = new Rect(20, 300, 100, 120);
+		root["image286"].rect = root["image288"].rect = new Rect(UnityEngine.Screen.width - 120, 300, 100, 120);
 		foreach (string line in MenuLayout)
 		{
 			string[] w = line.Replace(":", "").Split(' ');

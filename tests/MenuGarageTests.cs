@@ -36,6 +36,8 @@ public class MenuGarageTests : GameTest
 		Assert.True(On("label16"));
 		Assert.Equal("button68 does nothing", Run("click button68"));
 		Assert.Equal(1, (int)XML_DB.lis_SceneData[2].nLock);
+		Run("touch image285 3");		// the touch arrow back
+		Assert.Equal(1, GV(51));
 	}
 
 	[Fact]
