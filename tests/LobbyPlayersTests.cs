@@ -99,6 +99,18 @@ public class LobbyPlayersTests : IDisposable
 		b.Sees("level 2 Track1");
 	}
 
+	// after GO b's game runs 1.5 s on alone (a device ahead of the other): b's car leads past the gun's muzzle (10 units
+	// ahead) on the first straight. a fires ten shots, both guns at a time (15 each; b's armour 100): b sees its car
+	// wrecked (0 km/h) and a's car pass it (rank 2); were shots or cars not passed on, b would stay first to the finish
+	static void ShotAndPassed(Player a, Player b)
+	{
+		b.Sees("image12: opacity");
+		b.Run("frames 30");
+		for (int i = 0; i < 5; i++) { a.Run("click button11", "click button11"); a.Sees("button11: "); }
+		b.Sees("label4: 0 km/h");
+		b.Sees("label2: 2");
+	}
+
 	[Fact]
 	public void LanHostIsFoundJoinedChattedWithAndRacedAgainst()
 	{
@@ -111,6 +123,7 @@ public class LobbyPlayersTests : IDisposable
 		p[1].Run("type textfield2 hello there", "click button22");
 		p[0].Sees("label177: : hello there");
 		ReadyAndRace(p[0], p[1]);
+		ShotAndPassed(p[0], p[1]);
 	}
 
 	[Fact]
@@ -128,6 +141,7 @@ public class LobbyPlayersTests : IDisposable
 		p[0].Run("frames 20", "click button20");
 		p[0].Sees("1.   Wait");
 		ReadyAndRace(p[1], p[0]);
+		ShotAndPassed(p[0], p[1]);
 	}
 
 	[Fact]
@@ -141,5 +155,6 @@ public class LobbyPlayersTests : IDisposable
 		p[1].Run("click button24", "frames 20", "click button20");
 		p[1].Sees("2.   Wait");		// Bob's seat again: the same device gets no seat while it holds one
 		ReadyAndRace(p[0], p[1]);
+		ShotAndPassed(p[0], p[1]);
 	}
 }
