@@ -33,7 +33,7 @@ public class NetCoreWork : MonoBehaviour
 	// 通訊登入
 	private int g_nRunCount=120;
 	private string server_ip = "none";
-	public static int server_port = Loopback.Setting("ARMOREDCAR_LAN_PORT", 5000);
+	public static int server_port = 5000;
 	private int startup_port = Loopback.Setting("ARMOREDCAR_LAN_UDP_PORT", 5100);
 	private IPAddress group_address = IPAddress.Parse(Loopback.Setting("ARMOREDCAR_LAN_GROUP", "224.0.0.224"));
 	public 	bool g_b_WiFIUDP_Join=false;
