@@ -110,16 +110,9 @@ public partial class iGUICode_World : MonoBehaviour
 		setup_message_sound_update(false);
 	}
 
-	// _bChange: switch voice and music; then music plays or stops as set
+	// music plays or stops as set
 	void setup_message_sound_update(bool _bChange)
 	{
-		if (_bChange)
-		{
-			int nOn = (XML_DB.g_lis_GV_I[14].nValue == 1) ? 0 : 1;
-			XML_DB.g_lis_GV_I[13].nValue = nOn;
-			XML_DB.g_lis_GV_I[14].nValue = nOn;
-			XML_DB.GV_Save();
-		}
 		if (bgmMusic == null) return;
 		if (XML_DB.g_lis_GV_I[14].nValue == 1)
 		{
