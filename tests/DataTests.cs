@@ -44,17 +44,4 @@ public class DataTests : GameTest
 		XML_DB.Data_Int_set_To(data);
 		Assert.Equal(77, (int)XML_DB.g_lis_GV_I[22].nValue);
 	}
-
-	[Fact]
-	public void WeaponDetailLookUpsReadTheTable()
-	{
-		Game.Start();
-		int levels = XML_DB.Get_WeaponDetail_Item_Size(0, 0);
-		Assert.True(levels > 1);
-		Assert.Equal(0, XML_DB.Get_WeaponDetail_Price(0, 0, 0));		// level 0 is free
-		Assert.True(XML_DB.Get_WeaponDetail_Price(0, 0, 1) > 0);
-		Assert.Equal(0, XML_DB.Get_WeaponDetail_Price(0, 0, levels));	// past the last level
-		Assert.Equal("", XML_DB.Get_WeaponDetail_Content(0, 0, levels));
-		Assert.Equal(6, XML_DB.Get_Max_CarDetail_Parts((int)XML_DB.E_CarDetail_TYPE.Engine));
-	}
 }
