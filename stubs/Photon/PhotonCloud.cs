@@ -1,8 +1,7 @@
 // Stand-in for the Photon cloud (master and game servers): a small lobby server on 127.0.0.1:port. It keeps the rooms
 // (name, visible, open, max players) of each game version, numbers the players of a room from 1, names the master
 // client (the lowest number left when the master leaves), tells the room of joins and leaves and relays RPCs.
-// The first game process that connects starts it in-process when nothing listens on the port (PhotonNetwork);
-// stubs/PhotonServer runs it as a program of its own.
+// The first game process that connects starts it in-process when nothing listens on the port (PhotonNetwork).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,7 +26,6 @@ public sealed class PhotonCloud
 	readonly List<Peer> peers = new List<Peer>();
 	readonly Dictionary<string, CloudRoom> rooms = new Dictionary<string, CloudRoom>();
 	LoopbackListener listener;
-	public int Port { get { return listener.Port; } }
 
 	/// <summary>Starts a cloud on 127.0.0.1:port; throws SocketException when the port is taken.</summary>
 	public static PhotonCloud Start(int port)
