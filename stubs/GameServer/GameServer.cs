@@ -1,8 +1,8 @@
 // Stand-in for the game's web server (the php scripts behind the hosts the game names): ranking rows, score and
 // stats posts, region lookup, cloud backup and restore, game init, the cross-promotion list and its pictures.
 // An HttpListener on 127.0.0.1; requests are routed by the file name at the end of the path (any directory, any
-// host, since the game's WWW stand-in maps every host here). It keeps what is posted in memory, and in the file
-// that the setting ARMOREDCAR_SERVER_DATA names when set, and answers in the formats the game's code parses.
+// host, since the game's WWW stand-in maps every host here). It keeps what is posted in memory and answers in the
+// formats the game's code parses.
 // Form field names are those the game's base-value table is to carry (see Field).
 using System;
 using System.Collections.Generic;
@@ -13,7 +13,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Security;
 using System.Text;
-using System.Text.Json;
 using System.Threading;
 using System.Web;
 
@@ -51,7 +50,7 @@ namespace ArmoredCarServer
 		/// <summary>The ranking board of PostScoreT3's total (tscore) and daily (dscore) scores.</summary>
 		public const string ScoreBoard = "score";
 
-		// ---- what is kept (saved as JSON when DataFile is set)
+		// ---- what is kept
 		public class Stat { public long Total, Daily, DailyTime; public bool HasDaily; }
 		public class Player
 		{
@@ -78,7 +77,6 @@ namespace ArmoredCarServer
 		}
 
 		// ---- settings
-		public string DataFile = NullIfEmpty(Environment.GetEnvironmentVariable("ARMOREDCAR_SERVER_DATA"));
 		/// <summary>The game version the server announces (game init); a newer one than the game's shows the notice.</summary>
 		public string Version = NullIfEmpty(Environment.GetEnvironmentVariable("ARMOREDCAR_SERVER_VERSION")) ?? "1.1.5";
 		/// <summary>The region given to a player (postRegion).</summary>
@@ -102,7 +100,6 @@ namespace ArmoredCarServer
 		public string Url { get { return "http://127.0.0.1:" + Port; } }
 
 		static readonly byte[] BlankPng = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8/5+hHgAHggJ/PchI7wAAAABJRU5ErkJggg==");
-		static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
 
 		HttpListener listener;
 		Thread thread;
@@ -126,10 +123,9 @@ namespace ArmoredCarServer
 			return l;
 		}
 
-		/// <summary>Listens on 127.0.0.1:port (0 picks a free port); loads DataFile when it exists.</summary>
+		/// <summary>Listens on 127.0.0.1:port (0 picks a free port).</summary>
 		public void Start(int port)
 		{
-			if (DataFile != null && File.Exists(DataFile)) Data = JsonSerializer.Deserialize<State>(File.ReadAllText(DataFile), json);
 			if (port == 0)
 			{
 				TcpListener t = new TcpListener(IPAddress.Loopback, 0);
@@ -204,10 +200,7 @@ namespace ArmoredCarServer
 			{
 				string r = Route(file, form);
 				if (r != null && (file.StartsWith("post") || file == "databackup.php"))
-				{
 					Data.Posts.Add(new Post { Endpoint = file, Time = Now(), Fields = form.AllKeys.Where(k => k != null && k != Field.Hash).ToDictionary(k => k, k => form[k]) });
-					Save();
-				}
 				return r;
 			}
 		}
@@ -229,16 +222,8 @@ namespace ArmoredCarServer
 				case "databackup.php": return DataBackup(f);
 				case "datarestore.php": return DataRestore(f);
 				case "gpic.php": return PromoList(f);
-				case "getgoogleplusprofile.php": return "http://www.gamestudio.example/app_db/armoredcarhd/ggs/pic/s64-c/" + HttpUtility.UrlEncode(f["id"] ?? "") + ".png";
 			}
 			return null;
-		}
-
-		void Save()
-		{
-			if (DataFile == null) return;
-			File.WriteAllText(DataFile + ".tmp", JsonSerializer.Serialize(Data, json));
-			File.Move(DataFile + ".tmp", DataFile, true);
 		}
 
 		static int Int(NameValueCollection f, string name, int def = 0)

@@ -13,7 +13,7 @@ namespace ArmoredCarServer
 			GameServer server = new GameServer();
 			server.Log = Console.WriteLine;
 			server.Start(string.IsNullOrEmpty(p) ? GameServer.DefaultPort : int.Parse(p));
-			Console.WriteLine("game server on " + server.Url + (server.DataFile != null ? ", data in " + server.DataFile : ""));
+			Console.WriteLine("game server on " + server.Url);
 			ManualResetEvent quit = new ManualResetEvent(false);
 			Console.CancelKeyPress += (s, e) => { e.Cancel = true; quit.Set(); };
 			quit.WaitOne();
