@@ -170,17 +170,12 @@ namespace UnityEngine
 	/// <summary>A running coroutine: a stack of enumerators and what the top one waits for.</summary>
 	public partial class Coroutine : YieldInstruction
 	{
-		internal IEnumerator root;
-		internal string method;
-		internal string invoke;
 		internal bool done;
 		Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		object waiting;
-		MonoBehaviour owner;
 
-		internal Coroutine(IEnumerator routine, MonoBehaviour owner)
+		internal Coroutine(IEnumerator routine)
 		{
-			root = routine; this.owner = owner;
 			stack.Push(routine);
 		}
 
@@ -218,13 +213,10 @@ namespace UnityEngine
 		internal float seconds, until;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public partial class WaitForEndOfFrame : YieldInstruction { }
-	public partial class WaitForFixedUpdate : YieldInstruction { }
 	public partial class AsyncOperation : YieldInstruction, IAsync
 	{
 		internal int frame;
 		public bool isDone { get { return Engine.pendingLevel == null && Time.frameCount > frame; } }
 		public float progress { get { return isDone ? 1 : 0; } }
-		public bool allowSceneActivation = true;
 	}
 }

@@ -174,8 +174,6 @@ namespace UnityEngine
 			return new LoopbackLink(c);
 		}
 
-		/// <summary>The port of this end, as the other end sees it.</summary>
-		public int LocalPort { get { return ((IPEndPoint)client.Client.LocalEndPoint).Port; } }
 		public int RemotePort { get { return ((IPEndPoint)client.Client.RemoteEndPoint).Port; } }
 
 		/// <summary>Starts reading (set Received and Lost first).</summary>

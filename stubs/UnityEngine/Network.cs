@@ -15,7 +15,7 @@ namespace UnityEngine
 	public enum RPCMode { Server = 0, Others = 1, All = 2 }
 	public enum NetworkConnectionError
 	{
-		NoError = 0, ConnectionFailed = 15, AlreadyConnectedToServer = 16, TooManyConnectedPlayers = 18,
+		NoError = 0, ConnectionFailed = 15, TooManyConnectedPlayers = 18,
 		AlreadyConnectedToAnotherServer = -1, CreateSocketOrThreadFailure = -2, IncorrectParameters = -3
 	}
 	public enum NetworkDisconnection { LostConnection = 20, Disconnected = 19 }
@@ -31,8 +31,6 @@ namespace UnityEngine
 		public string guid { get; private set; }
 		internal NetworkPlayer(int index, string ipAddress, int port, string guid) : this() { this.index = index; this.ipAddress = ipAddress; this.port = port; this.guid = guid; }
 		internal static NetworkPlayer None { get { return new NetworkPlayer(-1, "0.0.0.0", 0, "0"); } }
-		public static bool operator ==(NetworkPlayer a, NetworkPlayer b) { return a.index == b.index; }
-		public static bool operator !=(NetworkPlayer a, NetworkPlayer b) { return a.index != b.index; }
 		public override bool Equals(object o) { return o is NetworkPlayer && ((NetworkPlayer)o).index == index; }
 		public override int GetHashCode() { return index; }
 		public override string ToString() { return index.ToString(); }

@@ -24,17 +24,13 @@ namespace UnityEngine
 		public override bool Equals(object o) { return this == (o as Object); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
-		public int GetInstanceID() { return base.GetHashCode(); }
 
 		public static void Destroy(Object o) { Engine.QueueDestroy(o, 0); }
-		public static void Destroy(Object o, float t) { Engine.QueueDestroy(o, t); }
-		public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o is Component ? ((Component)o).gameObject : o as GameObject;
 			if (go) go.transform.root.gameObject.keepOnLoad = true;
 		}
-		public static Object Instantiate(Object original) { return Instantiate(original, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			Object o = Instantiate(original, null);
@@ -48,7 +44,6 @@ namespace UnityEngine
 			if (original is Component) { Component c = (Component)original; return c.gameObject.Clone(parent).GetComponent(c.GetType()); }
 			return original;
 		}
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type t) { return FindObjectsOfType(t).FirstOrDefault(); }
 		public static Object[] FindObjectsOfType(Type t)
@@ -73,7 +68,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -83,9 +77,6 @@ namespace UnityEngine
 		public GameObject(string name, params Type[] types) : this(name) { foreach (Type t in types) AddComponent(t); }
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return m_active; } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public bool activeInHierarchy { get { return m_active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive(bool value)
 		{
@@ -128,7 +119,6 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component GetComponent(Type t) { return components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c)); }
 		public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
 		public T GetComponentInChildren<T>() where T : class { return GetComponentsInChildren<T>().FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() where T : class { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class
@@ -136,11 +126,7 @@ namespace UnityEngine
 			return transform.SelfAndChildren().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.components).Where(c => !c.destroyed).OfType<T>().ToArray();
 		}
 		public T[] GetComponents<T>() where T : class { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-		public bool CompareTag(string t) { return tag == t; }
 
-		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
 			bool found = false;
@@ -153,11 +139,9 @@ namespace UnityEngine
 			foreach (GameObject g in transform.SelfAndChildren().ToList()) g.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
 		}
 
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public static GameObject Find(string name)
 		{
@@ -172,7 +156,6 @@ namespace UnityEngine
 			return Engine.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
 		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 
 		// a copy of this object, its children and their components, with the public and private fields of the components copied
@@ -239,22 +222,14 @@ namespace UnityEngine
 		public GameObject gameObject { get { return m_gameObject; } }
 		public Transform transform { get { return m_gameObject.transform; } }
 		public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
-		public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
 		public Component GetComponent(Type t) { return m_gameObject.GetComponent(t); }
 		public T GetComponent<T>() where T : class { return m_gameObject.GetComponent<T>(); }
-		public Component GetComponent(string type) { return m_gameObject.GetComponent(type); }
 		public T GetComponentInChildren<T>() where T : class { return m_gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : class { return m_gameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public T[] GetComponents<T>() where T : class { return m_gameObject.GetComponents<T>(); }
-		public bool CompareTag(string t) { return m_gameObject.tag == t; }
-		public void SendMessage(string method) { m_gameObject.SendMessage(method); }
-		public void SendMessage(string method, object value) { m_gameObject.SendMessage(method, value); }
-		public void SendMessage(string method, object value, SendMessageOptions o) { m_gameObject.SendMessage(method, value, o); }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 	}
 
@@ -280,34 +255,10 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			Coroutine c = new Coroutine(routine, this);
+			Coroutine c = new Coroutine(routine);
 			routines.Add(c);
 			c.Step();
 			return c;
-		}
-		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
-		public Coroutine StartCoroutine(string method, object value)
-		{
-			object r = Engine.Invoke(this, method, value);
-			return r is IEnumerator ? StartCoroutine((IEnumerator)r) : null;
-		}
-		public void StopCoroutine(string method) { routines.RemoveAll(c => c.method == method); }
-		public void StopCoroutine(IEnumerator routine) { routines.RemoveAll(c => c.root == routine); }
-		public void StopAllCoroutines() { routines.Clear(); }
-		public void Invoke(string method, float time) { StartCoroutine(Delayed(method, time, -1)); }
-		public void InvokeRepeating(string method, float time, float repeat) { StartCoroutine(Delayed(method, time, repeat)); }
-		public void CancelInvoke() { routines.RemoveAll(c => c.invoke != null); }
-		public void CancelInvoke(string method) { routines.RemoveAll(c => c.invoke == method); }
-		public bool IsInvoking(string method) { return routines.Any(c => c.invoke == method); }
-		IEnumerator Delayed(string method, float time, float repeat)
-		{
-			routines[routines.Count - 1].invoke = method;
-			yield return new WaitForSeconds(time);
-			do
-			{
-				Engine.Invoke(this, method, null);
-				if (repeat >= 0) yield return new WaitForSeconds(repeat);
-			} while (repeat >= 0);
 		}
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -332,10 +283,7 @@ namespace UnityEngine
 				position = p; rotation = r;
 			}
 		}
-		public void SetParent(Transform p) { parent = p; }
 		public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 		public Transform Find(string path)
 		{
@@ -347,7 +295,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) { return Find(path); }
 		internal IEnumerable<GameObject> SelfAndChildren()
 		{
 			yield return gameObject;
@@ -370,7 +317,6 @@ namespace UnityEngine
 		public Vector3 localEulerAngles { get { return m_localRotation.eulerAngles; } set { m_localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return m_parent == null ? localScale : Vector3.Scale(m_parent.lossyScale, localScale); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
@@ -379,16 +325,8 @@ namespace UnityEngine
 			Vector3 s = lossyScale, v = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public void Translate(Vector3 d) { position += rotation * d; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Translate(Vector3 d, Space space) { if (space == Space.World) position += d; else Translate(d); }
 		public void Rotate(Vector3 e) { localRotation = localRotation * Quaternion.Euler(e); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 e, Space space) { if (space == Space.World) rotation = Quaternion.Euler(e) * rotation; else Rotate(e); }
-		public void Rotate(float x, float y, float z, Space space) { Rotate(new Vector3(x, y, z), space); }
-		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
@@ -396,8 +334,7 @@ namespace UnityEngine
 			rotation = q * rotation;
 		}
 		public void LookAt(Vector3 p) { Vector3 d = p - position; if (d.sqrMagnitude > 0) rotation = Quaternion.LookRotation(d); }
-		public void LookAt(Transform t) { LookAt(t.position); }
 	}
 
-	public enum Space { World, Self }
+	public enum Space { World }
 }

@@ -4,6 +4,6 @@ namespace UnityEngine
 {
 	public partial class WheelCollider : Collider
 	{
-		public float steerAngle, motorTorque, brakeTorque, rpm, radius = 0.4f;
+		public float steerAngle, motorTorque, rpm, radius = 0.4f;
 	}
 }

@@ -13,11 +13,8 @@ namespace UnityEngine
 		public static float step = 0.05f;
 		public static float timeScale = 1f;
 		public static float deltaTime { get { return step * timeScale; } }
-		public static float fixedDeltaTime { get { return step * timeScale; } }
-		public static float unscaledDeltaTime { get { return step; } }
 		public static float time { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static int frameCount { get; private set; }
 		internal static void Advance() { time += deltaTime; realtimeSinceStartup += step; frameCount++; }
 		internal static void Reset() { time = 0; realtimeSinceStartup = 0; frameCount = 0; timeScale = 1; }
@@ -30,22 +27,16 @@ namespace UnityEngine
 		public static void Log(object message) { if (Output != null) Output(message + ""); }
 		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Log(message); }
-		public static void LogException(Exception e) { Log(e); }
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, OSXEditor, WindowsPlayer, LinuxPlayer }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static partial class Application
 	{
 		public static int loadedLevel = -1;
 		public static string loadedLevelName = "";
-		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static int targetFrameRate;
-		public static bool runInBackground;
-		public static bool isEditor { get { return false; } }
-		public static bool isLoadingLevel { get { return Engine.pendingLevel != null; } }
 		/// <summary>The last URL the game opened (a store link, a page); the player reports it.</summary>
 		public static string lastOpenedURL;
 		public static bool quitRequested;
@@ -61,11 +52,9 @@ namespace UnityEngine
 				return dir;
 			}
 		}
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
 		public static void LoadLevel(int index) { Engine.pendingLevel = index; }
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
 		public static AsyncOperation LoadLevelAsync(int index) { LoadLevel(index); return new AsyncOperation { frame = Time.frameCount }; }
-		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation { frame = Time.frameCount }; }
 		public static void OpenURL(string url) { lastOpenedURL = url; if (URLOpened != null) URLOpened(url); }
 		public static void Quit() { quitRequested = true; }
 		public static void CaptureScreenshot(string file)
@@ -80,18 +69,10 @@ namespace UnityEngine
 		internal static PrefsFile file = new PrefsFile("playerprefs.txt");
 		/// <summary>Reads the saves again from the save folder (a new start of the game).</summary>
 		public static void Reload() { file.Reload(); PreviewLabs.PlayerPrefs.file.Reload(); }
-		public static void SetInt(string key, int v) { file.Set(key, v.ToString()); }
-		public static void SetFloat(string key, float v) { file.Set(key, v.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string v) { file.Set(key, v ?? ""); }
-		public static int GetInt(string key) { return file.GetInt(key, 0); }
-		public static int GetInt(string key, int def) { return file.GetInt(key, def); }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
-		public static float GetFloat(string key, float def) { float r; return float.TryParse(file.Get(key), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out r) ? r : def; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string def) { return file.Get(key) ?? def; }
 		public static bool HasKey(string key) { return file.Get(key) != null; }
-		public static void DeleteKey(string key) { file.Delete(key); }
-		public static void DeleteAll() { file.Clear(); }
 		public static void Save() { file.Flush(); }
 		internal static void Flush() { file.Flush(); PreviewLabs.PlayerPrefs.file.Flush(); }
 	}
@@ -122,9 +103,6 @@ namespace UnityEngine
 		public void Reload() { values = null; dirty = false; }
 		public void Set(string key, string v) { Values[key] = v; dirty = true; }
 		public string Get(string key) { string v; return Values.TryGetValue(key, out v) ? v : null; }
-		public int GetInt(string key, int def) { int r; return int.TryParse(Get(key), out r) ? r : def; }
-		public void Delete(string key) { dirty |= Values.Remove(key); }
-		public void Clear() { Values.Clear(); dirty = true; }
 		public void Flush()
 		{
 			if (!dirty || values == null) return;
@@ -136,7 +114,6 @@ namespace UnityEngine
 	public partial class TextAsset : Object
 	{
 		public string text;
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 	}
 
 	public partial class Texture : Object
@@ -153,10 +130,8 @@ namespace UnityEngine
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
 		public byte[] EncodeToPNG() { return BlankPng; }
-		public void ReadPixels(Rect r, int x, int y) { }
-		public void Apply() { }
 	}
-	public enum TextureFormat { RGB24, ARGB32, RGBA32, DXT1 }
+	public enum TextureFormat { RGB24, ARGB32, DXT1 }
 
 	public static partial class Resources
 	{
@@ -180,27 +155,19 @@ namespace UnityEngine
 			Object o = Load(path);
 			return type.IsInstanceOfType(o) ? o : null;
 		}
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	[AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string s) { } }
-	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
 }
 
 namespace UnityEngine
 {
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public partial class GUIStyleState { public Texture2D background; public Color textColor = Color.white; }
+	public enum ScaleMode { ScaleToFit }
+	public enum TextAnchor { UpperCenter, MiddleLeft, MiddleCenter, MiddleRight }
+	public partial class GUIStyleState { public Texture2D background; }
 	public partial class GUIStyle
 	{
-		public GUIStyleState normal = new GUIStyleState(), onNormal = new GUIStyleState(), hover = new GUIStyleState(), onHover = new GUIStyleState(), active = new GUIStyleState();
+		public GUIStyleState normal = new GUIStyleState(), onNormal = new GUIStyleState(), onHover = new GUIStyleState();
 		public TextAnchor alignment;
-		public int fontSize;
 	}
 }

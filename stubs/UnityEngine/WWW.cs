@@ -98,22 +98,10 @@ namespace UnityEngine
 		Result Done { get { return task.IsCompleted ? task.Result : null; } }
 
 		public bool isDone { get { return task.IsCompleted; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
 		/// <summary>null when the request worked; the reason otherwise (an HTTP error keeps its body in text).</summary>
 		public string error { get { Result r = Done; return r == null ? null : r.error; } }
 		public byte[] bytes { get { Result r = Done; return r == null ? new byte[0] : r.body; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
-
-		/// <summary>A new texture of the downloaded picture (named after the url it came from).</summary>
-		public Texture2D texture
-		{
-			get
-			{
-				Texture2D t = new Texture2D(2, 2);
-				LoadImageIntoTexture(t);
-				return t;
-			}
-		}
 
 		/// <summary>Loads the downloaded PNG or JPEG into the texture: its size, and its name becomes the url.</summary>
 		public void LoadImageIntoTexture(Texture2D tex)
