@@ -12,7 +12,6 @@ namespace iGUI
 	public class iGUIContent
 	{
 		public string text = "";
-		public Texture image;
 	}
 
 	public class iGUIElement : MonoBehaviour
@@ -22,13 +21,9 @@ namespace iGUI
 		public float opacity = 1f;
 		public Texture image;
 		public ScaleMode scaleMode;
-		public float fontScale = 1f;
 		public Color labelColor = Color.white;
-		public Color color = Color.white;
 		public GUIStyle style = new GUIStyle();
 		public int layer;
-		public float scale = 1f;
-		public float rotation;
 		public Rect rect;
 		public Vector2 position;
 		public iGUIContainer container;
@@ -37,19 +32,17 @@ namespace iGUI
 		public void setEnabled(bool value) { enabled = value; }
 		public void setOpacity(float value) { opacity = value; }
 		public void setPosition(Vector2 value) { position = value; rect.x = value.x; rect.y = value.y; }
-		public void setPosition(Vector3 value) { setPosition(new Vector2(value.x, value.y)); }
-		public void setScale(float value) { scale = value; }
-		public void setRotation(float value) { rotation = value; }
-		public void setColor(Color value) { color = value; }
+		public void setScale(float value) { }
+		public void setRotation(float value) { }
+		public void setColor(Color value) { }
 		public void setWidth(float value) { rect.width = value; }
 		public void setHeight(float value) { rect.height = value; }
 		// animations end at once: there is no renderer to show the steps
 		public void fadeTo(float value, float time) { opacity = value; }
-		public void scaleTo(float value, float time) { scale = value; }
-		public void moveTo(Vector2 value, float time) { setPosition(value); }
+		public void scaleTo(float value, float time) { }
 		public Rect getAbsoluteRect() { return rect; }
 		public void focus() { }
-		public void setDynamicFontSize(float value) { fontScale = value; }
+		public void setDynamicFontSize(float value) { }
 		public iGUITextureAnimation getTextureAnimation(string name) { return new iGUITextureAnimation(); }
 	}
 
@@ -60,28 +53,23 @@ namespace iGUI
 	public class iGUIImage : iGUIElement { }
 	public class iGUILabel : iGUIElement { }
 	public class iGUIButton : iGUIElement { }
-	public class iGUISwitch : iGUIElement { public bool value; }
+	public class iGUISwitch : iGUIElement { }
 	public class iGUIProgressBar : iGUIElement { public float value; public float max = 100; }
 	public class iGUITextfield : iGUIElement { public string value = ""; }
 	public class iGUIScrollView : iGUIContainer { public iGUIElement[] allItems { get { return items; } } }
-	public class iGUIWindow : iGUIContainer { }
 	public class iGUIDropDownList : iGUIElement
 	{
 		public int selectedIndex;
-		public List<string> options = new List<string>();
 	}
 	public class iGUIIntHorizontalSlider : iGUIElement
 	{
 		public int value, min = 1, max = 10;
-		public void setValue(int v) { value = v; }
 		public void setValueSilent(int v) { value = v; }
 	}
 	public class iGUITextureAnimation
 	{
-		public bool isPlaying;
-		public void play() { isPlaying = true; }
-		public void playFromStart() { isPlaying = true; }
-		public void stop() { isPlaying = false; }
+		public void playFromStart() { }
+		public void stop() { }
 	}
 	public class iGUIRoot : iGUIContainer
 	{
@@ -116,7 +104,6 @@ namespace iGUI
 
 		public iGUIElement this[string name] { get { iGUIElement e; return elements.TryGetValue(name, out e) ? e : null; } }
 		public IEnumerable<iGUIElement> Elements { get { return elements.Values; } }
-		public MonoBehaviour Code { get { return code; } }
 
 		/// <summary>A user action on an element: calls the code's X_Click, X_ClickUp, ... as iGUI does; false when nothing ran.</summary>
 		public bool Raise(string name, string action)
@@ -129,14 +116,6 @@ namespace iGUI
 			if (mi == null) return false;
 			mi.Invoke(code, mi.GetParameters().Length == 0 ? null : new object[] { e });
 			return true;
-		}
-		/// <summary>A click: ClickDown, then Click and ClickUp, as a press and release give.</summary>
-		public bool Click(string name)
-		{
-			bool ran = Raise(name, "ClickDown");
-			ran |= Raise(name, "Click");
-			ran |= Raise(name, "ClickUp");
-			return ran;
 		}
 	}
 }
