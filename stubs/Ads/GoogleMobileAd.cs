@@ -1,10 +1,10 @@
 // Stand-in for Stan's Assets "Google Mobile Ad" plugin (GoogleMobileAd, GoogleMobileAdBanner, GADBannerSize).
 // No ad service here: an interstitial loads when asked, opens when shown and closes at once; a banner loads when
-// created and shows and hides on request. Events fire on the game's thread, inside the call that causes them.
+// created (Show and Hide draw nothing). Events fire on the game's thread, inside the call that causes them.
 using System;
 using UnityEngine;
 
-public enum GADBannerSize { BANNER, SMART_BANNER, FULL_BANNER, LEADERBOARD, MEDIUM_RECTANGLE }
+public enum GADBannerSize { SMART_BANNER }
 
 public static class GoogleMobileAd
 {
@@ -15,11 +15,8 @@ public static class GoogleMobileAd
 	public static event Action OnInterstitialLeftApplication = delegate { };
 
 	static bool interstitialLoaded;
-	/// <summary>How many interstitials were shown (the player reports it).</summary>
-	public static int InterstitialsShown;
-	public static bool IsInited { get; private set; }
 
-	public static void Init() { IsInited = true; }
+	public static void Init() { }
 
 	public static GoogleMobileAdBanner CreateAdBanner(TextAnchor anchor, GADBannerSize size)
 	{
@@ -44,7 +41,6 @@ public static class GoogleMobileAd
 	{
 		if (!interstitialLoaded) return;
 		interstitialLoaded = false;
-		InterstitialsShown++;
 		OnInterstitialOpened();
 		OnInterstitialClosed();
 	}
@@ -58,15 +54,11 @@ public class GoogleMobileAdBanner
 	public event Action<GoogleMobileAdBanner> OnClosedAction = delegate { };
 	public event Action<GoogleMobileAdBanner> OnLeftApplicationAction = delegate { };
 	public bool ShowOnLoad = true;
-	public bool IsLoaded { get; private set; }
-	public bool IsOnScreen { get; private set; }
 
 	internal void Loaded()
 	{
-		IsLoaded = true;
 		OnLoadedAction(this);
-		if (ShowOnLoad) Show();
 	}
-	public void Show() { IsOnScreen = true; }
-	public void Hide() { IsOnScreen = false; }
+	public void Show() { }
+	public void Hide() { }
 }

@@ -9,5 +9,4 @@ public static class ES2
 	public static void Save<T>(T value, string name) { File.WriteAllText(PathOf(name), Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture)); }
 	public static bool Exists(string name) { return File.Exists(PathOf(name)); }
 	public static T Load<T>(string name) { return (T)Convert.ChangeType(File.ReadAllText(PathOf(name)), typeof(T), System.Globalization.CultureInfo.InvariantCulture); }
-	public static void Delete(string name) { File.Delete(PathOf(name)); }
 }

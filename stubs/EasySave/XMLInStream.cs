@@ -26,6 +26,4 @@ public class XMLInStream
 	string Text(string name) { XmlElement e = node[name]; return e == null ? "" : e.InnerText; }
 	public XMLInStream Content(string name, out string value) { value = Text(name); return this; }
 	public XMLInStream Content(string name, out int value) { int.TryParse(Text(name), NumberStyles.Integer, CultureInfo.InvariantCulture, out value); return this; }
-	public XMLInStream Content(string name, out float value) { float.TryParse(Text(name), NumberStyles.Float, CultureInfo.InvariantCulture, out value); return this; }
-	public XMLInStream Content(string name, out bool value) { bool.TryParse(Text(name), out value); return this; }
 }

@@ -25,7 +25,6 @@ namespace ArmoredCarServer
 		public const string Udid = "udid";				// [94]
 		public const string Name = "name";				// [95]
 		public const string Coins = "coins";			// [96]
-		public const string Platform = "platform";		// [97]
 		public const string Limit = "limit";			// [130]
 		public const string TypeGet = "typeget";		// [131]
 		public const string Type = "type";				// [132]
@@ -55,12 +54,12 @@ namespace ArmoredCarServer
 		public class Player
 		{
 			public int Uid;
-			public string Udid = "", Name = "", Region = "";
+			public string Name = "", Region = "";
 			public Dictionary<string, string> Fields = new Dictionary<string, string>();	// last value of each posted field
 			public Dictionary<string, Stat> Stats = new Dictionary<string, Stat>();			// ranking boards
 		}
 		public class Backup { public string Data; public long Time; }
-		public class Post { public string Endpoint; public long Time; public Dictionary<string, string> Fields; }
+		public class Post { public string Endpoint; public Dictionary<string, string> Fields; }
 		public class State
 		{
 			public int NextUid = 10001;
@@ -200,7 +199,7 @@ namespace ArmoredCarServer
 			{
 				string r = Route(file, form);
 				if (r != null && (file.StartsWith("post") || file == "databackup.php"))
-					Data.Posts.Add(new Post { Endpoint = file, Time = Now(), Fields = form.AllKeys.Where(k => k != null && k != Field.Hash).ToDictionary(k => k, k => form[k]) });
+					Data.Posts.Add(new Post { Endpoint = file, Fields = form.AllKeys.Where(k => k != null && k != Field.Hash).ToDictionary(k => k, k => form[k]) });
 				return r;
 			}
 		}
@@ -249,7 +248,6 @@ namespace ArmoredCarServer
 			}
 			foreach (string k in f.AllKeys)
 				if (k != null && k != Field.Hash && k != Field.Uid) p.Fields[k] = f[k];
-			if (f[Field.Udid] != null) p.Udid = f[Field.Udid];
 			if (!string.IsNullOrEmpty(f[Field.Name])) p.Name = f[Field.Name];
 			return p;
 		}

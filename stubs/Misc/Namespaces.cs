@@ -3,6 +3,6 @@
 namespace Facebook { public static partial class FB { } }
 namespace GoogleAds { public class AdRequest { } }
 namespace GoogleMobileAds.Api { public class AdRequest { } }
-namespace mixpanel { public static class Mixpanel { public static void Track(string name) { } } }
+namespace mixpanel { public static class Mixpanel { } }
 namespace UnityEngine.SocialPlatforms { public interface ILocalUser { } }
 namespace UnityEngine.Networking { public class UnityWebRequest { } }

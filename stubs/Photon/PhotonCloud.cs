@@ -25,20 +25,13 @@ public sealed class PhotonCloud
 	readonly object gate = new object();
 	readonly List<Peer> peers = new List<Peer>();
 	readonly Dictionary<string, CloudRoom> rooms = new Dictionary<string, CloudRoom>();
-	LoopbackListener listener;
 
 	/// <summary>Starts a cloud on 127.0.0.1:port; throws SocketException when the port is taken.</summary>
 	public static PhotonCloud Start(int port)
 	{
 		PhotonCloud c = new PhotonCloud();
-		c.listener = LoopbackListener.Start(port, c.Accept);
+		LoopbackListener.Start(port, c.Accept);
 		return c;
-	}
-
-	public void Stop()
-	{
-		listener.Stop();
-		lock (gate) foreach (Peer p in peers.ToList()) p.link.Close();
 	}
 
 	void Accept(LoopbackLink link)

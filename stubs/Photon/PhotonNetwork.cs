@@ -22,9 +22,7 @@ public partial class PhotonPlayer
 {
 	public int ID { get; internal set; }
 	public string name { get; set; }
-	public readonly bool isLocal;
-	internal PhotonPlayer(int id, string name, bool isLocal) { ID = id; this.name = name; this.isLocal = isLocal; }
-	public bool isMasterClient { get { return PhotonNetwork.masterClient == this; } }
+	internal PhotonPlayer(int id, string name) { ID = id; this.name = name; }
 	public override bool Equals(object o) { return o is PhotonPlayer && ((PhotonPlayer)o).ID == ID; }
 	public override int GetHashCode() { return ID; }
 	public override string ToString() { return string.Format("#{0:00} '{1}'", ID, name); }
@@ -70,15 +68,13 @@ public static partial class PhotonNetwork
 	static RoomInfo[] rooms = new RoomInfo[0];
 	static Room m_room;
 	static List<PhotonPlayer> players = new List<PhotonPlayer>();
-	static PhotonPlayer m_player = new PhotonPlayer(-1, "", true);
+	static PhotonPlayer m_player = new PhotonPlayer(-1, "");
 	static int masterId = -1;
 
-	public static string gameVersion;
 	public static TypedLobby lobby = new TypedLobby();
 	/// <summary>Connected to the cloud (and in its lobby or a room).</summary>
 	public static bool connected { get { return m_connected; } }
 	public static PhotonPlayer player { get { return m_player; } }
-	public static string playerName { get { return m_player.name; } set { m_player.name = value; } }
 	/// <summary>The players of the room, this one included (outside a room: this one).</summary>
 	public static PhotonPlayer[] playerList { get { return m_room == null ? new[] { m_player } : players.OrderBy(p => p.ID).ToArray(); } }
 	public static Room room { get { return m_room; } }
@@ -91,7 +87,6 @@ public static partial class PhotonNetwork
 	public static bool ConnectUsingSettings(string gameVersion)
 	{
 		if (cloud != null) { Debug.LogWarning("ConnectUsingSettings: already connected"); return false; }
-		PhotonNetwork.gameVersion = gameVersion;
 		port = Loopback.Setting("ARMOREDCAR_PHOTON_PORT", 5055);
 		LoopbackLink link = TryConnect();
 		if (link == null && hostedCloud == null && Loopback.Setting("ARMOREDCAR_PHOTON_HOST", 1) != 0)
@@ -178,7 +173,7 @@ public static partial class PhotonNetwork
 
 	static PhotonPlayer Player(int id)
 	{
-		return players.FirstOrDefault(p => p.ID == id) ?? new PhotonPlayer(id, "", false);
+		return players.FirstOrDefault(p => p.ID == id) ?? new PhotonPlayer(id, "");
 	}
 
 	static void Receive(byte kind, object[] v)
@@ -207,7 +202,7 @@ public static partial class PhotonNetwork
 				masterId = (int)v[6];
 				players.Clear();
 				for (int i = 8; i + 1 < v.Length; i += 2)
-					players.Add((int)v[i] == m_player.ID ? m_player : new PhotonPlayer((int)v[i], (string)v[i + 1], false));
+					players.Add((int)v[i] == m_player.ID ? m_player : new PhotonPlayer((int)v[i], (string)v[i + 1]));
 				m_room.playerCount = players.Count;
 				rooms = new RoomInfo[0];
 				if ((bool)v[0]) Loopback.Broadcast("OnCreatedRoom");
@@ -220,7 +215,7 @@ public static partial class PhotonNetwork
 			case PhotonOp.PlayerIn:
 			{
 				if (m_room == null) break;
-				PhotonPlayer p = new PhotonPlayer((int)v[0], (string)v[1], false);
+				PhotonPlayer p = new PhotonPlayer((int)v[0], (string)v[1]);
 				players.Add(p);
 				m_room.playerCount = players.Count;
 				Loopback.Broadcast("OnPhotonPlayerConnected", p);

@@ -1,5 +1,5 @@
-// Stand-in for Photon PUN's PhotonView component and Photon.MonoBehaviour (a MonoBehaviour with the photonView
-// shortcut). RPC(name, target, args) calls the [PunRPC] method 'name' on the components of the object with the same
+// Stand-in for Photon PUN's PhotonView component and Photon.MonoBehaviour (the base of PhotonCore).
+// RPC(name, target, args) calls the [PunRPC] method 'name' on the components of the object with the same
 // path ("Root/Child") in the other players' processes of the room; PhotonTargets.All runs it here at once too.
 using UnityEngine;
 
@@ -12,6 +12,5 @@ namespace Photon
 {
 	public partial class MonoBehaviour : UnityEngine.MonoBehaviour
 	{
-		public PhotonView photonView { get { return GetComponent<PhotonView>(); } }
 	}
 }
