@@ -43,20 +43,17 @@ namespace UnityEngine
 	}
 
 	public partial struct ContactPoint { public Vector3 point; }
-	public partial class AudioClip : Object { public float length = 1; }
+	public partial class AudioClip : Object { }
 	public partial class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1, pitch = 1;
-		public bool loop, mute, playOnAwake;
+		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { }
 		public void PlayOneShot(AudioClip c, float volume) { }
 	}
-	public partial class AudioListener : Behaviour { public static float volume = 1; public static bool pause; }
+	public partial class AudioListener : Behaviour { }
 
 	public partial class Light : Behaviour { }
 
