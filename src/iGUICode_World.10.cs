@@ -325,6 +325,18 @@ public partial class iGUICode_World : MonoBehaviour
 	}
 	#endregion
 
+	// the new version's store page
+	public void button57_ClickUp(iGUIButton caller)
+	{
+		XML_DB.SndEffect_Play(0);
+		switch ( XML_DB.g_n_PlatformID )
+		{
+			case 0: Application.OpenURL(XML_DB.g_strGoogleLink); break;
+			case 2: Application.OpenURL(XML_DB.g_strIOSLink); break;
+			case 4: Application.OpenURL(XML_DB.g_strAmazonLink); break;
+		}
+	}
+
 	public void button146_ClickUp(iGUIButton caller)
 	{
 		switch ( g_n_PlatformID )

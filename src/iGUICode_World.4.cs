@@ -442,6 +442,12 @@ public partial class iGUICode_World : MonoBehaviour {
         label175.label.text = XML_DB.g_lis_GV_I[7].nValue.ToString();
     }
     
+    public void button33_ClickUp(iGUIButton caller) {
+        XML_DB.SndEffect_Play(0);
+        container2.setEnabled(true);
+        container9.setEnabled(false);
+    }
+    
     public void button5_ClickUp(iGUIButton caller) {
         XML_DB.SndEffect_Play(0);
         container2.setEnabled(false);
@@ -462,6 +468,12 @@ public partial class iGUICode_World : MonoBehaviour {
         CarDetail_Display_FULL();
 
         
+    }
+    
+    public void button30_ClickUp(iGUIButton caller) {
+        XML_DB.SndEffect_Play(0);
+        container2.setEnabled(true);
+        container15.setEnabled(false);
     }
     
     public void button6_ClickUp(iGUIButton caller) {
@@ -489,12 +501,38 @@ public partial class iGUICode_World : MonoBehaviour {
         container20.setEnabled(true);
     }
     
+    public void button47_ClickUp(iGUIButton caller) {
+        XML_DB.SndEffect_Play(0);
+        dropDownList1.selectedIndex--;
+        DropDownList_TriggerAction();
+    }
+    
+    public void button48_ClickUp(iGUIButton caller) {
+        XML_DB.SndEffect_Play(0);
+        dropDownList1.selectedIndex++;
+        DropDownList_TriggerAction();
+    }
+    
+    public void button49_ClickUp(iGUIButton caller) {
+        XML_DB.SndEffect_Play(0);
+        container2.setEnabled(true);
+        container20.setEnabled(false);
+    }
+    
     public void button7_ClickUp(iGUIButton caller) {
         g_str_last_page = XML_DB.g_lis_BaseValue_S[129].sValue; //ttt18 MESS
         XML_DB.SndEffect_Play(0);
         setup_message_update();
         container2.setEnabled(false);
         container7.setEnabled(true);
+        button89.setEnabled(true);
+    }
+    
+    public void button89_ClickUp(iGUIButton caller) {
+        XML_DB.SndEffect_Play(0);
+        container2.setEnabled(true);
+        container7.setEnabled(false);
+        button89.setEnabled(false);
     }
     
     

@@ -99,6 +99,8 @@ container33.setEnabled(true); button95.setEnabled(false);
 Car_Color_Action(0);
 }
 
+public void button94_ClickUp(iGUIButton caller) { XML_DB.SndEffect_Play(0); container32.setEnabled(false); container31.setEnabled(true); }
+
 public void image62_Click(iGUIImage caller) { XML_DB.SndEffect_Play(0);int value=int.Parse(label132.label.text);value+=1; if (value>XML_DB.g_lis_GV_I[23].nValue) value=XML_DB.g_lis_GV_I[23].nValue; label132.label.text=value.ToString(); label134.label.text=(value*20000).ToString("c0");label136.setEnabled(false);}
 
 public void button75_ClickUp(iGUIButton caller) {  XML_DB.SndEffect_Play(0);int value=int.Parse(label132.label.text);value+=1; if (value>XML_DB.g_lis_GV_I[23].nValue) value=XML_DB.g_lis_GV_I[23].nValue; label132.label.text=value.ToString(); label134.label.text=(value*20000).ToString("c0");label136.setEnabled(false);}

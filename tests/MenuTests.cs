@@ -92,6 +92,27 @@ public class MenuTests : GameTest
 		Assert.True(On("container10"));
 		Assert.Equal("Zeus missile", Text("label13"));
 		Assert.Equal("In stock: " + GV(6), Text("label15"));
+		Run("click button33");
+		Assert.True(On("container2") && !On("container9"));
+	}
+
+	[Fact]
+	public void GarageRankingAndSetUpLeadBackAndTheCarChosenRaces()
+	{
+		ToMenu();
+		XML_DB.lis_CarData[1].nLock = 0;
+		Run("click button5", "swipe 180", "click button74", "click button94");
+		Assert.True(On("container31") && !On("container32"));
+		Run("click button30", "click button6");
+		Assert.False(On("container15") || On("button47"));
+		Run("click button48");
+		Assert.Equal(1, ((iGUI.iGUIDropDownList)Game.Element("dropDownList1")).selectedIndex);
+		Assert.True(On("button47"));
+		Run("click button49", "click button7", "click button89");
+		Assert.True(On("container2") && !On("container20") && !On("container7"));
+		Assert.Equal("button42 does nothing", Run("click button42"));
+		Run("click button98", "click button12", "click button16", "click button134", "click button29");
+		Assert.Equal(1, (int)XML_DB.g_lis_Owner[0].nCarSel);
 	}
 
 	[Fact]
@@ -100,7 +121,7 @@ public class MenuTests : GameTest
 		ToMenu();
 		XML_DB.g_lis_GV_I[23].nValue = 3;
 		int coins = GV(0);
-		Run("click button85");
+		Run("click button70", "click button85");
 		Assert.Equal("3", Text("label132"));
 		Run("click button76", "click image63", "click button75");
 		Assert.Equal("2", Text("label132"));
@@ -109,8 +130,9 @@ public class MenuTests : GameTest
 		Assert.Equal(1, GV(23));
 		Assert.Equal(GV(0).ToString("#,0"), Text("label4"));
 		Assert.True(On("label136"));
-		Run("click button78");
+		Run("click button78", "click button82");
 		Assert.False(On("container28"));
+		Assert.Equal("", Run("click button4"));
 	}
 
 	[Fact]

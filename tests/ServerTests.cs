@@ -91,7 +91,7 @@ public class ServerTests : ServerTest
 		Assert.Equal("car/rank_car3", E("image250").image.name);
 		// the board chosen stays chosen when the ranking opens again
 		Until(() => !E("dropDownList1").passive);
-		Run("click button6");
+		Run("click button49", "click button6");
 		Assert.Equal(14, ((iGUIDropDownList)E("dropDownList1")).selectedIndex);
 	}
 
@@ -144,6 +144,8 @@ public class ServerTests : ServerTest
 		Assert.Equal(server.LinkIOS, XML_DB.g_strIOSLink);
 		Assert.InRange(System.DateTime.Now.Ticks / 10000000 + XML_DB.g_lis_GV_LG[2].lValue, 2000000000L, 2000000010L);
 		Assert.Equal("Version 1.2.0 is out", E("label57").label.text);
+		Run("click button57");
+		Assert.Equal(server.LinkGoogle, Application.lastOpenedURL);
 	}
 
 	[Fact]
