@@ -317,6 +317,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 		if( g_n_AdvShow == 1 && welvitra_adv_work.g_n_InterPresentScreen == -1 )
 		{
 			g_n_AdvShow = 0;
+			welvitra_adv_work.g_f_Time2ReloadInterAdv = 0;	// the next ad loads in a while
 			XML_DB.g_n_ADBuyItemCur++;
 			OneDollarItemAdd();
 			label59.label.text = XML_Get_ITEM_Text( "label59", 0 ) + "  " + (((int)XML_DB.g_lis_GV_I[58].nValue) - XML_DB.g_n_ADBuyItemCur).ToString();

@@ -176,7 +176,7 @@ public class RaceTests : GameTest
 	[Fact]
 	public void WeaponsHitTheCarAheadAndAnEmptyStockOpensTheShop()
 	{
-		Start_Track(1, 0, () => XML_DB.g_lis_GV_I[6].nValue = 0);
+		Start_Track(1, 0, () => { XML_DB.g_lis_GV_I[6].nValue = 0; XML_DB.g_lis_GV_I[7].nValue = 0; });
 		RCar2 car = Car_Ahead(30);
 		int nArmor = car.g_nArmorDefend;
 
@@ -218,6 +218,11 @@ public class RaceTests : GameTest
 		Assert.True(Player.g_CarCtrl.speed > fTop * 1.2f);							// boost
 		Game.Frames(100);
 		Assert.Equal(fTop, Player.g_CarCtrl.speed, 1);
+		Game.Run("click button8");													// no shield left: the shop again
+		Game.Run("click image84");
+		Game.Run("click button21");													// a second ad
+		Assert.Equal(XML_DB.g_lis_BaseValue_I[19].nValue.ToString(), Text("button8"));
+		Game.Run("click button32");
 
 		Game.Run("click image5");
 		Game.Run("click button15");													// the stocks left are kept
