@@ -85,6 +85,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		Items_Image_Reset();
 		Items_Display();
 		
+		g_n_1dollarItemType = _ID;	// the item shown enlarged is the one an ad gives
 		switch( _ID )
 		{
 			case 0: image35.setScale( 1.5f );  break; 

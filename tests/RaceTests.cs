@@ -203,7 +203,6 @@ public class RaceTests : GameTest
 		Game.Run("click button2");													// no Zeus missile left: the shop
 		Assert.True(Game.Element("container7").enabled);
 		Assert.Equal(0f, Time.timeScale);
-		Game.Run("click image83");
 		Game.Run("click button21");													// an ad watched for Zeus missiles
 		Assert.Equal(XML_DB.g_lis_BaseValue_I[18].nValue.ToString(), Text("button2"));
 		Game.Run("click button32");
@@ -219,9 +218,9 @@ public class RaceTests : GameTest
 		Game.Frames(100);
 		Assert.Equal(fTop, Player.g_CarCtrl.speed, 1);
 		Game.Run("click button8");													// no shield left: the shop again
-		Game.Run("click image84");
+		Game.Run("click image83");													// Zeus chosen
 		Game.Run("click button21");													// a second ad
-		Assert.Equal(XML_DB.g_lis_BaseValue_I[19].nValue.ToString(), Text("button8"));
+		Assert.Equal((2 * XML_DB.g_lis_BaseValue_I[18].nValue).ToString(), Text("button2"));
 		Game.Run("click button32");
 
 		Game.Run("click image5");
