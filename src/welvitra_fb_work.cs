@@ -41,7 +41,7 @@ public class welvitra_fb_work : MonoBehaviour {
 
 		WWWForm form = new WWWForm();
 		form.AddField("message", _strMessage);
-		form.AddField("size", _Image.Length);
+		form.AddBinaryData("image", _Image, "Screenshot.png");
 		FB.API("me/photos", HttpMethod.POST, OnPostImage, form);
 	}
 

@@ -1,6 +1,7 @@
 // Stand-in for the Facebook SDK's sign-in and posting (FB.Login, FB.API). No Facebook here: the signed-in
 // player is the one the setting ARMOREDCAR_FB_USER names (none when unset, and then a sign-in fails); a post of a
-// signed-in player succeeds unless FailPosts is set. Callbacks run inside the call.
+// signed-in player succeeds unless FailPosts is set or it is a photo post without a picture, as the service refuses
+// one. Callbacks run inside the call.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -43,6 +44,7 @@ namespace Facebook
 			FBResult r;
 			if (!IsLoggedIn) r = new FBResult("", "not signed in");
 			else if (FailPosts && method == HttpMethod.POST) r = new FBResult("", "post failed");
+			else if (query == "me/photos" && (formData == null || formData.data.Count == 0)) r = new FBResult("", "(#324) Requires upload file");
 			else
 			{
 				if (method == HttpMethod.POST) Posts.Add(query);

@@ -18,6 +18,9 @@ namespace UnityEngine
 
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName ?? "", value ?? "")); }
 		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
+		// a file's bytes: only the Facebook stand-in reads them
+		internal List<byte[]> data = new List<byte[]>();
+		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { data.Add(contents); }
 	}
 
 	public partial class WWW : IAsync
