@@ -15,6 +15,7 @@ public partial class iGUICode_World : MonoBehaviour
 		if (NetCoreWork.g_n_Stage == 3 && container23.enabled == false)
 		{
 			NetCoreWork.g_n_Stage = 1;
+			NetCoreWork.g_lis_RoomMemeber[NetCoreWork.g_n_ChatRoomSeqID].nStatus = 0;	// "50" goes to the others only
 			NetCoreWork.Send2All_MyStatus();
 			container2.setEnabled(false);
 			container23.setEnabled(true);

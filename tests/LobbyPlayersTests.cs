@@ -142,6 +142,10 @@ public class LobbyPlayersTests : IDisposable
 		p[0].Sees("1.   Wait");
 		ReadyAndRace(p[1], p[0]);
 		ShotAndPassed(p[0], p[1]);
+		foreach (Player x in p) x.Run("click image5", "click button15");	// back to the room, and the next race
+		p[0].Sees("containers: container23");
+		p[1].Sees("containers: container23");
+		ReadyAndRace(p[1], p[0]);
 	}
 
 	[Fact]

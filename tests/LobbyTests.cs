@@ -85,5 +85,9 @@ public class LobbyTests : GameTest, IDisposable
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.True(Game.Element("container23").enabled);
 		Assert.Equal(1, NetCoreWork.g_n_Stage);
+		From("ann", "50", "1", "0", "");				// ann back in the room too
+		Ready("ann");
+		Run("click button23", "frames 80");				// all ready again: the next race
+		Assert.Equal(2, Application.loadedLevel);
 	}
 }
