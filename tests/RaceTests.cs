@@ -176,7 +176,7 @@ public class RaceTests : GameTest
 	[Fact]
 	public void WeaponsHitTheCarAheadAndAnEmptyStockOpensTheShop()
 	{
-		Start_Track(1, 0, () => XML_DB.g_lis_GV_I[6].nValue = 0);
+		Start_Track(1, 0, () => { XML_DB.g_lis_GV_I[6].nValue = 0; XML_DB.g_lis_GV_I[7].nValue = 0; });
 		RCar2 car = Car_Ahead(30);
 		int nArmor = car.g_nArmorDefend;
 
@@ -203,7 +203,6 @@ public class RaceTests : GameTest
 		Game.Run("click button2");													// no Zeus missile left: the shop
 		Assert.True(Game.Element("container7").enabled);
 		Assert.Equal(0f, Time.timeScale);
-		Game.Run("click image83");
 		Game.Run("click button21");													// an ad watched for Zeus missiles
 		Assert.Equal(XML_DB.g_lis_BaseValue_I[18].nValue.ToString(), Text("button2"));
 		Game.Run("click button32");
@@ -218,6 +217,11 @@ public class RaceTests : GameTest
 		Assert.True(Player.g_CarCtrl.speed > fTop * 1.2f);							// boost
 		Game.Frames(100);
 		Assert.Equal(fTop, Player.g_CarCtrl.speed, 1);
+		Game.Run("click button8");													// no shield left: the shop again
+		Game.Run("click image83");													// Zeus chosen
+		Game.Run("click button21");													// a second ad
+		Assert.Equal((2 * XML_DB.g_lis_BaseValue_I[18].nValue).ToString(), Text("button2"));
+		Game.Run("click button32");
 
 		Game.Run("click image5");
 		Game.Run("click button15");													// the stocks left are kept
