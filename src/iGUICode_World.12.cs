@@ -49,7 +49,7 @@ public partial class iGUICode_World : MonoBehaviour
 	{
 		XML_DB.SndEffect_Play(0);
 		XML_DB.g_lis_Owner[0].nScene2Play = XML_DB.g_lis_GV_I[51].nValue;
-		XML_DB.g_lis_Owner[0].nCarSel = XML_DB.g_lis_GV_I[33].nValue;
+		XML_DB.g_lis_GV_I[33].nValue = XML_DB.g_lis_Owner[0].nCarSel;	// the owned car chosen, not a locked one shown
 		XML_DB.g_lis_GV_I[53].nValue++;
 		XML_DB.GV_Save();
 		welvitra_adv_work.Act_Hide_Banner();
@@ -112,8 +112,8 @@ public partial class iGUICode_World : MonoBehaviour
 		if (XML_DB.lis_CarData[nCar].nLock == 0)
 		{
 			XML_DB.g_lis_Owner[0].nCarSel = nCar;
+			XML_DB.GV_Save();
 		}
-		XML_DB.GV_Save();
 	}
 
 	void Car_Sel_Next()

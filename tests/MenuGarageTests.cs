@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -67,6 +68,13 @@ public class MenuGarageTests : GameTest
 		MenuTests.ToMenu();
 		Assert.Equal(0, (int)Car(1).nLock);
 		Assert.True(GameObject.Find("Car_1").GetComponent<Renderer>().enabled);
+		// a locked car shown last: the race takes the owned car
+		Run("click button5", "drag intHorizontalSlider2 5");
+		Restart();
+		MenuTests.ToMenu();
+		Run("click button98", "click button12", "click button16", "click button134", "click button29");
+		Game.Frames(5);
+		Assert.Equal(1, Object.FindObjectsOfType<RCar2>().Single(c => c.g_bPlayerControl).g_n_Car_Sel);
 	}
 
 	// garage, paint shop, engine tab, one level up
