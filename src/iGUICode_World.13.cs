@@ -106,7 +106,7 @@ public partial class iGUICode_World : MonoBehaviour
 			XML_DB.g_lis_GV_I[29].nValue, XML_DB.g_lis_GV_I[0].nValue, 0, XML_DB.g_lis_GV_I[23].nValue));
 	}
 
-	// the score with the car, then the day's score of the race's mode on its own board
+	// the score with the car, then the day's score on the board of the race's mode
 	private IEnumerator Rank_Post_Race()
 	{
 		yield return PostScoreT3(XML_DB.g_lis_GV_I[25].nValue, XML_DB.g_Rec_Name, XML_DB.g_lis_GV_I[18].nValue,
@@ -114,11 +114,8 @@ public partial class iGUICode_World : MonoBehaviour
 		if (button41.enabled) yield break;
 
 		int nMode = XML_DB.g_lis_GV_I[50].nValue;
-		int nDaily = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_DAILY_SCORE_0].nValue;
-		if (nMode == 2) nDaily = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_DAILY_SCORE_1].nValue;
-		if (nMode == 3) nDaily = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_DAILY_SCORE_2].nValue;
 		yield return PostIndiv(XML_DB.g_lis_GV_I[25].nValue, XML_DB.g_Rec_Name, Rank_Sel_Kind(13 + 2 * (nMode - 1)),
-			XML_DB.g_lis_GV_I[18].nValue, nDaily);
+			XML_DB.g_lis_GV_I[18].nValue, XML_DB.g_lis_GV_I[31].nValue);
 	}
 
 	// name given

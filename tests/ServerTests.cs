@@ -101,6 +101,7 @@ public class ServerTests : ServerTest
 		Menu();
 		RaceScore("Ann", 5000, 2);
 		Assert.Equal(new[] { "Ann", "5100", "2" }, new[] { "name", "tscore", "carid" }.Select(k => Posts("postscoret3.php")[0].Fields[k]));
+		Assert.Equal(new[] { "race", E("label52").label.text }, new[] { "type", "daily" }.Select(k => Posts("postindiv.php")[0].Fields[k]));
 		Until(() => XML_DB.g_str_Region == "US");
 		Assert.Equal(10001, (int)XML_DB.g_lis_GV_I[25].nValue);
 		// a track bought with coins: the stats go up without asking the name again
