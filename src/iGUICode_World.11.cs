@@ -239,7 +239,7 @@ public partial class iGUICode_World : MonoBehaviour
 	// a new ranking day (server time): the daily score starts again
 	void check_Daily_Time_Start()
 	{
-		long nSec = DateTime.Now.Ticks / 10000000 + XML_DB.g_lis_GV_LG[2].lValue;
+		long nSec = Get_Server_Time();
 		int nDayStart = (int)(nSec - nSec % (24 * 3600));
 		if (nDayStart > XML_DB.g_lis_GV_I[32].nValue)
 		{

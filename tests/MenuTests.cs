@@ -31,6 +31,8 @@ public class MenuTests : GameTest
 		Assert.Equal(100f, ((iGUI.iGUIProgressBar)Game.Element("progressBar2")).value);
 		Assert.Equal("PLAY", Text("button98"));
 		Assert.Equal(GV(0).ToString("#,0"), Text("label4"));
+		// no server: the ranking day starts as the server counts it (seconds since 1970)
+		Assert.Equal(System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 86400 * 86400, (long)GV(32));
 	}
 
 	[Fact]
