@@ -145,6 +145,7 @@ public class XML_DB : MonoBehaviour
 	const string SAVE_KEY_DATA		= "XML_DB_Data";
 	const string SAVE_KEY_UDID		= "XML_DB_UDID";
 	const string SAVE_KEY_REGION	= "XML_DB_Region";
+	const string SAVE_KEY_LANG_REQ	= "XML_DB_Lang_Req";	// 1: the language question still to come
 	const string DATA_HEAD			= "ACAR1";
 
 	//------------------------------------------------------------------ start
@@ -332,11 +333,8 @@ public class XML_DB : MonoBehaviour
 		}
 		g_str_Region = PlayerPrefs.GetString(SAVE_KEY_REGION, "");
 
-		g_b_req_lang_sel = !PlayerPrefs.HasKey(SAVE_KEY_DATA);
-		if (!g_b_req_lang_sel)
-		{
-			Data_Int_set_To(PlayerPrefs.GetString(SAVE_KEY_DATA));
-		}
+		g_b_req_lang_sel = PlayerPrefs.GetInt(SAVE_KEY_LANG_REQ, PlayerPrefs.HasKey(SAVE_KEY_DATA) ? 0 : 1) == 1;
+		Data_Int_set_To(PlayerPrefs.GetString(SAVE_KEY_DATA));
 	}
 
 	public static void GV_Save()
@@ -345,6 +343,7 @@ public class XML_DB : MonoBehaviour
 		PlayerPrefs.SetString(SAVE_KEY_DATA, Data_Int_set_Get());
 		PlayerPrefs.SetString(SAVE_KEY_UDID, g_strUDID ?? "");
 		PlayerPrefs.SetString(SAVE_KEY_REGION, g_str_Region ?? "");
+		PlayerPrefs.SetInt(SAVE_KEY_LANG_REQ, g_b_req_lang_sel ? 1 : 0);
 		PlayerPrefs.Save();
 	}
 

@@ -54,7 +54,15 @@ public class MenuTests : GameTest
 	[Fact]
 	public void FlagChangesEveryTextAndOkKeepsTheLanguage()
 	{
-		ToMenu();
+		// a first launch left before the opening: the language question comes at the next one
+		Game.Start();
+		Game.Frames(13);
+		Restart();
+		Game.Frames(10);
+		Run("click button1");
+		Game.Frames(200);
+		Assert.True(On("container25"));
+		Run("click button61", "click button87");
 		Run("click button62");
 		Assert.True(On("container25"));
 		Run("click image47", "click button61");
