@@ -52,6 +52,7 @@ public partial class iGUICode_World : MonoBehaviour
 			container38.setEnabled(false);
 			container32.passive = false;
 			CarDetail_Enable(g_n_Car_Detail_Sel);
+			CarDetail_Display_Update(g_n_Car_Detail_Sel);
 			break;
 		}
 		XML_DB.GV_Save();

@@ -30,6 +30,20 @@ public class AdsTests : ServerTest
 	}
 
 	[Fact]
+	public void WatchingAnAdUnlocksTheCarThenAPartLevelToBuy()
+	{
+		Menu();
+		Run("click button5", "drag intHorizontalSlider2 4", "click button31", "click button143");
+		Assert.Equal(0, (int)XML_DB.lis_CarData[3].nLock);
+		Assert.False(E("button31").enabled);
+		Game.Frames(50);		// the next ad loads 2 s after the last
+		Run("click button74", "click button91", "click button101", "click button101", "click button145", "click button143");
+		Until(() => E("button103").enabled);
+		Run("click button103");
+		Assert.Equal(2, (int)XML_DB.lis_CarData[3].nB_Engine);
+	}
+
+	[Fact]
 	public void PurchaseButtonsAreUnavailableAndSayWhy()
 	{
 		Menu();
