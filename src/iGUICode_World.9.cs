@@ -601,6 +601,7 @@ public partial class iGUICode_World : MonoBehaviour
 				Show_Car(sT , true);
 				sel_car();
 				Car_Skin_Init();
+				Update_Label_moeny_now();
 
 
 				XML_DB.GV_Save();

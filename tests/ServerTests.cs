@@ -119,9 +119,11 @@ public class ServerTests : ServerTest
 		Run("click button65", "click button140");
 		Until(() => E("label225").label.text == "Backup done");
 		XML_DB.g_lis_GV_I[0].nValue = 1;
+		XML_DB.g_b_Req_Money_Label_Update = true;		// the labels show 1 coin
 		Run("click button141");
 		Until(() => E("label225").label.text == "Restore done");
 		Assert.Equal(10000, (int)XML_DB.g_lis_GV_I[0].nValue);
+		Assert.Equal("10,000", E("label4").label.text);
 	}
 
 	[Fact]
