@@ -116,6 +116,7 @@ public static class Game
 					sb.AppendLine(x.name + ": opacity " + x.opacity.ToString("0.##", CultureInfo.InvariantCulture));
 		}
 		if (Application.lastOpenedURL != null) sb.AppendLine("opened " + Application.lastOpenedURL);
+		if (AudioSource.lastOneShot != null) sb.AppendLine("sound " + AudioSource.lastOneShot.name);
 		return sb.ToString().TrimEnd();
 	}
 }

@@ -14,7 +14,8 @@ public static partial class Levels
 		switch (index)
 		{
 		case 0:
-			Object("XML_DB", null, typeof(XML_DB));	// the game's data, kept across levels
+			Object("XML_DB", null, typeof(XML_DB), typeof(AudioSource)).GetComponent<XML_DB>().g_clip_SndEffect =	// the game's data, kept across levels
+				Enumerable.Range(0, 8).Select(i => new AudioClip { name = "sfx" + i }).ToArray();	// and its sound effects by id, blank
 			Screen<iGUICode_Welcome>("iGUI_Welcome");
 			break;
 		case 1:

@@ -24,7 +24,9 @@ public class MenuTests : GameTest
 	[Fact]
 	public void MenuOpensOnTheMainMenuAfterTheOpening()
 	{
+		AudioSource.lastOneShot = null;
 		ToMenu();
+		Assert.Equal("sfx0", AudioSource.lastOneShot?.name);		// the click's sound, sound on
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.True(On("container2") && !Game.Element("container2").passive);
 		Assert.False(On("container1"));
@@ -38,6 +40,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void SoundChoiceSetsVoiceAndMusicThenTheOpeningFollows()
 	{
+		AudioSource.lastOneShot = null;
 		Game.Start();
 		Game.Frames(10);
 		Assert.True(On("container18"));
@@ -49,6 +52,8 @@ public class MenuTests : GameTest
 		Assert.False(On("container17") || On("container18") || On("container1"));
 		Assert.True(On("container2"));
 		Assert.False(Object.FindObjectOfType<iGUICode_World>().bgmMusic.isPlaying);
+		Run("click button98");
+		Assert.Null(AudioSource.lastOneShot);
 	}
 
 	[Fact]

@@ -72,7 +72,8 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
 		public void PlayOneShot(AudioClip c) { }
-		public void PlayOneShot(AudioClip c, float volume) { }
+		public static AudioClip lastOneShot;	// the last sound effect played (the player shows it)
+		public void PlayOneShot(AudioClip c, float volume) { lastOneShot = c; }
 	}
 	public partial class AudioListener : Behaviour { public static float volume = 1; public static bool pause; }
 
