@@ -333,7 +333,7 @@ public class XML_DB : MonoBehaviour
 		}
 		g_str_Region = PlayerPrefs.GetString(SAVE_KEY_REGION, "");
 
-		g_b_req_lang_sel = PlayerPrefs.GetInt(SAVE_KEY_LANG_REQ, PlayerPrefs.HasKey(SAVE_KEY_DATA) ? 0 : 1) == 1;
+		g_b_req_lang_sel = PlayerPrefs.GetString(SAVE_KEY_LANG_REQ, PlayerPrefs.HasKey(SAVE_KEY_DATA) ? "0" : "1") == "1";
 		Data_Int_set_To(PlayerPrefs.GetString(SAVE_KEY_DATA));
 	}
 
@@ -343,7 +343,7 @@ public class XML_DB : MonoBehaviour
 		PlayerPrefs.SetString(SAVE_KEY_DATA, Data_Int_set_Get());
 		PlayerPrefs.SetString(SAVE_KEY_UDID, g_strUDID ?? "");
 		PlayerPrefs.SetString(SAVE_KEY_REGION, g_str_Region ?? "");
-		PlayerPrefs.SetInt(SAVE_KEY_LANG_REQ, g_b_req_lang_sel ? 1 : 0);
+		PlayerPrefs.SetString(SAVE_KEY_LANG_REQ, g_b_req_lang_sel ? "1" : "0");
 		PlayerPrefs.Save();
 	}
 
