@@ -24,18 +24,23 @@ public class MenuTests : GameTest
 	[Fact]
 	public void MenuOpensOnTheMainMenuAfterTheOpening()
 	{
+		AudioSource.lastOneShot = null;
 		ToMenu();
+		Assert.Equal("sfx0", AudioSource.lastOneShot?.name);		// the click's sound, sound on
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.True(On("container2") && !Game.Element("container2").passive);
 		Assert.False(On("container1"));
 		Assert.Equal(100f, ((iGUI.iGUIProgressBar)Game.Element("progressBar2")).value);
 		Assert.Equal("PLAY", Text("button98"));
 		Assert.Equal(GV(0).ToString("#,0"), Text("label4"));
+		// no server: the ranking day starts as the server counts it (seconds since 1970)
+		Assert.Equal(System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 86400 * 86400, (long)GV(32));
 	}
 
 	[Fact]
 	public void SoundChoiceSetsVoiceAndMusicThenTheOpeningFollows()
 	{
+		AudioSource.lastOneShot = null;
 		Game.Start();
 		Game.Frames(10);
 		Assert.True(On("container18"));
@@ -47,12 +52,22 @@ public class MenuTests : GameTest
 		Assert.False(On("container17") || On("container18") || On("container1"));
 		Assert.True(On("container2"));
 		Assert.False(Object.FindObjectOfType<iGUICode_World>().bgmMusic.isPlaying);
+		Run("click button98");
+		Assert.Null(AudioSource.lastOneShot);
 	}
 
 	[Fact]
 	public void FlagChangesEveryTextAndOkKeepsTheLanguage()
 	{
-		ToMenu();
+		// a first launch left before the opening: the language question comes at the next one
+		Game.Start();
+		Game.Frames(13);
+		Restart();
+		Game.Frames(10);
+		Run("click button1");
+		Game.Frames(200);
+		Assert.True(On("container25"));
+		Run("click button61", "click button87");
 		Run("click button62");
 		Assert.True(On("container25"));
 		Run("click image47", "click button61");

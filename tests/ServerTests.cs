@@ -101,6 +101,7 @@ public class ServerTests : ServerTest
 		Menu();
 		RaceScore("Ann", 5000, 2);
 		Assert.Equal(new[] { "Ann", "5100", "2" }, new[] { "name", "tscore", "carid" }.Select(k => Posts("postscoret3.php")[0].Fields[k]));
+		Assert.Equal(new[] { "race", E("label52").label.text }, new[] { "type", "daily" }.Select(k => Posts("postindiv.php")[0].Fields[k]));
 		Until(() => XML_DB.g_str_Region == "US");
 		Assert.Equal(10001, (int)XML_DB.g_lis_GV_I[25].nValue);
 		// a track bought with coins: the stats go up without asking the name again
@@ -118,9 +119,11 @@ public class ServerTests : ServerTest
 		Run("click button65", "click button140");
 		Until(() => E("label225").label.text == "Backup done");
 		XML_DB.g_lis_GV_I[0].nValue = 1;
+		XML_DB.g_b_Req_Money_Label_Update = true;		// the labels show 1 coin
 		Run("click button141");
 		Until(() => E("label225").label.text == "Restore done");
 		Assert.Equal(10000, (int)XML_DB.g_lis_GV_I[0].nValue);
+		Assert.Equal("10,000", E("label4").label.text);
 	}
 
 	[Fact]

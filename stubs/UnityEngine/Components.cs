@@ -51,7 +51,8 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c, float volume) { }
+		public static AudioClip lastOneShot;	// the last sound effect played (the player shows it)
+		public void PlayOneShot(AudioClip c, float volume) { lastOneShot = c; }
 	}
 	public partial class AudioListener : Behaviour { }
 
