@@ -31,7 +31,7 @@ public class LobbyPlayersTests : IDisposable
 	{
 		readonly Process p;
 		readonly List<string> lines = new List<string>();
-		int seen;
+		int seen, rounds;
 		public Player[] others = new Player[0];
 
 		public Player(LobbyPlayersTests t, string name)
@@ -63,7 +63,9 @@ public class LobbyPlayersTests : IDisposable
 			for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end; Thread.Sleep(100))
 			{
 				foreach (Player o in others) o.Run("frames 2");
-				Run("frames 2", "show");
+				string shown = "shown" + ++rounds;
+				Run("frames 2", "show", shown);
+				for (int i = 0; i < 200 && !Printed(shown); i++) Thread.Sleep(5);	// this round's show read before it is looked at
 				lock (lines)
 				{
 					for (; seen < lines.Count; seen++)
@@ -72,6 +74,11 @@ public class LobbyPlayersTests : IDisposable
 				}
 			}
 			lock (lines) Assert.Fail("no '" + text + "' in:\n" + string.Join("\n", lines.GetRange(Math.Max(0, lines.Count - 30), Math.Min(30, lines.Count))));
+		}
+
+		bool Printed(string command)
+		{
+			lock (lines) return lines.Count > 0 && lines[lines.Count - 1] == "unknown command: " + command;
 		}
 
 		public void Dispose()
@@ -99,13 +106,14 @@ public class LobbyPlayersTests : IDisposable
 		b.Sees("level 2 Track1");
 	}
 
-	// after GO b's game runs 1.5 s on alone (a device ahead of the other): b's car leads past the gun's muzzle (10 units
+	// after GO b's game runs 2 s on alone (a device ahead of the other): b's car leads past the gun's muzzle (10 units
 	// ahead) on the first straight. a fires ten shots, both guns at a time (15 each; b's armour 100): b sees its car
 	// wrecked (0 km/h) and a's car pass it (rank 2); were shots or cars not passed on, b would stay first to the finish
 	static void ShotAndPassed(Player a, Player b)
 	{
 		b.Sees("image12: opacity");
-		b.Run("frames 30");
+		b.Run("frames 40");
+		b.Sees("label3: ");		// b's frames have run before a's shots reach it
 		for (int i = 0; i < 5; i++) { a.Run("click button11", "click button11"); a.Sees("button11: "); }
 		b.Sees("label4: 0 km/h");
 		b.Sees("label2: 2");
