@@ -14,8 +14,8 @@ public static partial class Levels
 		switch (index)
 		{
 		case 0:
-			Object("XML_DB", null, typeof(XML_DB), typeof(AudioSource)).GetComponent<XML_DB>().g_clip_SndEffect =	// the game's data, kept across levels
-				Enumerable.Range(0, 8).Select(i => new AudioClip { name = "sfx" + i }).ToArray();	// and its sound effects by id, blank
+			GameObject db = Object("XML_DB", null, typeof(XML_DB), typeof(AudioSource));	// the game's data, kept across levels
+			db.GetComponent<XML_DB>().g_clip_SndEffect = Enumerable.Range(0, 8).Select(i => new AudioClip { name = "sfx" + i }).ToArray();	// its sound effects by id, blank
 			Screen<iGUICode_Welcome>("iGUI_Welcome");
 			break;
 		case 1:
