@@ -398,7 +398,8 @@ public class NetCoreWork : MonoBehaviour
 					g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_CarCtrl.FrontLeftWheelCollider.motorTorque=fMT_Left;
 					g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_CarCtrl.FrontRightWheelCollider.steerAngle=fSteerAngle;
 					g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_CarCtrl.FrontRightWheelCollider.motorTorque=fMT_Right;
-					g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Missile.g_n_WeaponOritent=nMisOrient;
+					if(g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Missile!=null)
+						g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Missile.g_n_WeaponOritent=nMisOrient;
 					g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_CarCtrl.RearLeftWheelCollider.motorTorque=fMT_RLeft;
 					g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_CarCtrl.RearRightWheelCollider.motorTorque=fMT_RRight;
 					g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_CarCtrl.currentGear=nCurGear;

@@ -160,7 +160,8 @@ public class PhotonWork : MonoBehaviour
                         NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_CarCtrl.FrontLeftWheelCollider.motorTorque = fMT_Left;
                         NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_CarCtrl.FrontRightWheelCollider.steerAngle = fSteerAngle;
                         NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_CarCtrl.FrontRightWheelCollider.motorTorque = fMT_Right;
-                        NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Missile.g_n_WeaponOritent = nMisOrient;                        
+                        if (NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Missile)
+                            NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_Script_Now_Missile.g_n_WeaponOritent = nMisOrient;                        
                         NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_CarCtrl.RearLeftWheelCollider.motorTorque = fMT_RLeft;
                         NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_CarCtrl.RearRightWheelCollider.motorTorque = fMT_RRight;
                         NetCoreWork.g_lis_RoomMemeber[nRoomPos].g_scp_RCar2.g_CarCtrl.currentGear = nCurGear;

@@ -90,4 +90,19 @@ public class LobbyTests : GameTest, IDisposable
 		Run("click button23", "frames 80");				// all ready again: the next race
 		Assert.Equal(2, Application.loadedLevel);
 	}
+
+	[Fact]
+	public void AGuestCarWhoseLauncherThisCopyLacksIsStillSynced()
+	{
+		Host();
+		Join("ann");
+		From("ann", "035", "ann", "0", "0_0_0_0_0_0_0_0_6_0_0_0_0_0_");		// a launcher level with no model here
+		Run("click button23", "frames 80");
+		RCar2 car = NetCoreWork.g_lis_RoomMemeber[1].g_scp_RCar2;
+		Assert.Null(car.g_Script_Now_Missile);
+		net.NetMsg_Car(100, 0, 0, 0, 0, 3, Vector3.zero, "ann", 1, car.transform.position, Vector3.forward, Quaternion.identity, 1, 0, 160, 0, 0);
+		Assert.Equal(3, car.g_CarCtrl.currentGear);
+		UnityEngine.Object.FindObjectOfType<PhotonWork>().NetMsg_Car(101, 0, 0, 0, 0, 4, Vector3.zero, "ann", 1, car.transform.position, Vector3.forward, Quaternion.identity, 1, 0, 160, 0, 0);
+		Assert.Equal(4, car.g_CarCtrl.currentGear);
+	}
 }
