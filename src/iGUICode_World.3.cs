@@ -901,7 +901,7 @@ public partial class iGUICode_World : MonoBehaviour
 		
 		
 		int hour=(int)(nSec_Remain/3600);
-		hour-=8;
+		hour=(hour+24-8)%24;
 		int min=(int)(nSec_Remain%3600)/60;
 		int sec=(int)(nSec_Remain%3600)%60;
 		

@@ -96,6 +96,16 @@ public class ServerTests : ServerTest
 	}
 
 	[Fact]
+	public void TheDailyBoardTellsTheHoursLeftInTheDayAlsoLateInTheServersDay()
+	{
+		server.Now = () => 86400L * 20000 + 20 * 3600 + 1800;	// 20:30: the day ends at 16:00
+		Menu();
+		Until(() => XML_DB.g_lis_GV_LG[2].lValue != 0);
+		Run("click button6");
+		Assert.StartsWith("Day ends in 19 \" ", E("label50").label.text);
+	}
+
+	[Fact]
 	public void ScoreAfterARaceAndStatsAfterAPurchaseArePostedAndTheRegionStored()
 	{
 		Menu();
