@@ -35,7 +35,7 @@ public class CarAI_CKIT : MonoBehaviour
 		foreach (WheelCollider w in wheels)
 		{
 			if (!w) continue;
-			w.rpm = (speed / 3.6f) / (2 * Mathf.PI * w.radius) * 60f;
+			w.rpm = (speed / 3f) / (2 * Mathf.PI * w.radius) * 60f;
 			w.motorTorque = fTorque;
 		}
 	}

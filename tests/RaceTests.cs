@@ -67,6 +67,8 @@ public class RaceTests : GameTest
 		Assert.NotEqual(v2Icon, Game.Element("image15").position);					// the minimap follows the car
 		Assert.InRange(int.Parse(Text("label2")), 1, 4);
 		Assert.Equal((Player.g_CarCtrl.currentGear + 1).ToString(), Text("label64"));
+		WheelCollider w = Player.g_CarCtrl.FrontLeftWheelCollider;
+		Assert.Equal(Player.rigidbody.velocity.magnitude / (2 * Mathf.PI * w.radius) * 60f, w.rpm, 0);	// the wheels turn with the car
 		Assert.NotNull(GameObject.Find("RoadSign").GetComponent<Renderer>().material.mainTexture);	// the scenery runs
 		Assert.NotEqual(0f, Player.GetComponentInChildren<WheelRot>().transform.localEulerAngles.x);
 
