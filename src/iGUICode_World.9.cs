@@ -553,7 +553,7 @@ public partial class iGUICode_World : MonoBehaviour
 		form.AddField ("datainfo", strDataInfo);
 		form.AddField ("hash", hash);
 		
-		HTTP.Request www = new HTTP.Request("http://www.game-backend.example/app_db/acar2/dataBackup.php", form);
+		HTTP.Request www = new HTTP.Request("https://www.game-backend.example/app_db/acar2/dataBackup.php", form);
 		yield return www.Send();
 		print(www.response.Text);
 		if(www.response.Text.Contains("000P") || www.response.Text.Contains("001P"))
@@ -575,7 +575,7 @@ public partial class iGUICode_World : MonoBehaviour
 		form.AddField("FBID", welvitra_fb_work.g_str_User_ID); 
 		form.AddField ("hash", hash);
 
-		HTTP.Request www = new HTTP.Request("http://www.game-backend.example/app_db/acar2/dataRestore.php", form);
+		HTTP.Request www = new HTTP.Request("https://www.game-backend.example/app_db/acar2/dataRestore.php", form);
 		yield return www.Send();
 		print(www.response.Text);
 		if(www.response.Text.Contains("Done"))
