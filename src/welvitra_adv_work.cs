@@ -67,8 +67,6 @@ public class welvitra_adv_work : MonoBehaviour {
 		
 		if (debug) { Debug.Log(this.GetType().ToString() + " - OnReceiveAd() Fired."); }
 		g_n_BannerReceive = 1;
-
-		g_n_InterReceive = 1;
 	} 
 	// 광고가 안왔을 때 (Banner default length)
 	// This method is invoked when an ad request failed to get an ad.
@@ -157,6 +155,14 @@ public class welvitra_adv_work : MonoBehaviour {
 	void OnDisable()
 	{
 
+	}
+	void OnDestroy()
+	{
+		GoogleMobileAd.OnInterstitialLoaded -= OnReceiveAdInterstitial;
+		GoogleMobileAd.OnInterstitialOpened -= OnPresentScreenInterstitial;
+		GoogleMobileAd.OnInterstitialFailedLoading -= OnFailedToReceiveAdInterstitial;
+		GoogleMobileAd.OnInterstitialLeftApplication -= OnLeaveApplicationInterstitial;
+		GoogleMobileAd.OnInterstitialClosed -= OnDismissScreenInterstitial;
 	}
 
 	void OnApplicationPause(bool pauseStatus) {
