@@ -10,6 +10,8 @@ public class welvitra_fb_work : MonoBehaviour {
 	public static int	g_n_imagepost = 0;			// 1: the picture is posted (the race sets 2 once it has seen it)
 	public static int	g_n_imagepostfail = 0;		// 1: the post failed (the race sets 10 and posts again)
 
+	static WWWForm	g_form_Post;					// the picture waiting for the sign-in
+
 	// signs the player in and reads the id
 	public static	void	Act_LoadUserData () {
 		FB.Login("public_profile,publish_actions", OnLogin);
@@ -19,10 +21,14 @@ public class welvitra_fb_work : MonoBehaviour {
 		if (result.Error != null) {
 			g_n_loginFail = 1;
 			g_str_User_ID = "";
+			g_form_Post = null;
 			return;
 		}
 		g_n_loginFail = 0;
 		g_str_User_ID = FB.UserId;
+		if (g_form_Post == null) return;
+		FB.API("me/photos", HttpMethod.POST, OnPostImage, g_form_Post);
+		g_form_Post = null;
 	}
 
 	public static	bool	Act_Check_Valid_ID () {
@@ -33,16 +39,13 @@ public class welvitra_fb_work : MonoBehaviour {
 		return FB.UserId;
 	}
 
-	// posts the picture with its message to the player's wall
+	// posts the picture with its message to the player's wall, once the sign-in has answered
 	public static	void	Act_Post_Image (byte[] _Image, string _strMessage) {
 		g_n_imagepost = 0;
+		g_form_Post = new WWWForm();
+		g_form_Post.AddField("message", _strMessage);
+		g_form_Post.AddBinaryData("image", _Image, "Screenshot.png");
 		Act_LoadUserData();
-		if (g_n_loginFail == 1) return;
-
-		WWWForm form = new WWWForm();
-		form.AddField("message", _strMessage);
-		form.AddBinaryData("image", _Image, "Screenshot.png");
-		FB.API("me/photos", HttpMethod.POST, OnPostImage, form);
 	}
 
 	static	void	OnPostImage (FBResult result) {
