@@ -36,9 +36,9 @@ public class BodyClr : MonoBehaviour {
 						Color clrColor = new Color();
 						clrColor.a = 1;
 					
-						clrColor.r = System.Single.Parse(strTextSplit[0])/256f; 
-						clrColor.g = System.Single.Parse(strTextSplit[1])/256f; 
-						clrColor.b = System.Single.Parse(strTextSplit[2])/256f;
+						clrColor.r = System.Single.Parse(strTextSplit[0])/255f; 
+						clrColor.g = System.Single.Parse(strTextSplit[1])/255f; 
+						clrColor.b = System.Single.Parse(strTextSplit[2])/255f;
 
 						Renderer renderer = GetComponent<Renderer>();
 						renderer.material.SetColor ("_Color",clrColor);

@@ -165,6 +165,6 @@ public class MenuGarageTests : GameTest
 		Restart();
 		MenuTests.ToMenu();
 		Color c = GameObject.Find("Car_0").GetComponent<Renderer>().material.color;
-		Assert.Equal(new Color(77 / 256f, 250 / 256f, 215 / 256f, 1f), c);
+		Assert.Equal(new Color(77 / 255f, 250 / 255f, 215 / 255f, 1f), c);
 	}
 }
