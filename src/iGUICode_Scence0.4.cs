@@ -117,10 +117,10 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 		if (XML_DB.g_lis_GV_I[50].nValue >= 10)
 			return;
 		
-		if( this.g_nBattleStart == 0 && this.g_nBattleStartCountDownStage < 9 ){
+		if( ( this.g_nBattleStart == 0 || this.g_nBattleStartCountDownStage == 8 ) && this.g_nBattleStartCountDownStage < 9 ){
 			this.g_b_OpenShow_Allow = true;
 			camfollow.g_b_RunAllow = true;//車開始跑
-			this.g_nPlayerMoveDir = 0;
+			if( this.g_nBattleStart == 0 ) this.g_nPlayerMoveDir = 0;
 			this.g_fBattleStartCountDown = this.g_fBattleStartCountDown + Time.deltaTime;
 			//小於開始時間就都不動
 			if( this.g_fBattleStartCountDown >= 2.0f ){
@@ -181,7 +181,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 	
 	void CountDown_TimeBlock()
 	{		
-		if( this.g_nBattleStart == 0 && this.g_nBattleStartCountDownStage < 9 ){
+		if( ( this.g_nBattleStart == 0 || g_scpt_PlayerAI.g_nTimeCountDown == 10 ) && this.g_nBattleStartCountDownStage < 9 ){
 			//小於開始時間就都不動
 			if( g_scpt_PlayerAI.g_nTimeCountDown == 3 ){
 				//3
@@ -521,7 +521,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 			label7.label.text = g_strPlayer_Time;
 
 			Color pxa2 = new Color();
-			pxa2.r = 0; pxa2.g = 255; pxa2.b = 132; pxa2.a = 255;
+			pxa2.r = 0; pxa2.g = 1; pxa2.b = 132 / 255f; pxa2.a = 1;
 			label28.label.text = XML_Get_ITEM_Text("label28", 2);
 			label28.setColor(pxa2);
 			
@@ -533,7 +533,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 				Get_Award(g_nTg_Award);
 				XML_DB.g_lis_GV_I[49].nValue += g_nTg_Award;
 				XML_DB.GV_Save();
-				if (nBESTTIME == g_scpt_PlayerAI.g_nScore)
+				if (nBESTTIME == nTime)
 				{
 					image27.image = Resources.Load ("game/over_ui_perfect_" + str_C) as Texture;
 				}
@@ -616,7 +616,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 				}
 			}
 			Color pxa2 = new Color();
-			pxa2.r = 255; pxa2.g = 128; pxa2.b = 128; pxa2.a = 255;
+			pxa2.r = 1; pxa2.g = 128 / 255f; pxa2.b = 128 / 255f; pxa2.a = 1;
 			label28.label.text = XML_Get_ITEM_Text("label28", 1);
 			label28.setColor(pxa2);
 
@@ -624,16 +624,16 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 			switch (g_nPlayer_Rank)
 			{
 			case 1://第一名
-				image27.image = Resources.Load("game/over_ui_ordinary_" + str_C) as Texture;
+				image27.image = Resources.Load("game/over_ui_perfect_" + str_C) as Texture;
 				image28.image = Resources.Load("track/rank_1") as Texture;
 				break;
 			case 2//第二名
-				: image27.image = Resources.Load("game/over_ui_perfect_" + str_C) as Texture;
+				: image27.image = Resources.Load("game/over_ui_good_" + str_C) as Texture;
 				image28.image = Resources.Load("track/rank_2") as Texture;
 				break;
 				
 			case 3://第三名
-				image27.image = Resources.Load("game/over_ui_good_" + str_C) as Texture;
+				image27.image = Resources.Load("game/over_ui_ordinary_" + str_C) as Texture;
 				image28.image = Resources.Load("track/rank_3") as Texture;
 				break;
 			}
