@@ -393,7 +393,7 @@ public partial class iGUICode_World : MonoBehaviour
 		{
 			button100.setEnabled(false);
 		}
-		else if(nSel == up - 1)
+		if(nSel == up - 1)
 		{
 			button101.setEnabled(false);
 		}
