@@ -275,7 +275,9 @@ public class NetCoreWork : MonoBehaviour
 
 	void ServerLookup(System.IAsyncResult ar)
 	{		
-		byte[] buffer = udp_client.EndReceive(ar, ref remote_end);
+		byte[] buffer;
+		try { buffer = udp_client.EndReceive(ar, ref remote_end); }
+		catch(System.ObjectDisposedException) { return; }	// the join was cancelled: the client is closed
 		server_ip=remote_end.Address.ToString();
 		g_str_Msg0+="Server: " + server_ip + "\n";
 
