@@ -12,8 +12,10 @@ public class LIST_GLOBAL_I
 	public const int TOTAL_WRONG				= 17;	// races lost
 	public const int GAME_DAILY_SCORE_TOTAL		= 18;	// total score
 	public const int GIFT_FLAG					= 20;	// initial gift given
+	public const int DIA						= 22;	// cores
 	public const int CHECK_SERVER_UDID			= 25;	// user id from the server (0: none yet)
 	public const int CAR_COLOR					= 26;	// default body colour
+	public const int CAR_SEL					= 33;	// selected car
 	public const int GAME_DAILY_SCORE_0			= 41;	// daily scores by kind
 	public const int GAME_DAILY_SCORE_1			= 42;
 	public const int GAME_DAILY_SCORE_2			= 45;

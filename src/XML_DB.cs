@@ -102,8 +102,7 @@ public class XML_DB : MonoBehaviour
 	}
 
 	//------------------------------------------------------------------ index names
-	public enum E_GV				{ COIN = 0, DIA = 22, UID = 25, CAR_SEL = 33 }
-	public enum E_BaseValue_S		{ Music_SFX = 79, Sound_TouchSelected = 80, Sound_TouchOK = 81, GIFT_PHP_STR = 93, END_KEY = 146, uKEY = 235 }
+	public enum E_BaseValue_S		{ ACT_SHOW = 79, PRICE_COINS = 80, PRICE_COINS_GEMS = 81, GIFT_PHP_STR = 93, END_KEY = 146, uKEY = 235 }
 	public enum E_CarDetail_TYPE	{ Engine = 1, Turbo = 2, Gears = 3, Wheels = 4, Brake = 5, Suspension = 6 }
 	public enum E_PRICE				{ CARDETAIL_UNLOCK_BUY_BY_DIA = 5 }
 	public enum NODETYPE			{ COLOR_B = 0 }

@@ -233,7 +233,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		{	
 			print( "gun keydown 2" );
 			g_scpt_PlayerAI.Car_Touch_Ctrl( 2, 0, 0, 0 );
-			XML_DB.g_lis_GV_I[1].nValue = g_scpt_PlayerAI.g_nItem_Gun;
+			XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_0].nValue = g_scpt_PlayerAI.g_nItem_Gun;
 		}
 		else if( (int)g_scpt_PlayerAI.g_nItem_Gun <= 0 && _DirType == 0 )
 			PopUpShopMenu( 2 );
@@ -245,7 +245,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		else if( (int)g_scpt_PlayerAI.g_nItem_Gun_S <= 0 && _DirType == 1 )
 			PopUpShopMenu( 2 );
 		
-		button11.label.text = XML_DB.g_lis_GV_I[1].nValue.ToString();
+		button11.label.text = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_0].nValue.ToString();
 		
 	}
 
@@ -505,20 +505,20 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 					
 					
 					
-					_scp.g_n_CS0_Color		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[33].nValue ].nColor;
-					_scp.g_n_CS1_Engine		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[33].nValue ].nL_Engine;
-					_scp.g_n_CS2_Turbo		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[33].nValue ].nL_Turbo;
-					_scp.g_n_CS3_Gear		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[33].nValue ].nL_Gears;
-					_scp.g_n_CS4_Wheel		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[33].nValue ].nL_Wheels;
-					_scp.g_n_CS5_brake		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[33].nValue ].nL_Brake;
-					_scp.g_n_CS6_susp		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[33].nValue ].nL_Susp;
+					_scp.g_n_CS0_Color		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue ].nColor;
+					_scp.g_n_CS1_Engine		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue ].nL_Engine;
+					_scp.g_n_CS2_Turbo		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue ].nL_Turbo;
+					_scp.g_n_CS3_Gear		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue ].nL_Gears;
+					_scp.g_n_CS4_Wheel		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue ].nL_Wheels;
+					_scp.g_n_CS5_brake		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue ].nL_Brake;
+					_scp.g_n_CS6_susp		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue ].nL_Susp;
 					
-					_scp.g_nWD_L_Launcher 		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[33].nValue ].nWD_L_Launcher;
-					_scp.g_nWD_L_Rocket_G 		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[33].nValue ].nWD_L_Rocket_SRKM_Ground;
-					_scp.g_nWD_L_Rocket_A 		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[33].nValue ].nWD_L_Rocket_SRKM_Sky;
-					_scp.g_nWD_L_Rocket_Z 		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[33].nValue ].nWD_L_Rocket_LRKM_Ground;
-					_scp.g_nWD_L_Gun 		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[33].nValue ].nWD_L_Gun;
-					_scp.g_nWD_L_Mine 		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[33].nValue ].nWD_L_Mine;
+					_scp.g_nWD_L_Launcher 		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue ].nWD_L_Launcher;
+					_scp.g_nWD_L_Rocket_G 		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue ].nWD_L_Rocket_SRKM_Ground;
+					_scp.g_nWD_L_Rocket_A 		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue ].nWD_L_Rocket_SRKM_Sky;
+					_scp.g_nWD_L_Rocket_Z 		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue ].nWD_L_Rocket_LRKM_Ground;
+					_scp.g_nWD_L_Gun 		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue ].nWD_L_Gun;
+					_scp.g_nWD_L_Mine 		= XML_DB.lis_CarData[ XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue ].nWD_L_Mine;
 					
 					switch( (int)XML_DB.g_lis_GV_I[60].nValue )
 					{	case 0: g_f_Accel_Sensitive = 2f; break;
@@ -625,12 +625,12 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 					g_scpt_PlayerAI = _scp;
 					
 					label64.label.text = _scp.g_nArmorDefend.ToString();
-					_scp.g_nItem_Gun		    = XML_DB.g_lis_GV_I[1].nValue;
-					_scp.g_nItem_Speed		= XML_DB.g_lis_GV_I[2].nValue;
-					_scp.g_nItem_Missile	= XML_DB.g_lis_GV_I[3].nValue;	
-					_scp.g_nItem_Mine		  = XML_DB.g_lis_GV_I[4].nValue;
-					_scp.g_nItem_Missile_AIR	= XML_DB.g_lis_GV_I[5].nValue;
-					_scp.g_nItem_Missile_ZEUS	= XML_DB.g_lis_GV_I[6].nValue;
+					_scp.g_nItem_Gun		    = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_0].nValue;
+					_scp.g_nItem_Speed		= XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_1].nValue;
+					_scp.g_nItem_Missile	= XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_2].nValue;	
+					_scp.g_nItem_Mine		  = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_3].nValue;
+					_scp.g_nItem_Missile_AIR	= XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_4].nValue;
+					_scp.g_nItem_Missile_ZEUS	= XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_5].nValue;
 					_scp.g_nItem_Shield		= XML_DB.g_lis_GV_I[7].nValue;
 					_scp.g_nItem_Gun_S		= XML_DB.g_lis_GV_I[10].nValue;
 					_scp.g_bPlayerControl = true;

@@ -153,12 +153,12 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 		if( _bPlayer )
 		{
 			g_scpt_PlayerAI = _scp;
-			_scp.g_nItem_Gun = XML_DB.g_lis_GV_I[1].nValue;
-			_scp.g_nItem_Speed = XML_DB.g_lis_GV_I[2].nValue;
-			_scp.g_nItem_Missile = XML_DB.g_lis_GV_I[3].nValue;
-			_scp.g_nItem_Mine = XML_DB.g_lis_GV_I[4].nValue;
-			_scp.g_nItem_Missile_AIR = XML_DB.g_lis_GV_I[5].nValue;
-			_scp.g_nItem_Missile_ZEUS = XML_DB.g_lis_GV_I[6].nValue;
+			_scp.g_nItem_Gun = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_0].nValue;
+			_scp.g_nItem_Speed = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_1].nValue;
+			_scp.g_nItem_Missile = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_2].nValue;
+			_scp.g_nItem_Mine = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_3].nValue;
+			_scp.g_nItem_Missile_AIR = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_4].nValue;
+			_scp.g_nItem_Missile_ZEUS = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_5].nValue;
 			_scp.g_nItem_Shield = XML_DB.g_lis_GV_I[7].nValue;
 			_scp.g_nItem_Gun_S = XML_DB.g_lis_GV_I[10].nValue;
 			_scp.g_PlayerControlType = (int)XML_DB.g_lis_GV_I[12].nValue;
@@ -239,7 +239,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 	// a prize: coins
 	void Get_Award( int _nAward )
 	{
-		XML_DB.g_lis_GV_I[0].nValue += _nAward;
+		XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue += _nAward;
 		XML_DB.g_b_Req_Money_Label_Update = true;
 	}
 
@@ -247,12 +247,12 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 	public void Save_Weapon()
 	{
 		if( !g_scpt_PlayerAI ) return;
-		XML_DB.g_lis_GV_I[1].nValue = g_scpt_PlayerAI.g_nItem_Gun;
-		XML_DB.g_lis_GV_I[2].nValue = g_scpt_PlayerAI.g_nItem_Speed;
-		XML_DB.g_lis_GV_I[3].nValue = g_scpt_PlayerAI.g_nItem_Missile;
-		XML_DB.g_lis_GV_I[4].nValue = g_scpt_PlayerAI.g_nItem_Mine;
-		XML_DB.g_lis_GV_I[5].nValue = g_scpt_PlayerAI.g_nItem_Missile_AIR;
-		XML_DB.g_lis_GV_I[6].nValue = g_scpt_PlayerAI.g_nItem_Missile_ZEUS;
+		XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_0].nValue = g_scpt_PlayerAI.g_nItem_Gun;
+		XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_1].nValue = g_scpt_PlayerAI.g_nItem_Speed;
+		XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_2].nValue = g_scpt_PlayerAI.g_nItem_Missile;
+		XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_3].nValue = g_scpt_PlayerAI.g_nItem_Mine;
+		XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_4].nValue = g_scpt_PlayerAI.g_nItem_Missile_AIR;
+		XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_5].nValue = g_scpt_PlayerAI.g_nItem_Missile_ZEUS;
 		XML_DB.g_lis_GV_I[7].nValue = g_scpt_PlayerAI.g_nItem_Shield;
 		XML_DB.g_lis_GV_I[10].nValue = g_scpt_PlayerAI.g_nItem_Gun_S;
 		XML_DB.GV_Save();

@@ -85,7 +85,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
 	private void InitG()
 	{
-		g_nCarSel = XML_DB.g_lis_GV_I[33].nValue;
+		g_nCarSel = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue;
 
 		XML_DB.g_lis_GV_I[11].nValue = 0;
 
@@ -125,9 +125,9 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 		gobjs_Car = new GameObject[7];
 		g_list_scp_Player	= new RCar2[7];
 
-		button10.label.text = XML_DB.g_lis_GV_I[2].nValue.ToString();
-		button11.label.text = XML_DB.g_lis_GV_I[1].nValue.ToString();
-		button12.label.text = XML_DB.g_lis_GV_I[3].nValue.ToString();
+		button10.label.text = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_1].nValue.ToString();
+		button11.label.text = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_0].nValue.ToString();
+		button12.label.text = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_2].nValue.ToString();
 
 		Language_Update();
 

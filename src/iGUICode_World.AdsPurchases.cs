@@ -24,7 +24,7 @@ public partial class iGUICode_World : MonoBehaviour
 		{
 		case 1:		// free coins
 			XML_DB.g_lis_GV_LG[0].lValue = DateTime.Now.Ticks / 10000000;
-			XML_DB.g_lis_GV_I[0].nValue += ADV_REWARD_COINS;
+			XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue += ADV_REWARD_COINS;
 			label128.label.text = "+" + ADV_REWARD_COINS;
 			label128.setEnabled(true);
 			StartCoroutine(PostAddCoins(XML_DB.g_Rec_Name, ADV_REWARD_COINS));
@@ -35,16 +35,16 @@ public partial class iGUICode_World : MonoBehaviour
 			container38.setEnabled(false);
 			container11.passive = false;
 			sel_track_show_map();
-			Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
-			Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
+			Scene_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);
+			Scene_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue);
 			break;
 
 		case 4:		// the car shown is unlocked
-			XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[33].nValue].nLock = 0;
+			XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock = 0;
 			container38.setEnabled(false);
 			container15.passive = false;
-			Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue);
-			Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue);
+			Car_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);
+			Car_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue);
 			sel_car();
 			break;
 
@@ -78,7 +78,7 @@ public partial class iGUICode_World : MonoBehaviour
 		string[] arr = g_str_purchasedProductID.Split('.');
 		int nCoins;
 		int.TryParse(arr[arr.Length - 1].Replace("coins", "").Replace("k", "000"), out nCoins);
-		XML_DB.g_lis_GV_I[0].nValue += nCoins;
+		XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue += nCoins;
 		XML_DB.GV_Save();
 		Update_Label_moeny_now();
 

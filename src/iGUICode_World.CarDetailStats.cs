@@ -13,39 +13,39 @@ public partial class iGUICode_World : MonoBehaviour
 	{
 		switch(_type) // Savhe Win_CarDetail's selection value
 		{
-			case    1: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Engine <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nB_Engine)
+			case    1: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Engine)
 					   {
-                        XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Engine = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Engine;
+                        XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Engine = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine;
                         XML_DB.GV_Save();
                        }					
 						break;
-			case    2: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Turbo <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nB_Turbo)
+			case    2: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Turbo)
 					   {
-                        XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Turbo = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Turbo;
+                        XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Turbo = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo;
                         XML_DB.GV_Save();
                        }						
 						break;
-			case    3: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Gears <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nB_Gears)
+			case    3: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Gears)
 					   {
-                        XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Gears = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Gears;
+                        XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Gears = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears;
                         XML_DB.GV_Save();
                        }					
 						break;
-			case    4: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Wheels <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nB_Wheels)
+			case    4: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Wheels)
 					   {
-						XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Wheels = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Wheels;
+						XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Wheels = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels;
                         XML_DB.GV_Save();
 					   }						
 						break;
-			case    5: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Brake <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nB_Brake)
+			case    5: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Brake)
 					   {
-                        XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Brake = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Brake;
+                        XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Brake = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake;
                         XML_DB.GV_Save();
                        }						
 						break;
-			case    6: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Susp <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nB_Susp)
+			case    6: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Susp)
 					   {
-                        XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Susp = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Susp;
+                        XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Susp = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp;
                         XML_DB.GV_Save();
                        }					 
 						break;
@@ -67,19 +67,19 @@ public partial class iGUICode_World : MonoBehaviour
 		float fL_Gears = 0, fL_Wheels = 0;
 		int iL_Brake = 0; float fL_Susp = 0;
 
-        label47.label.text  = XML_Get_ITEM_Text("label47") + "  " + XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nArmor.ToString();
+        label47.label.text  = XML_Get_ITEM_Text("label47") + "  " + XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nArmor.ToString();
 
         for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
 		{
 			if(XML_DB.g_lis_cardetail[i].nT == 1 && 
-               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Engine)     // 引擎
+               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine)     // 引擎
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
 				iA_Engine = int.Parse(_sArray[0]);
 			}
 			if(XML_DB.g_lis_cardetail[i].nT == 1 && 
-               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Engine)     // 引擎
+               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Engine)     // 引擎
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
@@ -105,14 +105,14 @@ public partial class iGUICode_World : MonoBehaviour
 		for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
 		{
             if (XML_DB.g_lis_cardetail[i].nT == 2 &&
-               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Turbo)
+               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
 				iA_Turbo = int.Parse(_sArray[0]);
 			}
             if (XML_DB.g_lis_cardetail[i].nT == 2 &&
-               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Turbo)
+               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Turbo)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
@@ -138,14 +138,14 @@ public partial class iGUICode_World : MonoBehaviour
 		for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
 		{
             if (XML_DB.g_lis_cardetail[i].nT == 3 &&
-               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Gears)
+               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
 				fA_Gears = float.Parse(_sArray[0]);
 			}
             if (XML_DB.g_lis_cardetail[i].nT == 3 &&
-               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Gears)
+               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Gears)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
@@ -171,14 +171,14 @@ public partial class iGUICode_World : MonoBehaviour
 		for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
 		{
             if (XML_DB.g_lis_cardetail[i].nT == 4 &&
-               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Wheels)
+               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
 				fA_Wheels = float.Parse(_sArray[0]);
 			}
             if (XML_DB.g_lis_cardetail[i].nT == 4 &&
-               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Wheels)
+               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Wheels)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
@@ -204,14 +204,14 @@ public partial class iGUICode_World : MonoBehaviour
 		for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
 		{
             if (XML_DB.g_lis_cardetail[i].nT == 5 &&
-               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Brake)
+               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
 				iA_Brake = int.Parse(_sArray[0]);
 			}
             if (XML_DB.g_lis_cardetail[i].nT == 5 &&
-               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Brake)
+               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Brake)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
@@ -237,14 +237,14 @@ public partial class iGUICode_World : MonoBehaviour
 		for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
 		{
             if (XML_DB.g_lis_cardetail[i].nT == 6 &&
-               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Susp)
+               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
 				fA_Susp = float.Parse(_sArray[0]);
 			}
             if (XML_DB.g_lis_cardetail[i].nT == 6 &&
-               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Susp)
+               XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Susp)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
@@ -273,35 +273,35 @@ public partial class iGUICode_World : MonoBehaviour
 
 	private void CarDetail_Sel_Reset()
 	{
-		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Engine = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Engine;
-		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Turbo = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Turbo;
-		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Gears = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Gears;
-		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Wheels = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Wheels;
-		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Brake = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Brake;
-		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nSel_Susp = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nL_Susp;
+		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Engine;
+		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Turbo;
+		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Gears;
+		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Wheels;
+		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Brake;
+		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Susp;
 
 		// Gun
-		if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_Sel_Gun != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_L_Gun)
+		if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Gun)
 		{
-			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_Sel_Gun = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_L_Gun;
-			Change_Car_Gun(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_Sel_Gun);
+			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Gun;
+			Change_Car_Gun(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun);
 		}
 
 		// MLauncher
-		if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_Sel_Launcher != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_L_Launcher)
+		if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Launcher)
 		{
-			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_Sel_Launcher = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_L_Launcher;
-			Change_Car_MLauncher(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_Sel_Launcher);  
+			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Launcher;
+			Change_Car_MLauncher(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher);  
 		}
 
 		// Mine
-		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_Sel_Mine = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_L_Mine;
+		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Mine;
 
-		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_Sel_Rocket_AntiM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_L_Rocket_AntiM_Ground;
-		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_Sel_Rocket_AntiM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_L_Rocket_AntiM_Sky;
-		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_Sel_Rocket_LRKM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_L_Rocket_LRKM_Ground;
-		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_Sel_Rocket_LRKM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_L_Rocket_LRKM_Sky;
-		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_Sel_Rocket_SRKM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_L_Rocket_SRKM_Ground;
-		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_Sel_Rocket_SRKM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[E_GV.Sel_Car].nValue].nWD_L_Rocket_SRKM_Sky;
+		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Ground;
+		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Sky;
+		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Ground;
+		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Sky;
+		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground;
+		XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Sky;
 	}
 }

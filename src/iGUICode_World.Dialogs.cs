@@ -50,14 +50,14 @@ label225.label.text=XML_Get_ITEM_Text("label225", 0);
 }
 
 public void button66_ClickUp(iGUIButton caller) {if (g_nRec_Device_Warn_Level>=2) return;
-XML_DB.SndEffect_Play(0);Car_Action((string)XML_DB.g_lis_BaseValue_S[114].sValue,(string)XML_DB.g_lis_BaseValue_S[80].sValue);}
+XML_DB.SndEffect_Play(0);Car_Action((string)XML_DB.g_lis_BaseValue_S[114].sValue,(string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);}
 
 public void button67_ClickUp(iGUIButton caller) {if (g_nRec_Device_Warn_Level>=2) return;
-XML_DB.SndEffect_Play(0);Car_Action((string)XML_DB.g_lis_BaseValue_S[114].sValue,(string)XML_DB.g_lis_BaseValue_S[81].sValue);}
+XML_DB.SndEffect_Play(0);Car_Action((string)XML_DB.g_lis_BaseValue_S[114].sValue,(string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue);}
 
-public void button68_ClickUp(iGUIButton caller) { if (g_nRec_Device_Warn_Level>=2) return;XML_DB.SndEffect_Play(0);Scene_Action((string)XML_DB.g_lis_BaseValue_S[114].sValue,(string)XML_DB.g_lis_BaseValue_S[80].sValue);}
+public void button68_ClickUp(iGUIButton caller) { if (g_nRec_Device_Warn_Level>=2) return;XML_DB.SndEffect_Play(0);Scene_Action((string)XML_DB.g_lis_BaseValue_S[114].sValue,(string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);}
 
-public void button69_ClickUp(iGUIButton caller) {if (g_nRec_Device_Warn_Level>=2) return; XML_DB.SndEffect_Play(0); Scene_Action((string)XML_DB.g_lis_BaseValue_S[114].sValue,(string)XML_DB.g_lis_BaseValue_S[81].sValue);}
+public void button69_ClickUp(iGUIButton caller) {if (g_nRec_Device_Warn_Level>=2) return; XML_DB.SndEffect_Play(0); Scene_Action((string)XML_DB.g_lis_BaseValue_S[114].sValue,(string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue);}
 
 public void button70_ClickUp(iGUIButton caller) { XML_DB.SndEffect_Play(0);Set_All_Container_Passive(true); 
 container29.setEnabled(true);container29.passive=false; 
@@ -83,8 +83,8 @@ if(System.DateTime.Now.Ticks/10000000L-(long)XML_DB.g_lis_GV_LG[0].lValue>30) bu
 
 public void button74_ClickUp(iGUIButton caller) { container31.setEnabled(false);container32.setEnabled(true); XML_DB.SndEffect_Play(0);
 
-if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[33].nValue].nColor!=-1){
-Change_Car_Skin(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[33].nValue].nColor);
+if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor!=-1){
+Change_Car_Skin(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor);
 }
 button90.style.normal.background=button90.style.onHover.background;
 button91.style.normal.background=button91.style.onNormal.background;
@@ -115,7 +115,7 @@ XML_DB.SndEffect_Play(0);
 int nCount=int.Parse(label132.label.text);if (nCount<=0) return;
 if (nCount>0 && nCount<=XML_DB.g_lis_GV_I[23].nValue){
 XML_DB.g_lis_GV_I[36].nValue+=(nCount*XML_DB.g_lis_BaseValue_I[11].nValue);
-XML_DB.g_lis_GV_I[0].nValue+=(nCount*XML_DB.g_lis_BaseValue_I[11].nValue);
+XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue+=(nCount*XML_DB.g_lis_BaseValue_I[11].nValue);
 XML_DB.g_lis_GV_I[23].nValue-=(nCount);
 }
 Update_Label_moeny_now();
@@ -167,8 +167,8 @@ public void button86_ClickUp(iGUIButton caller) {XML_DB.SndEffect_Play(0);label1
 public void button87_ClickUp(iGUIButton caller) {XML_DB.SndEffect_Play(0);Set_All_Container_Passive(false);container30.setEnabled(false);}
 
 public void button88_ClickUp(iGUIButton caller) { XML_DB.SndEffect_Play(0);label141.label.text="+"+XML_DB.g_lis_GV_I[37].nValue.ToString();label142.label.text="+"+XML_DB.g_lis_GV_I[38].nValue.ToString();label143.label.text="+"+XML_DB.g_lis_GV_I[40].nValue.ToString();label144.label.text="+"+XML_DB.g_lis_GV_I[39].nValue.ToString();
-string str="weap_1_0_"+XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_SRKM_Ground;
-str="weap_3_0_"+XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[33].nValue].nWD_L_Mine;
+string str="weap_1_0_"+XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground;
+str="weap_3_0_"+XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Mine;
 Set_All_Container_Passive(true);container30.setEnabled(true);container30.passive=false;}
 
 private void Daily_Reward()
@@ -182,13 +182,13 @@ g_n_DailyReward_Stage=1;
 v2=(Mathf.FloorToInt((float)Random.Range(5,16)));label142.label.text="+"+v2.ToString();
 v3=(Mathf.FloorToInt((float)Random.Range(5,16)));label143.label.text="+"+v3.ToString();
 v4=(Mathf.FloorToInt((float)Random.Range(25,76)));label144.label.text="+"+v4.ToString();
-string str="weap_1_0_"+XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_SRKM_Ground;
-str="weap_3_0_"+XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[33].nValue].nWD_L_Mine;
+string str="weap_1_0_"+XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground;
+str="weap_3_0_"+XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Mine;
 XML_DB.g_lis_GV_I[37].nValue=v1;XML_DB.g_lis_GV_I[38].nValue=v2;XML_DB.g_lis_GV_I[39].nValue=v4;XML_DB.g_lis_GV_I[40].nValue=v3;
 
 
 Set_All_Container_Passive(true);container30.setEnabled(true);container30.passive=false;
-XML_DB.g_lis_GV_I[2].nValue+=v1;XML_DB.g_lis_GV_I[1].nValue+=v4;XML_DB.g_lis_GV_I[3].nValue+=v3;XML_DB.g_lis_GV_I[4].nValue+=v2;
+XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_1].nValue+=v1;XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_0].nValue+=v4;XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_2].nValue+=v3;XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_3].nValue+=v2;
 XML_DB.GV_Save();
 }
 }

@@ -31,12 +31,12 @@ public partial class iGUICode_World : MonoBehaviour {
         WWWForm form = new WWWForm();
 
         form.AddField(XML_DB.g_lis_BaseValue_S[94].sValue, XML_DB.g_strUDID);
-        form.AddField(XML_DB.g_lis_BaseValue_S[93].sValue, XML_DB.g_lis_GV_I[25].nValue );
+        form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue );
         form.AddField(XML_DB.g_lis_BaseValue_S[97].sValue, g_str_PlatformType );
         form.AddField(XML_DB.g_lis_BaseValue_S[136].sValue, g_str_PlatformVer );
-        int nT = XML_DB.g_lis_GV_I[0].nValue;
+        int nT = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue;
         form.AddField(XML_DB.g_lis_BaseValue_S[137].sValue, nT );
-        int nT2 = XML_DB.g_lis_GV_I[22].nValue;
+        int nT2 = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue;
         form.AddField(XML_DB.g_lis_BaseValue_S[138].sValue, nT2 );
         int nT3 = XML_DB.g_lis_GV_I[23].nValue;
         form.AddField(XML_DB.g_lis_BaseValue_S[139].sValue, nT3 );
@@ -44,10 +44,10 @@ public partial class iGUICode_World : MonoBehaviour {
         form.AddField(XML_DB.g_lis_BaseValue_S[141].sValue, XML_DB.g_lis_GV_I[35].nValue );
         int nSum = XML_DB.g_lis_GV_I[36].nValue + XML_DB.g_lis_GV_I[19].nValue;
         form.AddField(XML_DB.g_lis_BaseValue_S[142].sValue, nSum );
-        form.AddField(XML_DB.g_lis_BaseValue_S[143].sValue, XML_DB.g_lis_GV_I[18].nValue );
+        form.AddField(XML_DB.g_lis_BaseValue_S[143].sValue, XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_DAILY_SCORE_TOTAL].nValue );
 
         string hash = Md5Sum(XML_DB.g_strUDID
-                            + XML_DB.g_lis_GV_I[25].nValue 
+                            + XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue 
                             + g_str_PlatformType
          + g_str_PlatformVer
          + nT
@@ -56,11 +56,11 @@ public partial class iGUICode_World : MonoBehaviour {
          + g_s_InstallVersion
          + XML_DB.g_lis_GV_I[35].nValue
          + nSum
-         + XML_DB.g_lis_GV_I[18].nValue
-         + XML_DB.g_lis_BaseValue_S[235].sValue
+         + XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_DAILY_SCORE_TOTAL].nValue
+         + XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue
 
                             ).ToLower(); // Salted checksum of the sent values
-        form.AddField(XML_DB.g_lis_BaseValue_S[146].sValue, hash);
+        form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.END_KEY].sValue, hash);
 
         HTTP.Request www = new HTTP.Request(g_POst_GameInitUrl, form);
         yield return www.Send();
@@ -403,17 +403,17 @@ public partial class iGUICode_World : MonoBehaviour {
         XML_DB.SndEffect_Play(0);
         container2.setEnabled(false);
         container6.setEnabled(true);
-        Scene_Action ( XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue ) ;
-        Scene_Action ( XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue ) ;
+        Scene_Action ( XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue ) ;
+        Scene_Action ( XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue ) ;
         long seconds = System.DateTime.Now.Ticks/10000000;
         
-        XML_DB.g_lis_Owner[0].nRec_Item_Gun_G = XML_DB.g_lis_GV_I[1].nValue;
-        XML_DB.g_lis_Owner[0].nRec_Item_Speed = XML_DB.g_lis_GV_I[2].nValue;
-        XML_DB.g_lis_Owner[0].nRec_Item_Missile_SRAM_G = XML_DB.g_lis_GV_I[3].nValue;
-        XML_DB.g_lis_Owner[0].nRec_Item_Mine = XML_DB.g_lis_GV_I[4].nValue;
+        XML_DB.g_lis_Owner[0].nRec_Item_Gun_G = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_0].nValue;
+        XML_DB.g_lis_Owner[0].nRec_Item_Speed = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_1].nValue;
+        XML_DB.g_lis_Owner[0].nRec_Item_Missile_SRAM_G = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_2].nValue;
+        XML_DB.g_lis_Owner[0].nRec_Item_Mine = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_3].nValue;
         XML_DB.g_lis_Owner[0].nRec_Item_Gun_S = XML_DB.g_lis_GV_I[10].nValue;
-        XML_DB.g_lis_Owner[0].nRec_Item_Missile_AIR = XML_DB.g_lis_GV_I[5].nValue;
-        XML_DB.g_lis_Owner[0].nRec_Item_Missile_ZEUS = XML_DB.g_lis_GV_I[6].nValue;
+        XML_DB.g_lis_Owner[0].nRec_Item_Missile_AIR = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_4].nValue;
+        XML_DB.g_lis_Owner[0].nRec_Item_Missile_ZEUS = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_5].nValue;
         
         if(!g_b_Disable_Admob) {
             if( seconds - XML_DB.g_lis_GV_LG[0].lValue < 30 ) {
@@ -433,12 +433,12 @@ public partial class iGUICode_World : MonoBehaviour {
         container2.setEnabled(false);
         container9.setEnabled(true);
         Update_Label_moeny_now();
-        label8.label.text = XML_DB.g_lis_GV_I[2].nValue.ToString();
-        label9.label.text = XML_DB.g_lis_GV_I[1].nValue.ToString();
-        label10.label.text = XML_DB.g_lis_GV_I[3].nValue.ToString();
-        label11.label.text = XML_DB.g_lis_GV_I[4].nValue.ToString();
-        label173.label.text = XML_DB.g_lis_GV_I[5].nValue.ToString();
-        label174.label.text = XML_DB.g_lis_GV_I[6].nValue.ToString();
+        label8.label.text = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_1].nValue.ToString();
+        label9.label.text = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_0].nValue.ToString();
+        label10.label.text = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_2].nValue.ToString();
+        label11.label.text = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_3].nValue.ToString();
+        label173.label.text = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_4].nValue.ToString();
+        label174.label.text = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_5].nValue.ToString();
         label175.label.text = XML_DB.g_lis_GV_I[7].nValue.ToString();
     }
     
@@ -460,8 +460,8 @@ public partial class iGUICode_World : MonoBehaviour {
         label42.setEnabled(true);
         label215.setEnabled(true);
         label216.setEnabled(true);
-        Car_Action ( XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue ) ;
-        Car_Action ( XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue ) ;
+        Car_Action ( XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue ) ;
+        Car_Action ( XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue ) ;
         sel_car();
         long seconds = System.DateTime.Now.Ticks/10000000;
         
@@ -485,8 +485,8 @@ public partial class iGUICode_World : MonoBehaviour {
         
         Update_RankShow_Total_Daily_Remain_Text();
         
-        int nGetCoin = XML_DB.g_lis_GV_I[0].nValue;
-        int nDieC = XML_DB.g_lis_GV_I[22].nValue;
+        int nGetCoin = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue;
+        int nDieC = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue;
         int nKillC = XML_DB.g_lis_GV_I[23].nValue;
         
         string sC = XML_Get_ITEM_Text("LB_T_18", 5) + nDieC;

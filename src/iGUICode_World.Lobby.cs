@@ -166,7 +166,7 @@ public partial class iGUICode_World : MonoBehaviour
 	{
 		NetCoreWork.g_n_Stage = 1;
 		NetCoreWork.g_str_Name = XML_DB.g_Rec_Name;
-		NetCoreWork.g_n_Sel_Car = XML_DB.g_lis_GV_I[33].nValue;
+		NetCoreWork.g_n_Sel_Car = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue;
 		NetCoreWork.g_n_Sel_Track = XML_DB.g_lis_GV_I[51].nValue;
 	}
 

@@ -19,7 +19,7 @@ public partial class iGUICode_World : MonoBehaviour
 				for(int i=0; i<XML_DB.g_lis_cardetail.Count; i++)
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && 
-							XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[(int)XML_DB.E_GV.CAR_SEL].nValue].nSel_Engine)
+							XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine)
 					{
 						
 
@@ -33,7 +33,7 @@ public partial class iGUICode_World : MonoBehaviour
 				for(int i=0; i<XML_DB.g_lis_cardetail.Count; i++)
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && 
-					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[(int)XML_DB.E_GV.CAR_SEL].nValue].nSel_Turbo)
+					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo)
 					{
 
 						CarDetail_check_money_amount(XML_DB.g_lis_cardetail[i].nP);
@@ -48,7 +48,7 @@ public partial class iGUICode_World : MonoBehaviour
 				for(int i=0; i<XML_DB.g_lis_cardetail.Count; i++)
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && 
-					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[(int)XML_DB.E_GV.CAR_SEL].nValue].nSel_Gears)
+					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears)
 					{
 						
 						CarDetail_check_money_amount(XML_DB.g_lis_cardetail[i].nP);
@@ -61,7 +61,7 @@ public partial class iGUICode_World : MonoBehaviour
 				for(int i=0; i<XML_DB.g_lis_cardetail.Count; i++)
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && 
-					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[(int)XML_DB.E_GV.CAR_SEL].nValue].nSel_Wheels)
+					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels)
 					{
 						
 						CarDetail_check_money_amount(XML_DB.g_lis_cardetail[i].nP);
@@ -74,7 +74,7 @@ public partial class iGUICode_World : MonoBehaviour
 				for(int i=0; i<XML_DB.g_lis_cardetail.Count; i++)
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && 
-					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[(int)XML_DB.E_GV.CAR_SEL].nValue].nSel_Brake)
+					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake)
 					{
 						
 						CarDetail_check_money_amount(XML_DB.g_lis_cardetail[i].nP);
@@ -87,7 +87,7 @@ public partial class iGUICode_World : MonoBehaviour
 				for(int i=0; i<XML_DB.g_lis_cardetail.Count; i++)
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && 
-					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[(int)XML_DB.E_GV.CAR_SEL].nValue].nSel_Susp)
+					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp)
 					{
 						
 						CarDetail_check_money_amount(XML_DB.g_lis_cardetail[i].nP);
@@ -99,15 +99,15 @@ public partial class iGUICode_World : MonoBehaviour
 	
 	private void CarDetail_check_money_amount( int _Amount )
 	{
-		if(XML_DB.g_lis_GV_I[(int)XML_DB.E_GV.COIN].nValue >= _Amount)
+		if(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= _Amount)
 		{
 			button103.passive = false;
 		}else
 		{
 			button103.passive = true;
 		}
-		if( XML_DB.g_lis_GV_I[(int)XML_DB.E_GV.COIN].nValue >= (_Amount/2) && 
-			XML_DB.g_lis_GV_I[(int)XML_DB.E_GV.DIA].nValue >= (int)XML_DB.E_PRICE.CARDETAIL_UNLOCK_BUY_BY_DIA )
+		if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= (_Amount/2) && 
+			XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= (int)XML_DB.E_PRICE.CARDETAIL_UNLOCK_BUY_BY_DIA )
 		{
 			button104.passive = false;
 		}else
@@ -136,7 +136,7 @@ public partial class iGUICode_World : MonoBehaviour
 				for(int i=0; i<XML_DB.g_lis_cardetail.Count; i++)
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && 
-							XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[(int)XML_DB.E_GV.CAR_SEL].nValue].nSel_Engine)
+							XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine)
 					{
 						
 
@@ -150,7 +150,7 @@ public partial class iGUICode_World : MonoBehaviour
 				for(int i=0; i<XML_DB.g_lis_cardetail.Count; i++)
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && 
-					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[(int)XML_DB.E_GV.CAR_SEL].nValue].nSel_Turbo)
+					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo)
 					{
 						
 						XML_DB.g_lis_cardetail[i].EnB = 0;
@@ -165,7 +165,7 @@ public partial class iGUICode_World : MonoBehaviour
 				for(int i=0; i<XML_DB.g_lis_cardetail.Count; i++)
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && 
-					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[(int)XML_DB.E_GV.CAR_SEL].nValue].nSel_Gears)
+					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears)
 					{
 						
 						XML_DB.g_lis_cardetail[i].EnB = 0;
@@ -178,7 +178,7 @@ public partial class iGUICode_World : MonoBehaviour
 				for(int i=0; i<XML_DB.g_lis_cardetail.Count; i++)
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && 
-					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[(int)XML_DB.E_GV.CAR_SEL].nValue].nSel_Wheels)
+					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels)
 					{
 						
 						XML_DB.g_lis_cardetail[i].EnB = 0;
@@ -191,7 +191,7 @@ public partial class iGUICode_World : MonoBehaviour
 				for(int i=0; i<XML_DB.g_lis_cardetail.Count; i++)
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && 
-					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[(int)XML_DB.E_GV.CAR_SEL].nValue].nSel_Brake)
+					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake)
 					{
 						
 						XML_DB.g_lis_cardetail[i].EnB = 0;
@@ -204,7 +204,7 @@ public partial class iGUICode_World : MonoBehaviour
 				for(int i=0; i<XML_DB.g_lis_cardetail.Count; i++)
 				{
 					if(XML_DB.g_lis_cardetail[i].nT == _type && 
-					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[(int)XML_DB.E_GV.CAR_SEL].nValue].nSel_Susp)
+					   XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp)
 					{
 						
 						XML_DB.g_lis_cardetail[i].EnB = 0;
@@ -252,10 +252,10 @@ public partial class iGUICode_World : MonoBehaviour
 			if(g_nTouchFreq > nMinSecToTouch)
 			{
 				Sel_Track_Prev();
-				Scene_Action((string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.Music_SFX].sValue, 
-				             (string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.Sound_TouchSelected].sValue);
-				Scene_Action((string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.Music_SFX].sValue, 
-				             (string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.Sound_TouchOK].sValue);
+				Scene_Action((string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, 
+				             (string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);
+				Scene_Action((string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, 
+				             (string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue);
 				g_nTouchFreq = 0;
 				
 			}
@@ -267,10 +267,10 @@ public partial class iGUICode_World : MonoBehaviour
 			if(g_nTouchFreq > nMinSecToTouch)
 			{
 				Sel_Track_Next();
-				Scene_Action((string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.Music_SFX].sValue, 
-				             (string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.Sound_TouchSelected].sValue);
-				Scene_Action((string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.Music_SFX].sValue, 
-				             (string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.Sound_TouchOK].sValue);
+				Scene_Action((string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, 
+				             (string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);
+				Scene_Action((string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, 
+				             (string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue);
 				g_nTouchFreq = 0;
 				
 			}
@@ -358,7 +358,7 @@ public partial class iGUICode_World : MonoBehaviour
 		yield return www.Send();
 		
 		print(www.response.Text);
-		print(XML_DB.g_lis_GV_I[(int)XML_DB.E_GV.UID].nValue);
+		print(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue);
 		
 		
 		

@@ -102,20 +102,20 @@ public partial class iGUICode_World : MonoBehaviour
 			return;
 		}
 		// no count of ads watched is kept
-		StartCoroutine(PostOtherT3(XML_DB.g_lis_GV_I[25].nValue, XML_DB.g_Rec_Name, XML_DB.g_lis_GV_I[30].nValue,
-			XML_DB.g_lis_GV_I[29].nValue, XML_DB.g_lis_GV_I[0].nValue, 0, XML_DB.g_lis_GV_I[23].nValue));
+		StartCoroutine(PostOtherT3(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue, XML_DB.g_Rec_Name, XML_DB.g_lis_GV_I[30].nValue,
+			XML_DB.g_lis_GV_I[29].nValue, XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue, 0, XML_DB.g_lis_GV_I[23].nValue));
 	}
 
 	// the score with the car, then the day's score on the board of the race's mode
 	private IEnumerator Rank_Post_Race()
 	{
-		yield return PostScoreT3(XML_DB.g_lis_GV_I[25].nValue, XML_DB.g_Rec_Name, XML_DB.g_lis_GV_I[18].nValue,
-			XML_DB.g_lis_GV_I[31].nValue, XML_DB.g_lis_GV_I[33].nValue);
+		yield return PostScoreT3(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue, XML_DB.g_Rec_Name, XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_DAILY_SCORE_TOTAL].nValue,
+			XML_DB.g_lis_GV_I[31].nValue, XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue);
 		if (button41.enabled) yield break;
 
 		int nMode = XML_DB.g_lis_GV_I[50].nValue;
-		yield return PostIndiv(XML_DB.g_lis_GV_I[25].nValue, XML_DB.g_Rec_Name, Rank_Sel_Kind(13 + 2 * (nMode - 1)),
-			XML_DB.g_lis_GV_I[18].nValue, XML_DB.g_lis_GV_I[31].nValue);
+		yield return PostIndiv(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue, XML_DB.g_Rec_Name, Rank_Sel_Kind(13 + 2 * (nMode - 1)),
+			XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_DAILY_SCORE_TOTAL].nValue, XML_DB.g_lis_GV_I[31].nValue);
 	}
 
 	// name given
@@ -146,7 +146,7 @@ public partial class iGUICode_World : MonoBehaviour
 
 		if (g_bReqGameInit)
 			StartCoroutine(Post_GameInit());
-		if ((int)XML_DB.g_lis_GV_I[25].nValue > 0)
+		if ((int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue > 0)
 			StartCoroutine(Post_DeviceFileUDID(XML_DB.g_strUDID, SystemInfo.deviceModel, g_str_PlatformVer));
 	}
 }

@@ -68,7 +68,7 @@ public partial class iGUICode_World : MonoBehaviour
 			{
 				Show_Car(XML_DB.g_lis_BaseValue_S[78].sValue + i, false);
 			}
-			Show_Car(XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue, true);
+			Show_Car(XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue, true);
 			sel_car();
 			Car_Skin_Init();
 			progressBar2.value = 30;
@@ -210,8 +210,8 @@ public partial class iGUICode_World : MonoBehaviour
 	// coins, cores (ADc) and FBs
 	void Update_Label_moeny_now()
 	{
-		label4.label.text = ((int)XML_DB.g_lis_GV_I[0].nValue).ToString("#,0");
-		label7.label.text = XML_DB.g_lis_GV_I[22].nValue.ToString();
+		label4.label.text = ((int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue).ToString("#,0");
+		label7.label.text = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue.ToString();
 		label12.label.text = XML_DB.g_lis_GV_I[23].nValue.ToString();
 	}
 

@@ -49,7 +49,7 @@ public partial class iGUICode_World : MonoBehaviour
 	{
 		XML_DB.SndEffect_Play(0);
 		XML_DB.g_lis_Owner[0].nScene2Play = XML_DB.g_lis_GV_I[51].nValue;
-		XML_DB.g_lis_GV_I[33].nValue = XML_DB.g_lis_Owner[0].nCarSel;	// the owned car chosen, not a locked one shown
+		XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue = XML_DB.g_lis_Owner[0].nCarSel;	// the owned car chosen, not a locked one shown
 		XML_DB.g_lis_GV_I[53].nValue++;
 		XML_DB.GV_Save();
 		welvitra_adv_work.Act_Hide_Banner();
@@ -88,22 +88,22 @@ public partial class iGUICode_World : MonoBehaviour
 		{
 			r.enabled = _bVisible;
 		}
-		if (_bVisible && _strName == XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue)
+		if (_bVisible && _strName == XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue)
 		{
-			Change_Car_Gun(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Gun);
-			Change_Car_MLauncher(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Launcher);
+			Change_Car_Gun(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Gun);
+			Change_Car_MLauncher(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Launcher);
 		}
 	}
 
 	GameObject Car_Now()
 	{
-		return GameObject.Find(XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[33].nValue);
+		return GameObject.Find(XML_DB.g_lis_BaseValue_S[78].sValue + XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue);
 	}
 
 	// the shown car: slider, arrows; an owned car is the one the player drives
 	void sel_car()
 	{
-		int nCar = XML_DB.g_lis_GV_I[33].nValue;
+		int nCar = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue;
 		intHorizontalSlider2.setValueSilent(nCar + 1);
 		image142.setEnabled(nCar > 0);
 		image287.setEnabled(nCar > 0);
@@ -118,15 +118,15 @@ public partial class iGUICode_World : MonoBehaviour
 
 	void Car_Sel_Next()
 	{
-		if (XML_DB.g_lis_GV_I[33].nValue >= XML_DB.lis_CarData.Count - 1) return;
-		intHorizontalSlider2.setValueSilent(XML_DB.g_lis_GV_I[33].nValue + 2);
+		if (XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue >= XML_DB.lis_CarData.Count - 1) return;
+		intHorizontalSlider2.setValueSilent(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue + 2);
 		intHorizontalSlider2_DragEnd(intHorizontalSlider2);
 	}
 
 	void Car_Sel_Prev()
 	{
-		if (XML_DB.g_lis_GV_I[33].nValue <= 0) return;
-		intHorizontalSlider2.setValueSilent(XML_DB.g_lis_GV_I[33].nValue);
+		if (XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue <= 0) return;
+		intHorizontalSlider2.setValueSilent(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue);
 		intHorizontalSlider2_DragEnd(intHorizontalSlider2);
 	}
 
@@ -162,7 +162,7 @@ public partial class iGUICode_World : MonoBehaviour
 			GameObject obj = GameObject.Find(XML_DB.g_lis_BaseValue_S[78].sValue + i);
 			if (obj == null) continue;
 			int nClr = XML_DB.lis_CarData[i].nColor;
-			if (nClr == -1) nClr = XML_DB.g_lis_GV_I[26].nValue;
+			if (nClr == -1) nClr = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_COLOR].nValue;
 			foreach (BodyClr b in obj.GetComponentsInChildren<BodyClr>()) b.ChangeClr(nClr);
 		}
 		g_n_Cur_Sel_Car_Color = -1;
@@ -219,7 +219,7 @@ public partial class iGUICode_World : MonoBehaviour
 	void CarDetail_Level_Arrow(int _nDir)
 	{
 		XML_DB.SndEffect_Play(0);
-		XML_DB.clsCarData car = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue];
+		XML_DB.clsCarData car = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue];
 		int nMax = XML_DB.Get_Max_CarDetail_Parts(g_n_Car_Detail_Sel) - 1;
 		switch (g_n_Car_Detail_Sel)
 		{

@@ -74,8 +74,8 @@ public partial class iGUICode_World : MonoBehaviour
 		}
 
 
-			if ((XML_DB.g_str_Region.Length <= 1) && ((int)XML_DB.g_lis_GV_I [25].nValue >= 10)) 
-				StartCoroutine (postRegion ((int)XML_DB.g_lis_GV_I [25].nValue));
+			if ((XML_DB.g_str_Region.Length <= 1) && ((int)XML_DB.g_lis_GV_I [LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue >= 10)) 
+				StartCoroutine (postRegion ((int)XML_DB.g_lis_GV_I [LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue));
 		}
 
 
@@ -123,9 +123,9 @@ public partial class iGUICode_World : MonoBehaviour
 
 			// update money
 			label2.label.text = XML_DB.g_lis_GV_I[49].nValue.ToString();
-			XML_DB.g_lis_GV_I[18].nValue = XML_DB.g_lis_GV_I[18].nValue + XML_DB.g_lis_GV_I[49].nValue;
+			XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_DAILY_SCORE_TOTAL].nValue = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_DAILY_SCORE_TOTAL].nValue + XML_DB.g_lis_GV_I[49].nValue;
 			XML_DB.g_lis_GV_I[31].nValue = XML_DB.g_lis_GV_I[31].nValue + XML_DB.g_lis_GV_I[49].nValue;
-			label3.label.text = XML_DB.g_lis_GV_I[18].nValue.ToString();
+			label3.label.text = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_DAILY_SCORE_TOTAL].nValue.ToString();
 
 			check_Daily_Time_Start();
 			label52.label.text = XML_DB.g_lis_GV_I[31].nValue.ToString();
@@ -367,8 +367,8 @@ public partial class iGUICode_World : MonoBehaviour
 
 					// next scene 
 					Sel_Track_Next();
-					Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue );
-					Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue );
+					Scene_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue );
+					Scene_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue );
 				}
 				
 			}
@@ -408,8 +408,8 @@ public partial class iGUICode_World : MonoBehaviour
 					{
 						// prev scene 
 						Sel_Track_Prev();
-						Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[80].sValue );
-						Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue, XML_DB.g_lis_BaseValue_S[81].sValue );
+						Scene_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue );
+						Scene_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue );
 					}
 					
 				}
@@ -580,11 +580,11 @@ public partial class iGUICode_World : MonoBehaviour
 	private IEnumerator PostText(string strText)
 	{
 		
-		string hash = Md5Sum(XML_DB.g_lis_BaseValue_S[235].sValue).ToLower();
+		string hash = Md5Sum(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
 		form.AddField(XML_DB.g_lis_BaseValue_S[158].sValue, strText);
-		form.AddField(XML_DB.g_lis_BaseValue_S[146].sValue, hash);
+		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.END_KEY].sValue, hash);
 		
 		Request www = new Request(g_PostText, form);
 		yield return www.Send();
@@ -593,15 +593,15 @@ public partial class iGUICode_World : MonoBehaviour
 	private IEnumerator PostAddCoins(string name, int _coins )
 	{
 		
-		string hash = Md5Sum(_coins+XML_DB.g_lis_BaseValue_S[235].sValue).ToLower();
+		string hash = Md5Sum(_coins+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
-		form.AddField(XML_DB.g_lis_BaseValue_S[93].sValue, (int)XML_DB.g_lis_GV_I[25].nValue); // Uid
+		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue); // Uid
 		form.AddField(XML_DB.g_lis_BaseValue_S[94].sValue, XML_DB.g_strUDID); // udid
 		form.AddField(XML_DB.g_lis_BaseValue_S[95].sValue, XML_DB.g_Rec_Name); // Name
 		form.AddField(XML_DB.g_lis_BaseValue_S[96].sValue, _coins); // Coins
 		form.AddField(XML_DB.g_lis_BaseValue_S[97].sValue, g_str_PlatformType); // Platform
-		form.AddField(XML_DB.g_lis_BaseValue_S[146].sValue, hash);
+		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.END_KEY].sValue, hash);
 		
 		Request www = new Request(g_PostAddCoinsUrl, form);
 		yield return www.Send();
@@ -616,10 +616,10 @@ public partial class iGUICode_World : MonoBehaviour
 	private IEnumerator PostPurchased(string _orderID, string _productID, string _strPTime )
 	{
 		
-		string hash = Md5Sum(_orderID+XML_DB.g_lis_BaseValue_S[235].sValue).ToLower();
+		string hash = Md5Sum(_orderID+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
-		form.AddField(XML_DB.g_lis_BaseValue_S[93].sValue, (int)XML_DB.g_lis_GV_I[25].nValue); // Uid
+		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue); // Uid
 		form.AddField(XML_DB.g_lis_BaseValue_S[94].sValue, XML_DB.g_strUDID); // udid
 		form.AddField(XML_DB.g_lis_BaseValue_S[98].sValue, _orderID); // Order ID
 		form.AddField(XML_DB.g_lis_BaseValue_S[99].sValue, _productID); // Product ID
@@ -627,7 +627,7 @@ public partial class iGUICode_World : MonoBehaviour
 		form.AddField(XML_DB.g_lis_BaseValue_S[97].sValue, g_str_PlatformType); // Platform
 		form.AddField(XML_DB.g_lis_BaseValue_S[101].sValue, g_str_PlatformVer); // Platform Ver
 
-		form.AddField(XML_DB.g_lis_BaseValue_S[146].sValue, hash);
+		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.END_KEY].sValue, hash);
 		
 		Request www = new Request(g_PostPurchased, form);
 		yield return www.Send();
@@ -646,10 +646,10 @@ public partial class iGUICode_World : MonoBehaviour
 		// Get Highsco Rank
 		image203.setEnabled(false);
 		
-		string hash = Md5Sum(_UID+XML_DB.g_lis_BaseValue_S[235].sValue).ToLower();
+		string hash = Md5Sum(_UID+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
-		form.AddField(XML_DB.g_lis_BaseValue_S[93].sValue, _UID); // Uid
+		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, _UID); // Uid
 		form.AddField(XML_DB.g_lis_BaseValue_S[94].sValue, XML_DB.g_strUDID); // udid
 		form.AddField(XML_DB.g_lis_BaseValue_S[95].sValue, _name); // Name
 		form.AddField(XML_DB.g_lis_BaseValue_S[155].sValue, TScore); // TScore
@@ -659,9 +659,9 @@ public partial class iGUICode_World : MonoBehaviour
 		form.AddField(XML_DB.g_lis_BaseValue_S[136].sValue, g_str_PlatformVer);
 
 
-		int nT=(int)XML_DB.g_lis_GV_I[0].nValue;
+		int nT=(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue;
 		form.AddField(XML_DB.g_lis_BaseValue_S[151].sValue, nT);
-		form.AddField(XML_DB.g_lis_BaseValue_S[146].sValue, hash);
+		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.END_KEY].sValue, hash);
 		
 		Request www = new Request(g_PostScoreT3Url, form);
 		yield return www.Send();
@@ -684,8 +684,8 @@ public partial class iGUICode_World : MonoBehaviour
 			// new uid
 			string[] arr;
 			arr=www.response.Text.Split('_','\n');
-			XML_DB.g_lis_GV_I[25].nValue=int.Parse(arr[1]);
-			print("New UID ___ "+XML_DB.g_lis_GV_I[25].nValue);
+			XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue=int.Parse(arr[1]);
+			print("New UID ___ "+XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue);
 			
 			image188.setEnabled(false);
 			
@@ -697,7 +697,7 @@ public partial class iGUICode_World : MonoBehaviour
 			
 			// REQ Get Region
 			if (XML_DB.g_str_Region.Length <= 1) 
-				StartCoroutine (postRegion ((int)XML_DB.g_lis_GV_I [25].nValue));
+				StartCoroutine (postRegion ((int)XML_DB.g_lis_GV_I [LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue));
 			
 			// Open AD Banner
 			welvitra_adv_work.Act_Show_Banner();
@@ -716,15 +716,15 @@ public partial class iGUICode_World : MonoBehaviour
 	private IEnumerator Post_DeviceFileUDID(string _file, string _device, string _appVersion)
 	{
 		
-		string hash = Md5Sum(_file+_device+XML_DB.g_lis_BaseValue_S[235].sValue).ToLower();
+		string hash = Md5Sum(_file+_device+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
-		form.AddField(XML_DB.g_lis_BaseValue_S[93].sValue, (int)XML_DB.g_lis_GV_I[25].nValue); // Uid
+		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue); // Uid
 		form.AddField(XML_DB.g_lis_BaseValue_S[152].sValue, _file); // File Num
 		form.AddField(XML_DB.g_lis_BaseValue_S[153].sValue, _device); // Device info
 		form.AddField(XML_DB.g_lis_BaseValue_S[154].sValue, _appVersion); // App Ver
 		
-		form.AddField(XML_DB.g_lis_BaseValue_S[146].sValue, hash);
+		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.END_KEY].sValue, hash);
 		
 		Request www = new Request(g_PostDeviceFileUDID_Url_T2, form);
 		yield return www.Send();
@@ -760,10 +760,10 @@ public partial class iGUICode_World : MonoBehaviour
 		
 		string _name = name;
 		
-		string hash = Md5Sum(_nUID+XML_DB.g_lis_BaseValue_S[235].sValue).ToLower();
+		string hash = Md5Sum(_nUID+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
-		form.AddField(XML_DB.g_lis_BaseValue_S[93].sValue, _nUID); // Uid
+		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, _nUID); // Uid
 		form.AddField(XML_DB.g_lis_BaseValue_S[94].sValue, XML_DB.g_strUDID); // udid
 		form.AddField(XML_DB.g_lis_BaseValue_S[95].sValue, _Name); // Name
 		form.AddField(XML_DB.g_lis_BaseValue_S[147].sValue, _nScenes); // _nScenes
@@ -774,10 +774,10 @@ public partial class iGUICode_World : MonoBehaviour
 		form.AddField(XML_DB.g_lis_BaseValue_S[97].sValue, g_str_PlatformType); // g_str_PlatformType
 		form.AddField(XML_DB.g_lis_BaseValue_S[136].sValue, g_str_PlatformVer);
 
-		int nT=(int)XML_DB.g_lis_GV_I[0].nValue;
+		int nT=(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue;
 		form.AddField(XML_DB.g_lis_BaseValue_S[151].sValue, nT);
 		
-		form.AddField(XML_DB.g_lis_BaseValue_S[146].sValue, hash);
+		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.END_KEY].sValue, hash);
 		
 		print(g_PostOtherT3Url);
 		Request www = new Request(g_PostOtherT3Url, form);
@@ -799,7 +799,7 @@ public partial class iGUICode_World : MonoBehaviour
 			// new uid
 			string[] arr;
 			arr=www.response.Text.Split('_','\n');
-			XML_DB.g_lis_GV_I[25].nValue=int.Parse(arr[1]);
+			XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue=int.Parse(arr[1]);
 			XML_DB.GV_Save();
 			
 			image188.setEnabled(false);
@@ -827,10 +827,10 @@ public partial class iGUICode_World : MonoBehaviour
 		
 		string _name = name;
 		
-		string hash = Md5Sum(_nUID+XML_DB.g_lis_BaseValue_S[235].sValue).ToLower();
+		string hash = Md5Sum(_nUID+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
-		form.AddField(XML_DB.g_lis_BaseValue_S[93].sValue, _nUID); // Uid
+		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, _nUID); // Uid
 		form.AddField(XML_DB.g_lis_BaseValue_S[94].sValue, XML_DB.g_strUDID); // udid
 		form.AddField(XML_DB.g_lis_BaseValue_S[95].sValue, _Name); // Name
 		form.AddField(XML_DB.g_lis_BaseValue_S[132].sValue, _Type); // _Type
@@ -840,7 +840,7 @@ public partial class iGUICode_World : MonoBehaviour
 		form.AddField(XML_DB.g_lis_BaseValue_S[97].sValue, g_str_PlatformType); // g_str_PlatformType
 		form.AddField(XML_DB.g_lis_BaseValue_S[136].sValue, g_str_PlatformVer);
 		
-		form.AddField(XML_DB.g_lis_BaseValue_S[146].sValue, hash);
+		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.END_KEY].sValue, hash);
 		
 		Request www = new Request(g_PostIndivUrl, form);
 		yield return www.Send();
@@ -850,7 +850,7 @@ public partial class iGUICode_World : MonoBehaviour
 			// new uid
 			string[] arr;
 			arr=www.response.Text.Split('_','\n');
-			XML_DB.g_lis_GV_I[25].nValue=int.Parse(arr[1]);
+			XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue=int.Parse(arr[1]);
 			XML_DB.GV_Save();
 			
 			image188.setEnabled(false);
@@ -871,7 +871,7 @@ public partial class iGUICode_World : MonoBehaviour
 
 			// REQ Get Region
 			if (XML_DB.g_str_Region.Length <= 1) 
-				StartCoroutine (postRegion ((int)XML_DB.g_lis_GV_I [25].nValue));
+				StartCoroutine (postRegion ((int)XML_DB.g_lis_GV_I [LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue));
 			
 			// Open AD Banner
 			welvitra_adv_work.Act_Show_Banner();

@@ -18,9 +18,9 @@ public partial class iGUICode_World : MonoBehaviour
 	{
 		if(_type==0)
 		{
-			if(XML_DB.g_lis_GV_I[0].nValue>=_P)
+			if(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue>=_P)
 			{
-				XML_DB.g_lis_GV_I[0].nValue-=_P;
+				XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue-=_P;
 				XML_DB.GV_Save();
 				Update_Label_moeny_now ();
 				return true;				
@@ -28,10 +28,10 @@ public partial class iGUICode_World : MonoBehaviour
 		}
 		else if(_type==1)
 		{
-			if(XML_DB.g_lis_GV_I[0].nValue>=(_P/2) && XML_DB.g_lis_GV_I[22].nValue>=(5*_Seq))
+			if(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue>=(_P/2) && XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue>=(5*_Seq))
 			{
-				XML_DB.g_lis_GV_I[0].nValue-=(_P/2);
-				XML_DB.g_lis_GV_I[22].nValue-=(5*_Seq);
+				XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue-=(_P/2);
+				XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue-=(5*_Seq);
 				XML_DB.GV_Save();
 				Update_Label_moeny_now ();
 				return true;				
@@ -49,12 +49,12 @@ public partial class iGUICode_World : MonoBehaviour
 		int nP = 0;
 		if(nTabSel==0)
 		{
-			nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Launcher);
-			if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Launcher))
+			nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher);
+			if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher))
 			{
-				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Launcher = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Launcher;
-				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Launcher ;
-				XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[33].nValue , nTabSel , nSubTabSel , nWL );
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Launcher = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher;
+				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Launcher ;
+				XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue , nTabSel , nSubTabSel , nWL );
 			}
 		}
 		else if(nTabSel==1)
@@ -62,79 +62,79 @@ public partial class iGUICode_World : MonoBehaviour
 			switch(nSubTabSel)
 			{
 			case 0:
-				nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Ground);
-				if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Ground))
+				nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground);
+				if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground))
 				{
-					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_SRKM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Ground;
-					nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_SRKM_Ground;
-					XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[33].nValue , nTabSel , nSubTabSel , nWL );
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground;
+					nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground;
+					XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue , nTabSel , nSubTabSel , nWL );
 				}
 				break;
 			case 1:
-				nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Sky);
-				if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Sky))
+				nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky);
+				if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky))
 				{
-					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_SRKM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Sky;
-					nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_SRKM_Sky;
-					XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[33].nValue , nTabSel , nSubTabSel , nWL );
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky;
+					nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Sky;
+					XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue , nTabSel , nSubTabSel , nWL );
 				}
 				break;
 			case 2:
-				nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Ground);
-				if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Ground))
+				nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground);
+				if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground))
 				{
-					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_LRKM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Ground;
-					nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_LRKM_Ground;
-					XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[33].nValue , nTabSel , nSubTabSel , nWL );
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground;
+					nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Ground;
+					XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue , nTabSel , nSubTabSel , nWL );
 				}
 				break;
 			case 3:
-				nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Sky);
-				if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Sky))
+				nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky);
+				if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky))
 				{
-					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_LRKM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Sky;
-					nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_LRKM_Sky;
-					XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[33].nValue , nTabSel , nSubTabSel , nWL );
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky;
+					nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Sky;
+					XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue , nTabSel , nSubTabSel , nWL );
 				}
 				break;
 			case 4:
-				nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Ground);
-				if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Ground))
+				nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground);
+				if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground))
 				{
-					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_AntiM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Ground;
-					nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_AntiM_Ground;
-					XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[33].nValue , nTabSel , nSubTabSel , nWL );
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground;
+					nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Ground;
+					XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue , nTabSel , nSubTabSel , nWL );
 				}
 				break;
 			case 5:
-				nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Sky);
-				if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Sky))
+				nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky);
+				if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky))
 				{
-					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_AntiM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Sky;
-					nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_AntiM_Sky;
-					XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[33].nValue , nTabSel , nSubTabSel , nWL );
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky;
+					nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Sky;
+					XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue , nTabSel , nSubTabSel , nWL );
 				}
 				break;
 			}
 		}
 		else if(nTabSel==2)
 		{
-			nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Gun);
-			if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Gun))
+			nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun);
+			if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun))
 			{
-				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Gun = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Gun;
-				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Gun ;
-				XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[33].nValue , nTabSel , nSubTabSel , nWL );
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Gun = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun;
+				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Gun ;
+				XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue , nTabSel , nSubTabSel , nWL );
 			}
 		}
 		else if(nTabSel==3)
 		{
-			nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Mine);
-			if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Mine))
+			nP = XML_DB.Get_WeaponDetail_Price(nTabSel,nSubTabSel,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine);
+			if(WeaponDetail_Buy_inner(_type,nP,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine))
 			{
-				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Mine = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Mine;
-				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Mine ;
-				XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[33].nValue , nTabSel , nSubTabSel , nWL );
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Mine = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine;
+				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Mine ;
+				XML_DB.WeaponDetail_Buy_In(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue , nTabSel , nSubTabSel , nWL );
 			}
 		}
 		XML_DB.GV_Save();
@@ -165,48 +165,48 @@ public partial class iGUICode_World : MonoBehaviour
 		int nWL = 0;
 		if(nTabSel==0)
 		{
-			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Launcher = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Launcher;
-			nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Launcher ;
+			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Launcher = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher;
+			nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Launcher ;
 		}
 		else if(nTabSel==1)
 		{
 			switch(nSubTabSel)
 			{
 			case 0:
-				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_SRKM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Ground;
-				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_SRKM_Ground;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground;
+				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground;
 				break;
 			case 1:
-				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_SRKM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_SRKM_Sky;
-				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_SRKM_Sky;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky;
+				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Sky;
 				break;
 			case 2:
-				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_LRKM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Ground;
-				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_LRKM_Ground;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground;
+				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Ground;
 				break;
 			case 3:
-				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_LRKM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_LRKM_Sky;
-				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_LRKM_Sky;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky;
+				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Sky;
 				break;
 			case 4:
-				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_AntiM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Ground;
-				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_AntiM_Ground;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Ground = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground;
+				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Ground;
 				break;
 			case 5:
-				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_AntiM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Rocket_AntiM_Sky;
-				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Rocket_AntiM_Sky;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Sky = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky;
+				nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Sky;
 				break;
 			}
 		}
 		else if(nTabSel==2)
 		{
-			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Gun = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Gun;
-			nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Gun ;
+			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Gun = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun;
+			nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Gun ;
 		}
 		else if(nTabSel==3)
 		{
-			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Mine = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_Sel_Mine;
-			nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nWD_L_Mine ;
+			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Mine = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine;
+			nWL = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Mine ;
 		}
 		XML_DB.GV_Save();
 		WeaponDetail_Display (g_n_WeaponDeal_Sel_One, g_n_WeaponDeal_Sel_Two , nWL);
@@ -249,40 +249,40 @@ public partial class iGUICode_World : MonoBehaviour
 	public void intHorizontalSlider1_DragEnd (iGUIIntHorizontalSlider caller )
 	{
 		Sel_Track_Slider();
-		Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue,XML_DB.g_lis_BaseValue_S[80].sValue);
-		Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue,XML_DB.g_lis_BaseValue_S[81].sValue);
+		Scene_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue,XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);
+		Scene_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue,XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue);
 	}
 
 	public void intHorizontalSlider2_DragEnd (iGUIIntHorizontalSlider caller )
 	{
 		print ("slider2");
 		//step1
-		string s1 = XML_DB.g_lis_BaseValue_S[78].sValue+XML_DB.g_lis_GV_I[33].nValue;
+		string s1 = XML_DB.g_lis_BaseValue_S[78].sValue+XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue;
 		Show_Car(s1,false);
 		image142.setEnabled(true);
 		image143.setEnabled(true);
 		image287.setEnabled(true);
 		image288.setEnabled(true);
 		//step2:
-		XML_DB.g_lis_GV_I[33].nValue = intHorizontalSlider2.value-1;
+		XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue = intHorizontalSlider2.value-1;
 		//step3:
-		if(XML_DB.g_lis_GV_I[33].nValue <=0)
+		if(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue <=0)
 		{
 			image142.setEnabled(false);
 			image287.setEnabled(false);
 		}
-		if(XML_DB.g_lis_GV_I[33].nValue >=XML_DB.lis_CarData.Count-1)
+		if(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue >=XML_DB.lis_CarData.Count-1)
 		{
 			image143.setEnabled(false);
 			image288.setEnabled(false);
 		}
 		//step4
-		string s2 = XML_DB.g_lis_BaseValue_S[78].sValue+XML_DB.g_lis_GV_I[33].nValue;
+		string s2 = XML_DB.g_lis_BaseValue_S[78].sValue+XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue;
 		Show_Car(s2,true);
 		sel_car();
 
-		Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue,XML_DB.g_lis_BaseValue_S[80].sValue);
-		Car_Action(XML_DB.g_lis_BaseValue_S[79].sValue,XML_DB.g_lis_BaseValue_S[81].sValue);
+		Car_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue,XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);
+		Car_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue,XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue);
 
 		CarDetail_Display_FULL ();
 		Car_Skin_Init();
@@ -312,7 +312,7 @@ public partial class iGUICode_World : MonoBehaviour
 		Car_Color_Action(0);
 		XML_DB.SndEffect_Play(0);
 		Change_Car_Skin(nClrID);
-		if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[33].nValue].nColor != nClrID)
+		if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor != nClrID)
 		{
 			button95.setEnabled(true);
 		}
@@ -546,7 +546,7 @@ public partial class iGUICode_World : MonoBehaviour
 		strSave = XML_DB.Data_Int_set_Get ();
 		string strDataInfo = strSave;
 		welvitra_fb_work.g_str_User_ID = welvitra_fb_work.Act_Get_ID();
-		string hash = Md5Sum (welvitra_fb_work.g_str_User_ID + strDataInfo + XML_DB.g_lis_BaseValue_S[235].sValue).ToLower();
+		string hash = Md5Sum (welvitra_fb_work.g_str_User_ID + strDataInfo + XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 
 		WWWForm form = new WWWForm(); 
 		form.AddField("FBID", welvitra_fb_work.g_str_User_ID); 
@@ -569,7 +569,7 @@ public partial class iGUICode_World : MonoBehaviour
 	IEnumerator Cloud_Restore()
 	{
 		welvitra_fb_work.g_str_User_ID = welvitra_fb_work.Act_Get_ID();
-		string hash = Md5Sum (welvitra_fb_work.g_str_User_ID + XML_DB.g_lis_BaseValue_S[235].sValue).ToLower();
+		string hash = Md5Sum (welvitra_fb_work.g_str_User_ID + XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 
 		WWWForm form = new WWWForm(); 
 		form.AddField("FBID", welvitra_fb_work.g_str_User_ID); 
@@ -597,7 +597,7 @@ public partial class iGUICode_World : MonoBehaviour
 					sT = XML_DB.g_lis_BaseValue_S[78].sValue+i;
 					Show_Car(sT , false);
 				}
-				sT = XML_DB.g_lis_BaseValue_S[78].sValue+XML_DB.g_lis_GV_I[33].nValue;
+				sT = XML_DB.g_lis_BaseValue_S[78].sValue+XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue;
 				Show_Car(sT , true);
 				sel_car();
 				Car_Skin_Init();
