@@ -46,7 +46,7 @@ public partial class iGUICode_World : MonoBehaviour {
         form.AddField(XML_DB.g_lis_BaseValue_S[142].sValue, nSum );
         form.AddField(XML_DB.g_lis_BaseValue_S[143].sValue, XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_DAILY_SCORE_TOTAL].nValue );
 
-        string hash = Md5Sum(XML_DB.g_strUDID
+        string hash = Sha256Sum(XML_DB.g_strUDID
                             + XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue 
                             + g_str_PlatformType
          + g_str_PlatformVer
@@ -176,11 +176,11 @@ public partial class iGUICode_World : MonoBehaviour {
         return false;
     }
 
-    public string Md5Sum(string input) {
+    public string Sha256Sum(string input) {
         // Hash the input string with SHA256
-        SHA256 md5 = SHA256.Create();
+        SHA256 sha256 = SHA256.Create();
         byte[] inputBytes = System.Text.Encoding.ASCII.GetBytes(input);
-        byte[] hash = md5.ComputeHash(inputBytes);
+        byte[] hash = sha256.ComputeHash(inputBytes);
 
         // Convert the byte array to hexadecimal string
         System.Text.StringBuilder sb = new System.Text.StringBuilder();

@@ -349,7 +349,7 @@ public partial class iGUICode_World : MonoBehaviour
 	
 	private IEnumerator postRegion ( int _UID )
 	{
-		string hash1 = Md5Sum (_UID + (string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
+		string hash1 = Sha256Sum (_UID + (string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		WWWForm form = new WWWForm();
 		form.AddField ((string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, _UID);
 		form.AddField ((string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.END_KEY].sValue, hash1);	

@@ -580,7 +580,7 @@ public partial class iGUICode_World : MonoBehaviour
 	private IEnumerator PostText(string strText)
 	{
 		
-		string hash = Md5Sum(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
+		string hash = Sha256Sum(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
 		form.AddField(XML_DB.g_lis_BaseValue_S[158].sValue, strText);
@@ -593,7 +593,7 @@ public partial class iGUICode_World : MonoBehaviour
 	private IEnumerator PostAddCoins(string name, int _coins )
 	{
 		
-		string hash = Md5Sum(_coins+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
+		string hash = Sha256Sum(_coins+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
 		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue); // Uid
@@ -616,7 +616,7 @@ public partial class iGUICode_World : MonoBehaviour
 	private IEnumerator PostPurchased(string _orderID, string _productID, string _strPTime )
 	{
 		
-		string hash = Md5Sum(_orderID+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
+		string hash = Sha256Sum(_orderID+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
 		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue); // Uid
@@ -646,7 +646,7 @@ public partial class iGUICode_World : MonoBehaviour
 		// Get Highsco Rank
 		image203.setEnabled(false);
 		
-		string hash = Md5Sum(_UID+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
+		string hash = Sha256Sum(_UID+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
 		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, _UID); // Uid
@@ -716,7 +716,7 @@ public partial class iGUICode_World : MonoBehaviour
 	private IEnumerator Post_DeviceFileUDID(string _file, string _device, string _appVersion)
 	{
 		
-		string hash = Md5Sum(_file+_device+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
+		string hash = Sha256Sum(_file+_device+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
 		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue); // Uid
@@ -760,7 +760,7 @@ public partial class iGUICode_World : MonoBehaviour
 		
 		string _name = name;
 		
-		string hash = Md5Sum(_nUID+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
+		string hash = Sha256Sum(_nUID+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
 		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, _nUID); // Uid
@@ -827,7 +827,7 @@ public partial class iGUICode_World : MonoBehaviour
 		
 		string _name = name;
 		
-		string hash = Md5Sum(_nUID+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
+		string hash = Sha256Sum(_nUID+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
 		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, _nUID); // Uid

@@ -546,7 +546,7 @@ public partial class iGUICode_World : MonoBehaviour
 		strSave = XML_DB.Data_Int_set_Get ();
 		string strDataInfo = strSave;
 		welvitra_fb_work.g_str_User_ID = welvitra_fb_work.Act_Get_ID();
-		string hash = Md5Sum (welvitra_fb_work.g_str_User_ID + strDataInfo + XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
+		string hash = Sha256Sum (welvitra_fb_work.g_str_User_ID + strDataInfo + XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 
 		WWWForm form = new WWWForm(); 
 		form.AddField("FBID", welvitra_fb_work.g_str_User_ID); 
@@ -569,7 +569,7 @@ public partial class iGUICode_World : MonoBehaviour
 	IEnumerator Cloud_Restore()
 	{
 		welvitra_fb_work.g_str_User_ID = welvitra_fb_work.Act_Get_ID();
-		string hash = Md5Sum (welvitra_fb_work.g_str_User_ID + XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
+		string hash = Sha256Sum (welvitra_fb_work.g_str_User_ID + XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 
 		WWWForm form = new WWWForm(); 
 		form.AddField("FBID", welvitra_fb_work.g_str_User_ID); 
