@@ -9,15 +9,15 @@ public partial class iGUICode_World : MonoBehaviour
 		if( _Act == 0 )
 		{
 			string 	str = XML_Get_ITEM_Text( "button95" , 0 );
-			string 	sct_P = XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].strColor_P;
+			string 	sct_P = XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].strColor_P;
 			string[] sParts = sct_P.Split( '_' );
 			int		nPriceG = int.Parse( sParts[ 0 ] );
 			int		nPriceD = int.Parse( sParts[ 1 ] );
 			
 			button95.label.text = str + "\n" + nPriceG.ToString("c0") + XML_DB.g_lis_BaseValue_S[70].sValue + sParts[ 1 ];
 			
-			if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nPriceG &&
-			(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nPriceD )
+			if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nPriceG &&
+			XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nPriceD )
 			{
 				button95.passive = false;
 			}
@@ -29,18 +29,18 @@ public partial class iGUICode_World : MonoBehaviour
 		
 		if( _Act == 1 )
 		{
-			string 	sct_P = XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].strColor_P;
+			string 	sct_P = XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].strColor_P;
 			string[] sParts = sct_P.Split( '_' );
 			int		nPriceG = int.Parse( sParts[ 0 ] );
 			int		nPriceD = int.Parse( sParts[ 1 ] );
 						
-			if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nPriceG &&
-			(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nPriceD &&
+			if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nPriceG &&
+			XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nPriceD &&
 			nPriceG >= 3000 && nPriceD >= 3 )
 			{
 				XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue	-= nPriceG;
 				XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue	-= nPriceD;
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor = g_n_Cur_Sel_Car_Color;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor = g_n_Cur_Sel_Car_Color;
 				XML_DB.GV_Save();
 				button95.setEnabled( false );
 			}	
@@ -61,14 +61,14 @@ public partial class iGUICode_World : MonoBehaviour
 		
 			if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[181].sValue )
 			{
-				sCarAT = XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].PriceT0;
+				sCarAT = XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].PriceT0;
 				sParts = sCarAT.Split( '_' );
 				
 				button66.label.text = str + " $" + sParts[0] + XML_DB.g_lis_BaseValue_S[70].sValue + sParts[1] + " FBs: " + sParts[2];
 			}
 			else if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[182].sValue )
 			{
-				sCarAT = XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].PriceT1;
+				sCarAT = XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].PriceT1;
 				sParts = sCarAT.Split( '_' );
 				
 				button67.label.text = str + " $" + sParts[0] + XML_DB.g_lis_BaseValue_S[70].sValue + sParts[1];
@@ -76,22 +76,22 @@ public partial class iGUICode_World : MonoBehaviour
 			else if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[183].sValue )
 			{
 				
-				button67.label.text = str + " $" + XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price.ToString();
+				button67.label.text = str + " $" + XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price.ToString();
 			}
 			else if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue )
 			{
-				button66.label.text = str + " " + XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price.ToString("c0");
+				button66.label.text = str + " " + XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price.ToString("c0");
 			}
 			else if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue )
 			{
-				string sct_P = XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price_PLAY;
+				string sct_P = XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price_PLAY;
 				sParts = sct_P.Split( '_' );
 				int nPrice = int.Parse( sParts[ 0 ] );
 				button67.label.text = str + " " + nPrice.ToString("c0") + XML_DB.g_lis_BaseValue_S[70].sValue + sParts[ 1 ];
 			}
 		
 		
-			if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock == 0)
+			if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock == 0)
 			{
 				button31.setEnabled( false );
 				button66.setEnabled( false );
@@ -99,7 +99,7 @@ public partial class iGUICode_World : MonoBehaviour
 				label122.setEnabled( false );
 				button32.setEnabled( false );
 			}	
-			if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock == 1 && XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].EnB == 1 )
+			if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock == 1 && XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].EnB == 1 )
 			{
 				button31.setEnabled( true );
 				button66.setEnabled( false );
@@ -107,7 +107,7 @@ public partial class iGUICode_World : MonoBehaviour
 				label122.setEnabled( false );
 				button32.setEnabled( false );
 			}
-			if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock == 1 && XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].EnB == 0 )
+			if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock == 1 && XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].EnB == 0 )
 			{
 				button31.setEnabled( false );
 				if( g_b_Hide_Add_Button == false )
@@ -119,8 +119,8 @@ public partial class iGUICode_World : MonoBehaviour
 				{
 					button66.setEnabled( true );
 					button66.passive = true;
-					if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= (int)XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price &&
-					(int)XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price > 0 )
+					if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price &&
+					XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price > 0 )
 					{
 						button66.passive = false;
 					}
@@ -130,13 +130,13 @@ public partial class iGUICode_World : MonoBehaviour
 					button67.passive = true;
 					button67.setEnabled( true );
 					label122.setEnabled( true );
-					string 	sct_P = XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price_PLAY;
+					string 	sct_P = XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price_PLAY;
 					sParts = sct_P.Split( '_' );
 					int		nMoneyA = int.Parse( sParts[ 0 ] );
 					int		nMoneyB = int.Parse( sParts[ 1 ] );
 
-					if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
-					(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
+					if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
+					XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
 					nMoneyA > 0 )
 					{
 						button67.passive = false;
@@ -155,15 +155,15 @@ public partial class iGUICode_World : MonoBehaviour
 					button66.setEnabled( true );
 					button66.passive = true;
 					
-					string 	sct_PriceT0 = XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].PriceT0;
+					string 	sct_PriceT0 = XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].PriceT0;
 					sParts = sct_PriceT0.Split( '_' );
 					int		nMoneyA = int.Parse( sParts[ 0 ] );
 					int		nMoneyB = int.Parse( sParts[ 1 ] );
 					int		nCoin = int.Parse( sParts[ 2 ] );
 
-					if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
-					(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
-					(int)XML_DB.g_lis_GV_I[ 23].nValue >= nCoin && 
+					if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
+					XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
+					XML_DB.g_lis_GV_I[ 23].nValue >= nCoin && 
 					nMoneyA > 0 )
 					{
 						button66.passive = false;
@@ -175,13 +175,13 @@ public partial class iGUICode_World : MonoBehaviour
 					button67.setEnabled( true );
 					label122.setEnabled( true );
 					
-					string 	sct_PriceT0 = XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].PriceT1;
-					sParts = sct_PriceT0.Split( '_' );
+					string 	sct_PriceT1 = XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].PriceT1;
+					sParts = sct_PriceT1.Split( '_' );
 					int		nMoneyA = int.Parse( sParts[ 0 ] );
 					int		nMoneyB = int.Parse( sParts[ 1 ] );
 
-					if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
-					(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
+					if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
+					XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
 					nMoneyA > 0 )
 					{
 						button67.passive = false;
@@ -196,7 +196,7 @@ public partial class iGUICode_World : MonoBehaviour
 					}
 				}
 				
-				if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock == 1 && XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].MADC == 1 )
+				if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock == 1 && XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].MADC == 1 )
 				{
 					button66.setEnabled( false );
 					label122.setEnabled( false );
@@ -211,15 +211,15 @@ public partial class iGUICode_World : MonoBehaviour
 				button32.setEnabled( true );
 			}
 
-			if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock == 1 )
+			if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock == 1 )
 			{
 				if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue )
 				{
-					if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= (int)XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price &&
-					(int)XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price > 0 )
+					if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price &&
+					XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price > 0 )
 					{
-						XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue -= (int)XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price;
-						XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock = 0;
+						XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue -= XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price;
+						XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock = 0;
 						XML_DB.g_lis_GV_I[ 29].nValue ++;
 
 						XML_DB.GV_Save();
@@ -228,18 +228,18 @@ public partial class iGUICode_World : MonoBehaviour
 				}
 				if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue )
 				{
-					string 	sct_P = XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price_PLAY;
+					string 	sct_P = XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].Price_PLAY;
 					string[] sParts = sct_P.Split( '_' );
 					int		nPrice = int.Parse( sParts[ 0 ] );
 					int		nPriceP = int.Parse( sParts[ 1 ] );
 					
-					if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nPrice &&
-					(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nPriceP &&
+					if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nPrice &&
+					XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nPriceP &&
 					nPrice > 0 )
 					{
 						XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue	-= nPrice;
 						XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue	-= nPriceP;
-						XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock = 0;
+						XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock = 0;
 						XML_DB.g_lis_GV_I[ 29].nValue ++;
 						
 						XML_DB.GV_Save();
@@ -248,21 +248,21 @@ public partial class iGUICode_World : MonoBehaviour
 				}
 				if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[181].sValue )
 				{
-					string 	sct_PriceT0 = XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].PriceT0;
+					string 	sct_PriceT0 = XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].PriceT0;
 					string[] sParts = sct_PriceT0.Split( '_' );
 					int		nMoneyA = int.Parse( sParts[ 0 ] );
 					int		nMoneyB = int.Parse( sParts[ 1 ] );
 					int		nCoin = int.Parse( sParts[ 2 ] );
 
-					if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
-					(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
-					(int)XML_DB.g_lis_GV_I[ 23].nValue >= nCoin && 
+					if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
+					XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
+					XML_DB.g_lis_GV_I[ 23].nValue >= nCoin && 
 					nMoneyA > 0 )
 					{
 						XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue	-= nMoneyA;
 						XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue	-= nMoneyB;
 						XML_DB.g_lis_GV_I[ 23].nValue	-= nCoin;
-						XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock = 0;
+						XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock = 0;
 						XML_DB.g_lis_GV_I[ 29].nValue ++;
 						
 						XML_DB.GV_Save();
@@ -271,18 +271,18 @@ public partial class iGUICode_World : MonoBehaviour
 				}
 				if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[182].sValue )
 				{
-					string 	sct_PriceT0 = XML_DB.g_lis_Car[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].PriceT1;
-					string[] sParts = sct_PriceT0.Split( '_' );
+					string 	sct_PriceT1 = XML_DB.g_lis_Car[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].PriceT1;
+					string[] sParts = sct_PriceT1.Split( '_' );
 					int		nMoneyA = int.Parse( sParts[ 0 ] );
 					int		nMoneyB = int.Parse( sParts[ 1 ] );
 
-					if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
-					(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
+					if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
+					XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
 					nMoneyA > 0 )
 					{
 						XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue	-= nMoneyA;
 						XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue	-= nMoneyB;
-						XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock = 0;
+						XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock = 0;
 						XML_DB.g_lis_GV_I[ 29].nValue ++;
 						
 						XML_DB.GV_Save();
@@ -309,32 +309,32 @@ public partial class iGUICode_World : MonoBehaviour
 		
 			if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[181].sValue )
 			{
-				sCarAT = XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].PriceT0;
+				sCarAT = XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].PriceT0;
 				sParts = sCarAT.Split( '_' );
 				
 				button68.label.text = str + " $" + sParts[0] + XML_DB.g_lis_BaseValue_S[70].sValue + sParts[1] + " FBs: " + sParts[2];
 			}
 			else if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[182].sValue )
 			{
-				sCarAT = XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].PriceT1;
+				sCarAT = XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].PriceT1;
 				sParts = sCarAT.Split( '_' );
 				
 				button69.label.text = str + " $" + sParts[0] + XML_DB.g_lis_BaseValue_S[70].sValue + sParts[1];
 			}
 			else if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue )
 			{
-				button68.label.text = str + " " + XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].Price.ToString("c0");
+				button68.label.text = str + " " + XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].Price.ToString("c0");
 			}
 			else if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue )
 			{
-				string sct_P = XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].Price_PLAY;
+				string sct_P = XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].Price_PLAY;
 				sParts = sct_P.Split( '_' );
 				int nPrice = int.Parse( sParts[ 0 ] );
 				button69.label.text = str + " " + nPrice.ToString("c0") + XML_DB.g_lis_BaseValue_S[70].sValue + sParts[ 1 ];
 			}
 		
 		
-			if(XML_DB.lis_SceneData[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].nLock == 0)
+			if(XML_DB.lis_SceneData[XML_DB.g_lis_GV_I[ 51 ].nValue].nLock == 0)
 			{
 				button17.setEnabled( false );
 				button68.setEnabled( false );
@@ -344,7 +344,7 @@ public partial class iGUICode_World : MonoBehaviour
 				button16.setEnabled( true );
 				label16.setEnabled( false );
 			}	
-			if( XML_DB.lis_SceneData[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].nLock == 1 && XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].EnB == 1 )
+			if( XML_DB.lis_SceneData[XML_DB.g_lis_GV_I[ 51 ].nValue].nLock == 1 && XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].EnB == 1 )
 			{
 				button17.setEnabled( true );
 				button68.setEnabled( false );
@@ -354,10 +354,10 @@ public partial class iGUICode_World : MonoBehaviour
 				button16.setEnabled( false );
 				label16.setEnabled( false );
 			}
-			if( XML_DB.lis_SceneData[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].nLock == 1 && XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].EnB == 0 )
+			if( XML_DB.lis_SceneData[XML_DB.g_lis_GV_I[ 51 ].nValue].nLock == 1 && XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].EnB == 0 )
 			{
 				button17.setEnabled( false );
-				int nIndex = (int)XML_DB.g_lis_GV_I[ 51 ].nValue - 1;
+				int nIndex = XML_DB.g_lis_GV_I[ 51 ].nValue - 1;
 				bool bCan = true;
 				label16.setEnabled( false );
 
@@ -386,8 +386,8 @@ public partial class iGUICode_World : MonoBehaviour
 					{
 						button68.setEnabled( true );
 						button68.passive = true;
-						if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= (int)XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].Price &&
-						(int)XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].Price > 0 )
+						if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].Price &&
+						XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].Price > 0 )
 						{
 							button68.passive = false;
 						}
@@ -397,13 +397,13 @@ public partial class iGUICode_World : MonoBehaviour
 						button69.passive = true;
 						button69.setEnabled( true );
 						label123.setEnabled( true );
-						string 	sct_P = XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].Price_PLAY;
+						string 	sct_P = XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].Price_PLAY;
 						sParts = sct_P.Split( '_' );
 						int		nMoneyA = int.Parse( sParts[ 0 ] );
 						int		nMoneyB = int.Parse( sParts[ 1 ] );
 
-						if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
-						(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
+						if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
+						XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
 						nMoneyA > 0 )
 						{
 							button69.passive = false;
@@ -422,15 +422,15 @@ public partial class iGUICode_World : MonoBehaviour
 						button68.setEnabled( true );
 						button68.passive = true;
 						
-						string 	sct_PriceT0 = XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].PriceT0;
+						string 	sct_PriceT0 = XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].PriceT0;
 						sParts = sct_PriceT0.Split( '_' );
 						int		nMoneyA = int.Parse( sParts[ 0 ] );
 						int		nMoneyB = int.Parse( sParts[ 1 ] );
 						int		nCoin = int.Parse( sParts[ 2 ] );
 
-						if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
-						(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
-						(int)XML_DB.g_lis_GV_I[ 23].nValue >= nCoin && 
+						if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
+						XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
+						XML_DB.g_lis_GV_I[ 23].nValue >= nCoin && 
 						nMoneyA > 0 )
 						{
 							button68.passive = false;
@@ -442,13 +442,13 @@ public partial class iGUICode_World : MonoBehaviour
 						button69.setEnabled( true );
 						label123.setEnabled( true );
 						
-						string 	sct_PriceT0 = XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].PriceT1;
-						sParts = sct_PriceT0.Split( '_' );
+						string 	sct_PriceT1 = XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].PriceT1;
+						sParts = sct_PriceT1.Split( '_' );
 						int		nMoneyA = int.Parse( sParts[ 0 ] );
 						int		nMoneyB = int.Parse( sParts[ 1 ] );
 
-						if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
-						(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
+						if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
+						XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
 						nMoneyA > 0 )
 						{
 							button69.passive = false;
@@ -467,15 +467,15 @@ public partial class iGUICode_World : MonoBehaviour
 			}
 		}
 	
-		if( (ObscuredString)_actType == XML_DB.g_lis_BaseValue_S[114].sValue && XML_DB.lis_SceneData[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].nLock == 1)
+		if( (ObscuredString)_actType == XML_DB.g_lis_BaseValue_S[114].sValue && XML_DB.lis_SceneData[XML_DB.g_lis_GV_I[ 51 ].nValue].nLock == 1)
 		{
 			if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue )
 			{
-				if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= (int)XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].Price &&
-				(int)XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].Price > 0 )
+				if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].Price &&
+				XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].Price > 0 )
 				{
-					XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue -= (int)XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].Price;
-					XML_DB.lis_SceneData[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].nLock = 0;
+					XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue -= XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].Price;
+					XML_DB.lis_SceneData[XML_DB.g_lis_GV_I[ 51 ].nValue].nLock = 0;
 					XML_DB.g_lis_GV_I[ 30].nValue ++;
 					sel_track_show_map();							
 					XML_DB.GV_Save();
@@ -484,18 +484,18 @@ public partial class iGUICode_World : MonoBehaviour
 			}
 			if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue )
 			{
-				string 	sct_P = XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].Price_PLAY;
+				string 	sct_P = XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].Price_PLAY;
 				string[] sParts = sct_P.Split( '_' );
 				int		nPrice = int.Parse( sParts[ 0 ] );
 				int		nPriceP = int.Parse( sParts[ 1 ] );
 				
-				if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nPrice &&
-				(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nPriceP &&
+				if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nPrice &&
+				XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nPriceP &&
 				nPrice > 0 )
 				{
 					XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue	-= nPrice;
 					XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue	-= nPriceP;
-					XML_DB.lis_SceneData[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].nLock = 0;
+					XML_DB.lis_SceneData[XML_DB.g_lis_GV_I[ 51 ].nValue].nLock = 0;
 					XML_DB.g_lis_GV_I[ 30].nValue ++;
 					sel_track_show_map();							
 					XML_DB.GV_Save();
@@ -504,21 +504,21 @@ public partial class iGUICode_World : MonoBehaviour
 			}
 			if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[181].sValue )
 			{
-				string 	sct_PriceT0 = XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].PriceT0;
+				string 	sct_PriceT0 = XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].PriceT0;
 				string[] sParts = sct_PriceT0.Split( '_' );
 				int		nMoneyA = int.Parse( sParts[ 0 ] );
 				int		nMoneyB = int.Parse( sParts[ 1 ] );
 				int		nCoin = int.Parse( sParts[ 2 ] );
 
-				if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
-				(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
-				(int)XML_DB.g_lis_GV_I[ 23].nValue >= nCoin && 
+				if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
+				XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
+				XML_DB.g_lis_GV_I[ 23].nValue >= nCoin && 
 				nMoneyA > 0 )
 				{
 					XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue	-= nMoneyA;
 					XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue	-= nMoneyB;
 					XML_DB.g_lis_GV_I[ 23].nValue	-= nCoin;
-					XML_DB.lis_SceneData[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].nLock = 0;
+					XML_DB.lis_SceneData[XML_DB.g_lis_GV_I[ 51 ].nValue].nLock = 0;
 					XML_DB.g_lis_GV_I[ 30].nValue ++;
 					sel_track_show_map();							
 					XML_DB.GV_Save();
@@ -527,18 +527,18 @@ public partial class iGUICode_World : MonoBehaviour
 			}
 			if( (ObscuredString)_PriceType == XML_DB.g_lis_BaseValue_S[182].sValue )
 			{
-				string 	sct_PriceT0 = XML_DB.g_lis_Scene[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].PriceT1;
-				string[] sParts = sct_PriceT0.Split( '_' );
+				string 	sct_PriceT1 = XML_DB.g_lis_Scene[XML_DB.g_lis_GV_I[ 51 ].nValue].PriceT1;
+				string[] sParts = sct_PriceT1.Split( '_' );
 				int		nMoneyA = int.Parse( sParts[ 0 ] );
 				int		nMoneyB = int.Parse( sParts[ 1 ] );
 
-				if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
-				(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
+				if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nMoneyA &&
+				XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= nMoneyB &&
 				nMoneyA > 0 )
 				{
 					XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue	-= nMoneyA;
 					XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue	-= nMoneyB;
-					XML_DB.lis_SceneData[(int)XML_DB.g_lis_GV_I[ 51 ].nValue].nLock = 0;
+					XML_DB.lis_SceneData[XML_DB.g_lis_GV_I[ 51 ].nValue].nLock = 0;
 					XML_DB.g_lis_GV_I[ 30].nValue ++;
 					sel_track_show_map();							
 					XML_DB.GV_Save();

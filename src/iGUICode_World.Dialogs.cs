@@ -50,26 +50,26 @@ label225.label.text=XML_Get_ITEM_Text("label225", 0);
 }
 
 public void button66_ClickUp(iGUIButton caller) {if (g_nRec_Device_Warn_Level>=2) return;
-XML_DB.SndEffect_Play(0);Car_Action((string)XML_DB.g_lis_BaseValue_S[114].sValue,(string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);}
+XML_DB.SndEffect_Play(0);Car_Action(XML_DB.g_lis_BaseValue_S[114].sValue,XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);}
 
 public void button67_ClickUp(iGUIButton caller) {if (g_nRec_Device_Warn_Level>=2) return;
-XML_DB.SndEffect_Play(0);Car_Action((string)XML_DB.g_lis_BaseValue_S[114].sValue,(string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue);}
+XML_DB.SndEffect_Play(0);Car_Action(XML_DB.g_lis_BaseValue_S[114].sValue,XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue);}
 
-public void button68_ClickUp(iGUIButton caller) { if (g_nRec_Device_Warn_Level>=2) return;XML_DB.SndEffect_Play(0);Scene_Action((string)XML_DB.g_lis_BaseValue_S[114].sValue,(string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);}
+public void button68_ClickUp(iGUIButton caller) { if (g_nRec_Device_Warn_Level>=2) return;XML_DB.SndEffect_Play(0);Scene_Action(XML_DB.g_lis_BaseValue_S[114].sValue,XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);}
 
-public void button69_ClickUp(iGUIButton caller) {if (g_nRec_Device_Warn_Level>=2) return; XML_DB.SndEffect_Play(0); Scene_Action((string)XML_DB.g_lis_BaseValue_S[114].sValue,(string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue);}
+public void button69_ClickUp(iGUIButton caller) {if (g_nRec_Device_Warn_Level>=2) return; XML_DB.SndEffect_Play(0); Scene_Action(XML_DB.g_lis_BaseValue_S[114].sValue,XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue);}
 
 public void button70_ClickUp(iGUIButton caller) { XML_DB.SndEffect_Play(0);Set_All_Container_Passive(true); 
 container29.setEnabled(true);container29.passive=false; 
 if (g_b_Disable_Admob) {button83.setEnabled(false);}
-if(System.DateTime.Now.Ticks/10000000L-(long)XML_DB.g_lis_GV_LG[0].lValue>30) button83.passive=false;
+if(System.DateTime.Now.Ticks/10000000L-XML_DB.g_lis_GV_LG[0].lValue>30) button83.passive=false;
 }
 
 public void button71_ClickUp(iGUIButton caller) { XML_DB.SndEffect_Play(0); label126.label.text=XML_Get_ITEM_Text("label126", 6);button71.setEnabled(false); g_b_InterAdvShowing=true;if(g_n_InterAd_Mode==0){welvitra_adv_work.Act_Start_InterAd(); welvitra_adv_work.Act_Show_InterAd();}}
 
 public void button72_ClickUp(iGUIButton caller) { XML_DB.SndEffect_Play(0); container27.setEnabled(false); container29.passive=false;
 g_f_Time2RankIn=0;
-if(System.DateTime.Now.Ticks/10000000L-(long)XML_DB.g_lis_GV_LG[0].lValue<600) g_n_InterAdv_Stage=2;
+if(System.DateTime.Now.Ticks/10000000L-XML_DB.g_lis_GV_LG[0].lValue<600) g_n_InterAdv_Stage=2;
 
 if (g_n_Gift_UploadReq==1) {g_n_Gift_UploadReq=0;RankInputShow(6);}
 if (!g_b_ADV_Trigger) button83.passive=false;
@@ -78,13 +78,13 @@ if (!g_b_ADV_Trigger) button83.passive=false;
 public void button73_ClickUp(iGUIButton caller) {XML_DB.SndEffect_Play(0);Set_All_Container_Passive(true); 
 container29.setEnabled(true);container29.passive=false;
 if (g_b_Disable_Admob) {button83.setEnabled(false);}
-if(System.DateTime.Now.Ticks/10000000L-(long)XML_DB.g_lis_GV_LG[0].lValue>30) button83.passive=false;
+if(System.DateTime.Now.Ticks/10000000L-XML_DB.g_lis_GV_LG[0].lValue>30) button83.passive=false;
 }
 
 public void button74_ClickUp(iGUIButton caller) { container31.setEnabled(false);container32.setEnabled(true); XML_DB.SndEffect_Play(0);
 
-if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor!=-1){
-Change_Car_Skin(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor);
+if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor!=-1){
+Change_Car_Skin(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor);
 }
 button90.style.normal.background=button90.style.onHover.background;
 button91.style.normal.background=button91.style.onNormal.background;
@@ -167,8 +167,8 @@ public void button86_ClickUp(iGUIButton caller) {XML_DB.SndEffect_Play(0);label1
 public void button87_ClickUp(iGUIButton caller) {XML_DB.SndEffect_Play(0);Set_All_Container_Passive(false);container30.setEnabled(false);}
 
 public void button88_ClickUp(iGUIButton caller) { XML_DB.SndEffect_Play(0);label141.label.text="+"+XML_DB.g_lis_GV_I[37].nValue.ToString();label142.label.text="+"+XML_DB.g_lis_GV_I[38].nValue.ToString();label143.label.text="+"+XML_DB.g_lis_GV_I[40].nValue.ToString();label144.label.text="+"+XML_DB.g_lis_GV_I[39].nValue.ToString();
-string str="weap_1_0_"+XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground;
-str="weap_3_0_"+XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Mine;
+string str="weap_1_0_"+XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground;
+str="weap_3_0_"+XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Mine;
 Set_All_Container_Passive(true);container30.setEnabled(true);container30.passive=false;}
 
 private void Daily_Reward()
@@ -176,14 +176,14 @@ private void Daily_Reward()
 if (container25.enabled)return;if (container19.enabled)return;if (container7.enabled) return;if (g_n_DailyReward_Stage==0)
 {
 g_n_DailyReward_Stage=1;
-	long tick=System.DateTime.Now.Ticks/10000000L;if (tick>(long)XML_DB.g_lis_GV_LG[1].lValue+86400){
+	long tick=System.DateTime.Now.Ticks/10000000L;if (tick>XML_DB.g_lis_GV_LG[1].lValue+86400){
 	XML_DB.g_lis_GV_LG[1].lValue=tick;
-	int v1;int v2;int v3;int v4;v1=(Mathf.FloorToInt((float)Random.Range(5,16)));label141.label.text="+"+v1.ToString();
-v2=(Mathf.FloorToInt((float)Random.Range(5,16)));label142.label.text="+"+v2.ToString();
-v3=(Mathf.FloorToInt((float)Random.Range(5,16)));label143.label.text="+"+v3.ToString();
-v4=(Mathf.FloorToInt((float)Random.Range(25,76)));label144.label.text="+"+v4.ToString();
-string str="weap_1_0_"+XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground;
-str="weap_3_0_"+XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Mine;
+	int v1;int v2;int v3;int v4;v1=(Mathf.FloorToInt(Random.Range(5,16)));label141.label.text="+"+v1.ToString();
+v2=(Mathf.FloorToInt(Random.Range(5,16)));label142.label.text="+"+v2.ToString();
+v3=(Mathf.FloorToInt(Random.Range(5,16)));label143.label.text="+"+v3.ToString();
+v4=(Mathf.FloorToInt(Random.Range(25,76)));label144.label.text="+"+v4.ToString();
+string str="weap_1_0_"+XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground;
+str="weap_3_0_"+XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Mine;
 XML_DB.g_lis_GV_I[37].nValue=v1;XML_DB.g_lis_GV_I[38].nValue=v2;XML_DB.g_lis_GV_I[39].nValue=v4;XML_DB.g_lis_GV_I[40].nValue=v3;
 
 
@@ -194,7 +194,7 @@ XML_DB.GV_Save();
 }
 else if(g_n_DailyReward_Stage==1)
 {
-	long tick=System.DateTime.Now.Ticks/10000000L;if (tick>(long)XML_DB.g_lis_GV_LG[1].lValue+86400)
+	long tick=System.DateTime.Now.Ticks/10000000L;if (tick>XML_DB.g_lis_GV_LG[1].lValue+86400)
 	{
 		g_n_DailyReward_Stage=0;
 		if(container30.enabled) label145.label.text=XML_Get_ITEM_Text("label145", 2);
@@ -203,7 +203,7 @@ else if(g_n_DailyReward_Stage==1)
 	{
 		if(container30.enabled)
 		{
-			long v1=(long)XML_DB.g_lis_GV_LG[1].lValue+86400;
+			long v1=XML_DB.g_lis_GV_LG[1].lValue+86400;
 			long v2=v1-tick;
 			int h=(int)(v2) / 3600;
 			int m=(int)(v2) % 3600;

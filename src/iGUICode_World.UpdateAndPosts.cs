@@ -9,8 +9,6 @@ using Facebook;
 using HTTP;
 using System.Security.Cryptography;
 using mixpanel;
-using Vector3 = UnityEngine.Vector3;
-using Quaternion = UnityEngine.Quaternion;
 
 // Remember to add a using directive for your script!
 using iGUI;
@@ -74,8 +72,8 @@ public partial class iGUICode_World : MonoBehaviour
 		}
 
 
-			if ((XML_DB.g_str_Region.Length <= 1) && ((int)XML_DB.g_lis_GV_I [LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue >= 10)) 
-				StartCoroutine (postRegion ((int)XML_DB.g_lis_GV_I [LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue));
+			if ((XML_DB.g_str_Region.Length <= 1) && (XML_DB.g_lis_GV_I [LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue >= 10)) 
+				StartCoroutine (postRegion (XML_DB.g_lis_GV_I [LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue));
 		}
 
 
@@ -116,10 +114,10 @@ public partial class iGUICode_World : MonoBehaviour
 		/////////////////////////////////////////////////
 		// CHECK FIRST USE AFTER DRIVING AGAIN!!!********************
 		
-		if( XML_DB.g_lis_GV_I[44].nValue==(ObscuredInt)1 && XML_DB.g_lis_GV_I[49].nValue>0 
+		if( XML_DB.g_lis_GV_I[44].nValue==1 && XML_DB.g_lis_GV_I[49].nValue>0 
 		   && XML_DB.g_lis_GV_I[50].nValue<5 && container19.enabled==false)
 		{
-			XML_DB.g_lis_GV_I[44].nValue = (ObscuredInt)101; // reset from driving
+			XML_DB.g_lis_GV_I[44].nValue = 101; // reset from driving
 
 			// update money
 			label2.label.text = XML_DB.g_lis_GV_I[49].nValue.ToString();
@@ -129,7 +127,7 @@ public partial class iGUICode_World : MonoBehaviour
 
 			check_Daily_Time_Start();
 			label52.label.text = XML_DB.g_lis_GV_I[31].nValue.ToString();
-			XML_DB.g_lis_GV_I[49].nValue = (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)0;
+			XML_DB.g_lis_GV_I[49].nValue = 0;
 			XML_DB.GV_Save();
 			container1.setEnabled(false);
 			container2.setEnabled(false);
@@ -155,11 +153,11 @@ public partial class iGUICode_World : MonoBehaviour
 		}
 		
 		
-		if( XML_DB.g_lis_GV_I[44].nValue==(ObscuredInt)1 
+		if( XML_DB.g_lis_GV_I[44].nValue==1 
 		   && XML_DB.g_lis_GV_I[49].nValue==0 && XML_DB.g_lis_GV_I[50].nValue<5)
 		{
 
-			intHorizontalSlider1.setValueSilent((int)XML_DB.g_lis_GV_I[51].nValue+1);
+			intHorizontalSlider1.setValueSilent(XML_DB.g_lis_GV_I[51].nValue+1);
 
 			container11.setEnabled(true);
 			
@@ -209,7 +207,7 @@ public partial class iGUICode_World : MonoBehaviour
 				image285.setEnabled(false);
 			}
 			
-			XML_DB.g_lis_GV_I[44].nValue=(ObscuredInt)11; // Already show scene select
+			XML_DB.g_lis_GV_I[44].nValue=11; // Already show scene select
 			setup_message_sound_update(false);
 			Set_All_Container_Passive(false);
 			XML_DB.GV_Save();
@@ -552,8 +550,8 @@ public partial class iGUICode_World : MonoBehaviour
 	// BRARIBEX Tag : Action_010
 	public void				button1_ClickUp			( iGUIButton caller	)	
 	{
-		XML_DB.g_lis_GV_I[13].nValue=(ObscuredInt)1; // Voice Enable
-		XML_DB.g_lis_GV_I[14].nValue=(ObscuredInt)1; // Music Enable
+		XML_DB.g_lis_GV_I[13].nValue=1; // Voice Enable
+		XML_DB.g_lis_GV_I[14].nValue=1; // Music Enable
 		XML_DB.GV_Save();
 		container17.setEnabled(true);
 		container18.setEnabled(false);
@@ -565,8 +563,8 @@ public partial class iGUICode_World : MonoBehaviour
 	// BRARIBEX Tag : Action_011
 	public void				button2_ClickUp			( iGUIButton caller	)	
 	{
-		XML_DB.g_lis_GV_I[13].nValue=(ObscuredInt)0; // Voice Enable
-		XML_DB.g_lis_GV_I[14].nValue=(ObscuredInt)0; // Music Enable
+		XML_DB.g_lis_GV_I[13].nValue=0; // Voice Enable
+		XML_DB.g_lis_GV_I[14].nValue=0; // Music Enable
 		XML_DB.GV_Save();
 		container17.setEnabled(true);
 		container18.setEnabled(false);
@@ -596,7 +594,7 @@ public partial class iGUICode_World : MonoBehaviour
 		string hash = Sha256Sum(_coins+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
-		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue); // Uid
+		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue); // Uid
 		form.AddField(XML_DB.g_lis_BaseValue_S[94].sValue, XML_DB.g_strUDID); // udid
 		form.AddField(XML_DB.g_lis_BaseValue_S[95].sValue, XML_DB.g_Rec_Name); // Name
 		form.AddField(XML_DB.g_lis_BaseValue_S[96].sValue, _coins); // Coins
@@ -619,7 +617,7 @@ public partial class iGUICode_World : MonoBehaviour
 		string hash = Sha256Sum(_orderID+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
-		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue); // Uid
+		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue); // Uid
 		form.AddField(XML_DB.g_lis_BaseValue_S[94].sValue, XML_DB.g_strUDID); // udid
 		form.AddField(XML_DB.g_lis_BaseValue_S[98].sValue, _orderID); // Order ID
 		form.AddField(XML_DB.g_lis_BaseValue_S[99].sValue, _productID); // Product ID
@@ -659,8 +657,7 @@ public partial class iGUICode_World : MonoBehaviour
 		form.AddField(XML_DB.g_lis_BaseValue_S[136].sValue, g_str_PlatformVer);
 
 
-		int nT=(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue;
-		form.AddField(XML_DB.g_lis_BaseValue_S[151].sValue, nT);
+		form.AddField(XML_DB.g_lis_BaseValue_S[151].sValue, XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue);
 		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.END_KEY].sValue, hash);
 		
 		Request www = new Request(g_PostScoreT3Url, form);
@@ -673,7 +670,7 @@ public partial class iGUICode_World : MonoBehaviour
 			
 			yield return new WaitForSeconds(1f);
 			
-			XML_DB.g_lis_GV_I[44].nValue=(ObscuredInt)1;
+			XML_DB.g_lis_GV_I[44].nValue=1;
 			XML_DB.GV_Save();
 			
 			// Open AD Banner
@@ -692,12 +689,12 @@ public partial class iGUICode_World : MonoBehaviour
 
 			yield return new WaitForSeconds(1f);
 			
-			XML_DB.g_lis_GV_I[44].nValue=(ObscuredInt)1;
+			XML_DB.g_lis_GV_I[44].nValue=1;
 			XML_DB.GV_Save();
 			
 			// REQ Get Region
 			if (XML_DB.g_str_Region.Length <= 1) 
-				StartCoroutine (postRegion ((int)XML_DB.g_lis_GV_I [LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue));
+				StartCoroutine (postRegion (XML_DB.g_lis_GV_I [LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue));
 			
 			// Open AD Banner
 			welvitra_adv_work.Act_Show_Banner();
@@ -719,7 +716,7 @@ public partial class iGUICode_World : MonoBehaviour
 		string hash = Sha256Sum(_file+_device+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
-		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue); // Uid
+		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue); // Uid
 		form.AddField(XML_DB.g_lis_BaseValue_S[152].sValue, _file); // File Num
 		form.AddField(XML_DB.g_lis_BaseValue_S[153].sValue, _device); // Device info
 		form.AddField(XML_DB.g_lis_BaseValue_S[154].sValue, _appVersion); // App Ver
@@ -758,8 +755,6 @@ public partial class iGUICode_World : MonoBehaviour
 		// Get Highsco Rank
 		image203.setEnabled(false);
 		
-		string _name = name;
-		
 		string hash = Sha256Sum(_nUID+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
@@ -774,8 +769,7 @@ public partial class iGUICode_World : MonoBehaviour
 		form.AddField(XML_DB.g_lis_BaseValue_S[97].sValue, g_str_PlatformType); // g_str_PlatformType
 		form.AddField(XML_DB.g_lis_BaseValue_S[136].sValue, g_str_PlatformVer);
 
-		int nT=(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue;
-		form.AddField(XML_DB.g_lis_BaseValue_S[151].sValue, nT);
+		form.AddField(XML_DB.g_lis_BaseValue_S[151].sValue, XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue);
 		
 		form.AddField(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.END_KEY].sValue, hash);
 		
@@ -825,8 +819,6 @@ public partial class iGUICode_World : MonoBehaviour
 		// Get Highsco Rank
 		image203.setEnabled(false);
 		
-		string _name = name;
-		
 		string hash = Sha256Sum(_nUID+XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		
 		WWWForm form = new WWWForm();
@@ -871,7 +863,7 @@ public partial class iGUICode_World : MonoBehaviour
 
 			// REQ Get Region
 			if (XML_DB.g_str_Region.Length <= 1) 
-				StartCoroutine (postRegion ((int)XML_DB.g_lis_GV_I [LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue));
+				StartCoroutine (postRegion (XML_DB.g_lis_GV_I [LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue));
 			
 			// Open AD Banner
 			welvitra_adv_work.Act_Show_Banner();

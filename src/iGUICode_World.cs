@@ -1373,8 +1373,6 @@ public partial class iGUICode_World : MonoBehaviour
 
     public int g_n_NetVersion = 0;
 
-    private static Dictionary<string, int> oo;
-
     private int g_n_OneByFrame_Start = 0;
 
     private int g_n_UI_CreateCount = 0;

@@ -90,7 +90,7 @@ public partial class iGUICode_World : MonoBehaviour
     //------------------------------------------------------------------ file device uid check
 private void Register_UID()
 {
-    if ((int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue > 0)
+    if (XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue > 0)
         return;
 }
 
