@@ -31,7 +31,7 @@ public partial class iGUICode_World : MonoBehaviour
 			break;
 
 		case 3:		// the track shown is unlocked
-			XML_DB.lis_SceneData[(int)XML_DB.g_lis_GV_I[51].nValue].nLock = 0;
+			XML_DB.lis_SceneData[XML_DB.g_lis_GV_I[51].nValue].nLock = 0;
 			container38.setEnabled(false);
 			container11.passive = false;
 			sel_track_show_map();
@@ -40,7 +40,7 @@ public partial class iGUICode_World : MonoBehaviour
 			break;
 
 		case 4:		// the car shown is unlocked
-			XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock = 0;
+			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nLock = 0;
 			container38.setEnabled(false);
 			container15.passive = false;
 			Car_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);

@@ -16,9 +16,9 @@ public partial class iGUICode_World : MonoBehaviour
 		button97.style.normal.background = button97.style.onNormal.background;
 		button3.style.normal.background = button3.style.onNormal.background;
 		button99.style.normal.background = button99.style.onNormal.background;
-		if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor != -1)
+		if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor != -1)
 		{
-			Change_Car_Skin(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor);
+			Change_Car_Skin(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor);
 		}
 		g_n_Car_Detail_Sel = _type;
 		if(_type >= 1 && _type < 7)
@@ -43,9 +43,9 @@ public partial class iGUICode_World : MonoBehaviour
 		string msg = string.Empty;
 		string[] lis_array;
 		int up;
-		int xx1;
-		int xx2;
-		float fTmpTime;
+		int nLevel;
+		int nHalfPrice;
+		float fGears;
 		int nSel = -1;
 		button102.setEnabled(false);
 		switch(_type)
@@ -56,20 +56,20 @@ public partial class iGUICode_World : MonoBehaviour
 			button95.setEnabled(false);
 			button90.style.normal.background = button90.style.onHover.background;
 			break;
-		case 1:
-			nSel = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine;
+		case (int)XML_DB.E_CarDetail_TYPE.Engine:
+			nSel = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine;
 			for(int n = 0; n < XML_DB.g_lis_cardetail.Count; ++n)
 			{
-				if((int)XML_DB.g_lis_cardetail[n].nT == _type && (int)XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine)
+				if(XML_DB.g_lis_cardetail[n].nT == _type && XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine)
 				{
 					str = XML_DB.g_lis_cardetail[n].strContent;
 					lis_array = str.Split(new char[] {'_'});
-					xx1 = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine + 1;
-					msg = XML_Get_ITEM_Text("label6", 0) + " " + xx1 + "\n";
+					nLevel = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine + 1;
+					msg = XML_Get_ITEM_Text("label6", 0) + " " + nLevel + "\n";
 					msg += XML_Get_ITEM_Text("label6", 2) + " " + lis_array[0] + " km/h\n";
 					
 					label153.label.text = msg;
-					if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine > XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Engine)
+					if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine > XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Engine)
 					{
 						label150.setEnabled(true);
 						button103.setEnabled(true);
@@ -77,9 +77,9 @@ public partial class iGUICode_World : MonoBehaviour
 						button102.setEnabled(false);
 						button103.label.text = XML_Get_ITEM_Text("button103", 0) + "\n( " 
 							+ XML_DB.g_lis_cardetail[n].nP.ToString("c0") + " )";
-						xx2 = (int)XML_DB.g_lis_cardetail[n].nP / 2;
+						nHalfPrice = XML_DB.g_lis_cardetail[n].nP / 2;
 						button104.label.text = XML_Get_ITEM_Text("button104", 0) + "\n( " 
-							+ xx2.ToString("c0") + " & ADc: " + 5 + " )";
+							+ nHalfPrice.ToString("c0") + " & ADc: " + (int)XML_DB.E_PRICE.CARDETAIL_UNLOCK_BUY_BY_DIA + " )";
 						if(XML_DB.g_lis_cardetail[n].EnB == 1)
 						{
 							button145.setEnabled(true);
@@ -99,7 +99,7 @@ public partial class iGUICode_World : MonoBehaviour
 						button103.setEnabled(false);
 						button104.setEnabled(false);
 						button145.setEnabled(false);
-						if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Engine != XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine)
+						if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Engine != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine)
 						{
 							button102.setEnabled(true);
 						}
@@ -108,21 +108,21 @@ public partial class iGUICode_World : MonoBehaviour
 			}
 			button91.style.normal.background = button91.style.onHover.background;
 			break;
-		case 2:
-			nSel = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo;
+		case (int)XML_DB.E_CarDetail_TYPE.Turbo:
+			nSel = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo;
 			for(int n = 0; n < XML_DB.g_lis_cardetail.Count; ++n)
 			{
-				if((int)XML_DB.g_lis_cardetail[n].nT == _type && (int)XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo)
+				if(XML_DB.g_lis_cardetail[n].nT == _type && XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo)
 				{
 					str = XML_DB.g_lis_cardetail[n].strContent;
 					lis_array = str.Split(new char[] {'_'});
-					xx1 = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo + 1;
-					msg = XML_Get_ITEM_Text("label6", 0) + " " + xx1 + "\n";
+					nLevel = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo + 1;
+					msg = XML_Get_ITEM_Text("label6", 0) + " " + nLevel + "\n";
 					msg += XML_Get_ITEM_Text("label6", 6) + " " + lis_array[0] + "%\n";
 					msg += XML_Get_ITEM_Text("label6", 7) + " " + lis_array[2] + "\n";
 					
 					label153.label.text = msg;
-					if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo > XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Turbo)
+					if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo > XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Turbo)
 					{
 						label150.setEnabled(true);
 						button103.setEnabled(true);
@@ -130,9 +130,9 @@ public partial class iGUICode_World : MonoBehaviour
 						button102.setEnabled(false);
 						button103.label.text = XML_Get_ITEM_Text("button103", 0) + "\n( " 
 							+ XML_DB.g_lis_cardetail[n].nP.ToString("c0") + " )";
-						xx2 = (int)XML_DB.g_lis_cardetail[n].nP / 2;
+						nHalfPrice = XML_DB.g_lis_cardetail[n].nP / 2;
 						button104.label.text = XML_Get_ITEM_Text("button104", 0) + "\n( " 
-							+ xx2.ToString("c0") + " & ADc: " + 5 + " )";
+							+ nHalfPrice.ToString("c0") + " & ADc: " + (int)XML_DB.E_PRICE.CARDETAIL_UNLOCK_BUY_BY_DIA + " )";
 						if(XML_DB.g_lis_cardetail[n].EnB == 1)
 						{
 							button145.setEnabled(true);
@@ -152,7 +152,7 @@ public partial class iGUICode_World : MonoBehaviour
 						button103.setEnabled(false);
 						button104.setEnabled(false);
 						button145.setEnabled(false);
-						if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Turbo != XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo)
+						if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Turbo != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo)
 						{
 							button102.setEnabled(true);
 						}
@@ -161,22 +161,22 @@ public partial class iGUICode_World : MonoBehaviour
 			}
 			button92.style.normal.background = button92.style.onHover.background;
 			break;
-		case 3:
-			nSel = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears;
+		case (int)XML_DB.E_CarDetail_TYPE.Gears:
+			nSel = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears;
 			button93.style.normal.background = button93.style.onHover.background;
 			for(int n = 0; n < XML_DB.g_lis_cardetail.Count; ++n)
 			{
-				if((int)XML_DB.g_lis_cardetail[n].nT == _type && (int)XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears)
+				if(XML_DB.g_lis_cardetail[n].nT == _type && XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears)
 				{
 					str = XML_DB.g_lis_cardetail[n].strContent;
 					lis_array = str.Split(new char[] {'_'});
-					xx1 = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears + 1;
-					msg = XML_Get_ITEM_Text("label6", 0) + " " + xx1 + "\n";
-					fTmpTime = (float.Parse(lis_array[0]) / 100);
-					msg += XML_Get_ITEM_Text("label6", 11) + fTmpTime.ToString("0.0") + "\n";
+					nLevel = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears + 1;
+					msg = XML_Get_ITEM_Text("label6", 0) + " " + nLevel + "\n";
+					fGears = (float.Parse(lis_array[0]) / 100);
+					msg += XML_Get_ITEM_Text("label6", 11) + fGears.ToString("0.0") + "\n";
 					
 					label153.label.text = msg;
-					if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears > XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Gears)
+					if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears > XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Gears)
 					{
 						label150.setEnabled(true);
 						button103.setEnabled(true);
@@ -184,9 +184,9 @@ public partial class iGUICode_World : MonoBehaviour
 						button102.setEnabled(false);
 						button103.label.text = XML_Get_ITEM_Text("button103", 0) + "\n( " 
 							+ XML_DB.g_lis_cardetail[n].nP.ToString("c0") + " )";
-						xx2 = (int)XML_DB.g_lis_cardetail[n].nP / 2;
+						nHalfPrice = XML_DB.g_lis_cardetail[n].nP / 2;
 						button104.label.text = XML_Get_ITEM_Text("button104", 0) + "\n( " 
-							+ xx2.ToString("c0") + " & ADc: " + 5 + " )";
+							+ nHalfPrice.ToString("c0") + " & ADc: " + (int)XML_DB.E_PRICE.CARDETAIL_UNLOCK_BUY_BY_DIA + " )";
 						if(XML_DB.g_lis_cardetail[n].EnB == 1)
 						{
 							button145.setEnabled(true);
@@ -206,7 +206,7 @@ public partial class iGUICode_World : MonoBehaviour
 						button103.setEnabled(false);
 						button104.setEnabled(false);
 						button145.setEnabled(false);
-						if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Gears != XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears)
+						if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Gears != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears)
 						{
 							button102.setEnabled(true);
 						}
@@ -214,21 +214,21 @@ public partial class iGUICode_World : MonoBehaviour
 				}
 			}
 			break;
-		case 4:
-			nSel = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels;
+		case (int)XML_DB.E_CarDetail_TYPE.Wheels:
+			nSel = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels;
 			button96.style.normal.background = button96.style.onHover.background;
 			for(int n = 0; n < XML_DB.g_lis_cardetail.Count; ++n)
 			{
-				if((int)XML_DB.g_lis_cardetail[n].nT == _type && (int)XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels)
+				if(XML_DB.g_lis_cardetail[n].nT == _type && XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels)
 				{
 					str = XML_DB.g_lis_cardetail[n].strContent;
 					lis_array = str.Split(new char[] {'_'});
-					xx1 = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels + 1;
-					msg = XML_Get_ITEM_Text("label6", 0) + " " + xx1 + "\n";
+					nLevel = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels + 1;
+					msg = XML_Get_ITEM_Text("label6", 0) + " " + nLevel + "\n";
 					msg += XML_Get_ITEM_Text("label6", 13) + " " + lis_array[0] + "\n";
 					
 					label153.label.text = msg;
-					if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels > XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Wheels)
+					if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels > XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Wheels)
 					{
 						label150.setEnabled(true);
 						button103.setEnabled(true);
@@ -236,9 +236,9 @@ public partial class iGUICode_World : MonoBehaviour
 						button102.setEnabled(false);
 						button103.label.text = XML_Get_ITEM_Text("button103", 0) + "\n( " 
 							+ XML_DB.g_lis_cardetail[n].nP.ToString("c0") + " )";
-						xx2 = (int)XML_DB.g_lis_cardetail[n].nP / 2;
+						nHalfPrice = XML_DB.g_lis_cardetail[n].nP / 2;
 						button104.label.text = XML_Get_ITEM_Text("button104", 0) + "\n( " 
-							+ xx2.ToString("c0") + " & ADc: " + 5 + " )";
+							+ nHalfPrice.ToString("c0") + " & ADc: " + (int)XML_DB.E_PRICE.CARDETAIL_UNLOCK_BUY_BY_DIA + " )";
 						print("wheel " + n + "  " + XML_DB.g_lis_cardetail[n].EnB);
 						if(XML_DB.g_lis_cardetail[n].EnB == 1)
 						{
@@ -259,7 +259,7 @@ public partial class iGUICode_World : MonoBehaviour
 						button103.setEnabled(false);
 						button104.setEnabled(false);
 						button145.setEnabled(false);
-						if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Wheels != XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels)
+						if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Wheels != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels)
 						{
 							button102.setEnabled(true);
 						}
@@ -267,21 +267,21 @@ public partial class iGUICode_World : MonoBehaviour
 				}
 			}
 			break;
-		case 5:
-			nSel = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake;
+		case (int)XML_DB.E_CarDetail_TYPE.Brake:
+			nSel = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake;
 			button97.style.normal.background = button97.style.onHover.background;
 			for(int n = 0; n < XML_DB.g_lis_cardetail.Count; ++n)
 			{
-				if((int)XML_DB.g_lis_cardetail[n].nT == _type && (int)XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake)
+				if(XML_DB.g_lis_cardetail[n].nT == _type && XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake)
 				{
 					str = XML_DB.g_lis_cardetail[n].strContent;
 					lis_array = str.Split(new char[] {'_'});
-					xx1 = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake + 1;
-					msg = XML_Get_ITEM_Text("label6", 0) + " " + xx1 + "\n";
+					nLevel = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake + 1;
+					msg = XML_Get_ITEM_Text("label6", 0) + " " + nLevel + "\n";
 					msg += XML_Get_ITEM_Text("label6", 15) + " " + lis_array[0] + "\n";
 					
 					label153.label.text = msg;
-					if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake > XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Brake)
+					if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake > XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Brake)
 					{
 						label150.setEnabled(true);
 						button103.setEnabled(true);
@@ -289,9 +289,9 @@ public partial class iGUICode_World : MonoBehaviour
 						button102.setEnabled(false);
 						button103.label.text = XML_Get_ITEM_Text("button103", 0) + "\n( " 
 							+ XML_DB.g_lis_cardetail[n].nP.ToString("c0") + " )";
-						xx2 = (int)XML_DB.g_lis_cardetail[n].nP / 2;
+						nHalfPrice = XML_DB.g_lis_cardetail[n].nP / 2;
 						button104.label.text = XML_Get_ITEM_Text("button104", 0) + "\n( " 
-							+ xx2.ToString("c0") + " & ADc: " + 5 + " )";
+							+ nHalfPrice.ToString("c0") + " & ADc: " + (int)XML_DB.E_PRICE.CARDETAIL_UNLOCK_BUY_BY_DIA + " )";
 						if(XML_DB.g_lis_cardetail[n].EnB == 1)
 						{
 							button145.setEnabled(true);
@@ -311,7 +311,7 @@ public partial class iGUICode_World : MonoBehaviour
 						button103.setEnabled(false);
 						button104.setEnabled(false);
 						button145.setEnabled(false);
-						if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Brake != XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake)
+						if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Brake != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake)
 						{
 							button102.setEnabled(true);
 						}
@@ -319,21 +319,21 @@ public partial class iGUICode_World : MonoBehaviour
 				}
 			}
 			break;
-		case 6:
-			nSel = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp;
+		case (int)XML_DB.E_CarDetail_TYPE.Suspension:
+			nSel = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp;
 			button3.style.normal.background = button3.style.onHover.background;
 			for(int n = 0; n < XML_DB.g_lis_cardetail.Count; ++n)
 			{
-				if((int)XML_DB.g_lis_cardetail[n].nT == _type && (int)XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp)
+				if(XML_DB.g_lis_cardetail[n].nT == _type && XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp)
 				{
 					str = XML_DB.g_lis_cardetail[n].strContent;
 					lis_array = str.Split(new char[] {'_'});
-					xx1 = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp + 1;
-					msg = XML_Get_ITEM_Text("label6", 0) + " " + xx1 + "\n";
+					nLevel = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp + 1;
+					msg = XML_Get_ITEM_Text("label6", 0) + " " + nLevel + "\n";
 					msg += XML_Get_ITEM_Text("label6", 17) + " " + lis_array[0] + "\n";
 					
 					label153.label.text = msg;
-					if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp > XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Susp)
+					if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp > XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Susp)
 					{
 						label150.setEnabled(true);
 						button103.setEnabled(true);
@@ -341,9 +341,9 @@ public partial class iGUICode_World : MonoBehaviour
 						button102.setEnabled(false);
 						button103.label.text = XML_Get_ITEM_Text("button103", 0) + "\n( " 
 							+ XML_DB.g_lis_cardetail[n].nP.ToString("c0") + " )";
-						xx2 = (int)XML_DB.g_lis_cardetail[n].nP / 2;
+						nHalfPrice = XML_DB.g_lis_cardetail[n].nP / 2;
 						button104.label.text = XML_Get_ITEM_Text("button104", 0) + "\n( " 
-							+ xx2.ToString("c0") + " & ADc: " + 5 + " )";
+							+ nHalfPrice.ToString("c0") + " & ADc: " + (int)XML_DB.E_PRICE.CARDETAIL_UNLOCK_BUY_BY_DIA + " )";
 						if(XML_DB.g_lis_cardetail[n].EnB == 1)
 						{
 							button145.setEnabled(true);
@@ -363,7 +363,7 @@ public partial class iGUICode_World : MonoBehaviour
 						button103.setEnabled(false);
 						button104.setEnabled(false);
 						button145.setEnabled(false);
-						if(XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Susp != XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp)
+						if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Susp != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp)
 						{
 							button102.setEnabled(true);
 						}
@@ -404,7 +404,7 @@ public partial class iGUICode_World : MonoBehaviour
 	{
 		if(_buyT == 0)
 		{
-			if((int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= _Amount)
+			if(XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= _Amount)
 			{
 				XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue -= _Amount;
 				
@@ -416,11 +416,11 @@ public partial class iGUICode_World : MonoBehaviour
 		}
 		else if(_buyT == 1)
 		{
-			if(((int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= (_Amount / 2))
-				&& ((int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= (int)XML_DB.g_lis_BaseValue_I[10].nValue))
+			if((XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= (_Amount / 2))
+				&& (XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >= XML_DB.g_lis_BaseValue_I[10].nValue))
 			{
 				XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue -= (_Amount / 2);
-				XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue -= (int)XML_DB.g_lis_BaseValue_I[10].nValue;
+				XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue -= XML_DB.g_lis_BaseValue_I[10].nValue;
 				
 				XML_DB.GV_Save();
 				Update_Label_moeny_now();
@@ -435,86 +435,86 @@ public partial class iGUICode_World : MonoBehaviour
 	{
 		switch(_type)
 		{
-		case 1:
+		case (int)XML_DB.E_CarDetail_TYPE.Engine:
 			for(int n = 0; n < XML_DB.g_lis_cardetail.Count; ++n)
 			{
-				if((int)XML_DB.g_lis_cardetail[n].nT == _type 
-				   && (int)XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine 
-				   && CarDetail_Buying(_buyType, (int)XML_DB.g_lis_cardetail[n].nP) == true)
+				if(XML_DB.g_lis_cardetail[n].nT == _type 
+				   && XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine 
+				   && CarDetail_Buying(_buyType, XML_DB.g_lis_cardetail[n].nP) == true)
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Engine = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine;
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Engine = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Engine = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Engine = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine;
 					XML_DB.GV_Save();
 				}
 			}
 			button91.style.normal.background = button91.style.onHover.background;
 			break;
-		case 2:
+		case (int)XML_DB.E_CarDetail_TYPE.Turbo:
 			for(int n = 0; n < XML_DB.g_lis_cardetail.Count; ++n)
 			{
-				if((int)XML_DB.g_lis_cardetail[n].nT == _type 
-				   && (int)XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo 
-				   && CarDetail_Buying(_buyType, (int)XML_DB.g_lis_cardetail[n].nP) == true)
+				if(XML_DB.g_lis_cardetail[n].nT == _type 
+				   && XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo 
+				   && CarDetail_Buying(_buyType, XML_DB.g_lis_cardetail[n].nP) == true)
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Turbo = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo;
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Turbo = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Turbo = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Turbo = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo;
 					XML_DB.GV_Save();
 				}
 			}
 			button92.style.normal.background = button92.style.onHover.background;
 			break;
-		case 3:
+		case (int)XML_DB.E_CarDetail_TYPE.Gears:
 			button93.style.normal.background = button93.style.onHover.background;
 			for(int n = 0; n < XML_DB.g_lis_cardetail.Count; ++n)
 			{
-				if((int)XML_DB.g_lis_cardetail[n].nT == _type 
-				   && (int)XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears 
-				   && CarDetail_Buying(_buyType, (int)XML_DB.g_lis_cardetail[n].nP) == true)
+				if(XML_DB.g_lis_cardetail[n].nT == _type 
+				   && XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears 
+				   && CarDetail_Buying(_buyType, XML_DB.g_lis_cardetail[n].nP) == true)
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Gears = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears;
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Gears = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Gears = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Gears = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears;
 					XML_DB.GV_Save();
 				}
 			}
 			break;
-		case 4:
+		case (int)XML_DB.E_CarDetail_TYPE.Wheels:
 			button96.style.normal.background = button96.style.onHover.background;
 			for(int n = 0; n < XML_DB.g_lis_cardetail.Count; ++n)
 			{
-				if((int)XML_DB.g_lis_cardetail[n].nT == _type 
-				   && (int)XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels 
-				   && CarDetail_Buying(_buyType, (int)XML_DB.g_lis_cardetail[n].nP) == true)
+				if(XML_DB.g_lis_cardetail[n].nT == _type 
+				   && XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels 
+				   && CarDetail_Buying(_buyType, XML_DB.g_lis_cardetail[n].nP) == true)
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Wheels = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels;
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Wheels = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Wheels = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Wheels = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels;
 					XML_DB.GV_Save();
 				}
 			}
 			break;
-		case 5:
+		case (int)XML_DB.E_CarDetail_TYPE.Brake:
 			button97.style.normal.background = button97.style.onHover.background;
 			for(int n = 0; n < XML_DB.g_lis_cardetail.Count; ++n)
 			{
-				if((int)XML_DB.g_lis_cardetail[n].nT == _type 
-				   && (int)XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake 
-				   && CarDetail_Buying(_buyType, (int)XML_DB.g_lis_cardetail[n].nP) == true)
+				if(XML_DB.g_lis_cardetail[n].nT == _type 
+				   && XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake 
+				   && CarDetail_Buying(_buyType, XML_DB.g_lis_cardetail[n].nP) == true)
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Brake = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake;
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Brake = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Brake = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Brake = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake;
 					XML_DB.GV_Save();
 				}
 			}
 			break;
-		case 6:
+		case (int)XML_DB.E_CarDetail_TYPE.Suspension:
 			button3.style.normal.background = button3.style.onHover.background;
 			for(int n = 0; n < XML_DB.g_lis_cardetail.Count; ++n)
 			{
-				if((int)XML_DB.g_lis_cardetail[n].nT == _type 
-				   && (int)XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp 
-				   && CarDetail_Buying(_buyType, (int)XML_DB.g_lis_cardetail[n].nP) == true)
+				if(XML_DB.g_lis_cardetail[n].nT == _type 
+				   && XML_DB.g_lis_cardetail[n].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp 
+				   && CarDetail_Buying(_buyType, XML_DB.g_lis_cardetail[n].nP) == true)
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Susp = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp;
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Susp = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Susp = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Susp = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp;
 					XML_DB.GV_Save();
 				}
 			}

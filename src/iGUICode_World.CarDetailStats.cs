@@ -13,37 +13,37 @@ public partial class iGUICode_World : MonoBehaviour
 	{
 		switch(_type) // Savhe Win_CarDetail's selection value
 		{
-			case    1: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Engine)
+			case    (int)XML_DB.E_CarDetail_TYPE.Engine: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Engine)
 					   {
                         XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Engine = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine;
                         XML_DB.GV_Save();
                        }					
 						break;
-			case    2: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Turbo)
+			case    (int)XML_DB.E_CarDetail_TYPE.Turbo: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Turbo)
 					   {
                         XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Turbo = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo;
                         XML_DB.GV_Save();
                        }						
 						break;
-			case    3: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Gears)
+			case    (int)XML_DB.E_CarDetail_TYPE.Gears: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Gears)
 					   {
                         XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Gears = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears;
                         XML_DB.GV_Save();
                        }					
 						break;
-			case    4: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Wheels)
+			case    (int)XML_DB.E_CarDetail_TYPE.Wheels: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Wheels)
 					   {
 						XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Wheels = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels;
                         XML_DB.GV_Save();
 					   }						
 						break;
-			case    5: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Brake)
+			case    (int)XML_DB.E_CarDetail_TYPE.Brake: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Brake)
 					   {
                         XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Brake = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake;
                         XML_DB.GV_Save();
                        }						
 						break;
-			case    6: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Susp)
+			case    (int)XML_DB.E_CarDetail_TYPE.Suspension: if(XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp <= XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nB_Susp)
 					   {
                         XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Susp = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp;
                         XML_DB.GV_Save();
@@ -57,7 +57,6 @@ public partial class iGUICode_World : MonoBehaviour
 	{
 
 		string   _s1 = string.Empty;
-        string   _s2 = string.Empty;
 		string[] _sArray;
 
 		int iA_Engine = 0, iA_Turbo = 0;
@@ -71,14 +70,14 @@ public partial class iGUICode_World : MonoBehaviour
 
         for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
 		{
-			if(XML_DB.g_lis_cardetail[i].nT == 1 && 
+			if(XML_DB.g_lis_cardetail[i].nT == (int)XML_DB.E_CarDetail_TYPE.Engine && 
                XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Engine)     // 引擎
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
 				iA_Engine = int.Parse(_sArray[0]);
 			}
-			if(XML_DB.g_lis_cardetail[i].nT == 1 && 
+			if(XML_DB.g_lis_cardetail[i].nT == (int)XML_DB.E_CarDetail_TYPE.Engine && 
                XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Engine)     // 引擎
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
@@ -104,14 +103,14 @@ public partial class iGUICode_World : MonoBehaviour
 
 		for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
 		{
-            if (XML_DB.g_lis_cardetail[i].nT == 2 &&
+            if (XML_DB.g_lis_cardetail[i].nT == (int)XML_DB.E_CarDetail_TYPE.Turbo &&
                XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Turbo)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
 				iA_Turbo = int.Parse(_sArray[0]);
 			}
-            if (XML_DB.g_lis_cardetail[i].nT == 2 &&
+            if (XML_DB.g_lis_cardetail[i].nT == (int)XML_DB.E_CarDetail_TYPE.Turbo &&
                XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Turbo)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
@@ -137,14 +136,14 @@ public partial class iGUICode_World : MonoBehaviour
 
 		for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
 		{
-            if (XML_DB.g_lis_cardetail[i].nT == 3 &&
+            if (XML_DB.g_lis_cardetail[i].nT == (int)XML_DB.E_CarDetail_TYPE.Gears &&
                XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Gears)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
 				fA_Gears = float.Parse(_sArray[0]);
 			}
-            if (XML_DB.g_lis_cardetail[i].nT == 3 &&
+            if (XML_DB.g_lis_cardetail[i].nT == (int)XML_DB.E_CarDetail_TYPE.Gears &&
                XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Gears)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
@@ -170,14 +169,14 @@ public partial class iGUICode_World : MonoBehaviour
 
 		for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
 		{
-            if (XML_DB.g_lis_cardetail[i].nT == 4 &&
+            if (XML_DB.g_lis_cardetail[i].nT == (int)XML_DB.E_CarDetail_TYPE.Wheels &&
                XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Wheels)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
 				fA_Wheels = float.Parse(_sArray[0]);
 			}
-            if (XML_DB.g_lis_cardetail[i].nT == 4 &&
+            if (XML_DB.g_lis_cardetail[i].nT == (int)XML_DB.E_CarDetail_TYPE.Wheels &&
                XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Wheels)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
@@ -203,14 +202,14 @@ public partial class iGUICode_World : MonoBehaviour
 
 		for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
 		{
-            if (XML_DB.g_lis_cardetail[i].nT == 5 &&
+            if (XML_DB.g_lis_cardetail[i].nT == (int)XML_DB.E_CarDetail_TYPE.Brake &&
                XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Brake)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
 				iA_Brake = int.Parse(_sArray[0]);
 			}
-            if (XML_DB.g_lis_cardetail[i].nT == 5 &&
+            if (XML_DB.g_lis_cardetail[i].nT == (int)XML_DB.E_CarDetail_TYPE.Brake &&
                XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Brake)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
@@ -236,14 +235,14 @@ public partial class iGUICode_World : MonoBehaviour
 
 		for (int i = 0; i < XML_DB.g_lis_cardetail.Count; i++)
 		{
-            if (XML_DB.g_lis_cardetail[i].nT == 6 &&
+            if (XML_DB.g_lis_cardetail[i].nT == (int)XML_DB.E_CarDetail_TYPE.Suspension &&
                XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nSel_Susp)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();
 				_sArray = _s1.Split('_');
 				fA_Susp = float.Parse(_sArray[0]);
 			}
-            if (XML_DB.g_lis_cardetail[i].nT == 6 &&
+            if (XML_DB.g_lis_cardetail[i].nT == (int)XML_DB.E_CarDetail_TYPE.Suspension &&
                XML_DB.g_lis_cardetail[i].nLv == XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nL_Susp)
 			{
 				_s1 = XML_DB.g_lis_cardetail[i].strContent.ToString();

@@ -38,16 +38,16 @@ public partial class iGUICode_World : MonoBehaviour
 		if (container22.enabled)
 		{
 			// host and join once a transport is chosen (Photon: connected)
-			if (nMode == 15) label151.label.text = BTooth.g_str_Msg0;
-			if (nMode == 20) label151.label.text = NetCoreWork.g_str_Msg0;
+			if (nMode == (int)NetCoreWork.TCP_TYPE.BT) label151.label.text = BTooth.g_str_Msg0;
+			if (nMode == (int)NetCoreWork.TCP_TYPE.IP) label151.label.text = NetCoreWork.g_str_Msg0;
 			if (nMode == 25) label151.label.text = PhotonCore.g_str_Msg0 + PhotonCore.g_str_Msg2;
-			button19.passive = (nMode != 15 && nMode != 20 && nMode != 25) || (nMode == 25 && PhotonCore.g_n_PhotonInit != 1);
+			button19.passive = (nMode != (int)NetCoreWork.TCP_TYPE.BT && nMode != (int)NetCoreWork.TCP_TYPE.IP && nMode != 25) || (nMode == 25 && PhotonCore.g_n_PhotonInit != 1);
 			button20.passive = button19.passive;
 
 			// a seat in the room (LAN: the joiner stops listening for the announcement)
 			if (NetCoreWork.g_n_ChatRoomSeqID >= 0)
 			{
-				if (nMode == 20 && NetCoreWork.g_n_Server == 0) NetCoreWork.g_b_Req_Del_UDP = true;
+				if (nMode == (int)NetCoreWork.TCP_TYPE.IP && NetCoreWork.g_n_Server == 0) NetCoreWork.g_b_Req_Del_UDP = true;
 				container22.setEnabled(false);
 				container23.setEnabled(true);
 				NetCoreWork.g_b_ReqUpdate = true;
@@ -114,11 +114,11 @@ public partial class iGUICode_World : MonoBehaviour
 	{
 		switch ((int)XML_DB.g_lis_GV_I[50].nValue)
 		{
-		case 15:
+		case (int)NetCoreWork.TCP_TYPE.BT:
 			BTooth.BT_Disconnect();
 			Network.Disconnect();
 			break;
-		case 20:
+		case (int)NetCoreWork.TCP_TYPE.IP:
 			NetCoreWork.g_b_WiFIUDP_BroadCast = false;
 			NetCoreWork.g_b_Req_Del_UDP = true;
 			Network.Disconnect();
@@ -178,8 +178,8 @@ public partial class iGUICode_World : MonoBehaviour
 		NetCoreWork.g_str_RoomName_Disp = g_str_OnlineRoom_Header + "_" + NetCoreWork.g_str_Name;
 		switch ((int)XML_DB.g_lis_GV_I[50].nValue)
 		{
-		case 15: BTooth.CreateServer(); break;
-		case 20: NetCoreWork.g_n_WIFI_ConStage = 1; break;
+		case (int)NetCoreWork.TCP_TYPE.BT: BTooth.CreateServer(); break;
+		case (int)NetCoreWork.TCP_TYPE.IP: NetCoreWork.g_n_WIFI_ConStage = 1; break;
 		case 25: PhotonCore.CreateRoom(NetCoreWork.g_str_RoomName_Disp); break;
 		}
 	}
@@ -191,8 +191,8 @@ public partial class iGUICode_World : MonoBehaviour
 		Multi_Enter();
 		switch ((int)XML_DB.g_lis_GV_I[50].nValue)
 		{
-		case 15: BTooth.ConnectServer(); break;
-		case 20: NetCoreWork.g_n_WIFI_ConStage = 11; break;
+		case (int)NetCoreWork.TCP_TYPE.BT: BTooth.ConnectServer(); break;
+		case (int)NetCoreWork.TCP_TYPE.IP: NetCoreWork.g_n_WIFI_ConStage = 11; break;
 		case 25:
 			foreach (RoomInfo room in PhotonNetwork.GetRoomList())
 			{

@@ -226,7 +226,7 @@ public partial class iGUICode_World : MonoBehaviour
 		foreach (Touch touch in Input.touches) 
 		{
 			val = true;
-			vPos = ((Vector3)touch.position);
+			vPos = touch.position;
 			vPos.y = Screen.height - vPos.y;
 			Touch_Arrow_Detect_Track(vPos);
 			Touch_Arrow_Detect_Cars(vPos);
@@ -252,10 +252,10 @@ public partial class iGUICode_World : MonoBehaviour
 			if(g_nTouchFreq > nMinSecToTouch)
 			{
 				Sel_Track_Prev();
-				Scene_Action((string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, 
-				             (string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);
-				Scene_Action((string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, 
-				             (string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue);
+				Scene_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, 
+				             XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);
+				Scene_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, 
+				             XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue);
 				g_nTouchFreq = 0;
 				
 			}
@@ -267,10 +267,10 @@ public partial class iGUICode_World : MonoBehaviour
 			if(g_nTouchFreq > nMinSecToTouch)
 			{
 				Sel_Track_Next();
-				Scene_Action((string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, 
-				             (string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);
-				Scene_Action((string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, 
-				             (string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue);
+				Scene_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, 
+				             XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS].sValue);
+				Scene_Action(XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.ACT_SHOW].sValue, 
+				             XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.PRICE_COINS_GEMS].sValue);
 				g_nTouchFreq = 0;
 				
 			}
@@ -349,10 +349,10 @@ public partial class iGUICode_World : MonoBehaviour
 	
 	private IEnumerator postRegion ( int _UID )
 	{
-		string hash1 = Sha256Sum (_UID + (string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
+		string hash1 = Sha256Sum (_UID + XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 		WWWForm form = new WWWForm();
-		form.AddField ((string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, _UID);
-		form.AddField ((string)XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.END_KEY].sValue, hash1);	
+		form.AddField (XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.GIFT_PHP_STR].sValue, _UID);
+		form.AddField (XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.END_KEY].sValue, hash1);	
 		
 		Request www = new Request("https://ss.studio.example/app_db/acar2/postRegion.php", form);
 		yield return www.Send();

@@ -146,7 +146,7 @@ public partial class iGUICode_World : MonoBehaviour
 
 		if (g_bReqGameInit)
 			StartCoroutine(Post_GameInit());
-		if ((int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue > 0)
+		if (XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CHECK_SERVER_UDID].nValue > 0)
 			StartCoroutine(Post_DeviceFileUDID(XML_DB.g_strUDID, SystemInfo.deviceModel, g_str_PlatformVer));
 	}
 }

@@ -210,7 +210,7 @@ public partial class iGUICode_World : MonoBehaviour
 	// coins, cores (ADc) and FBs
 	void Update_Label_moeny_now()
 	{
-		label4.label.text = ((int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue).ToString("#,0");
+		label4.label.text = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue.ToString("#,0");
 		label7.label.text = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue.ToString();
 		label12.label.text = XML_DB.g_lis_GV_I[23].nValue.ToString();
 	}

@@ -223,12 +223,12 @@ public partial class iGUICode_World : MonoBehaviour
 		int nMax = XML_DB.Get_Max_CarDetail_Parts(g_n_Car_Detail_Sel) - 1;
 		switch (g_n_Car_Detail_Sel)
 		{
-		case 1: car.nSel_Engine = Mathf.Clamp(car.nSel_Engine + _nDir, 0, nMax); break;
-		case 2: car.nSel_Turbo = Mathf.Clamp(car.nSel_Turbo + _nDir, 0, nMax); break;
-		case 3: car.nSel_Gears = Mathf.Clamp(car.nSel_Gears + _nDir, 0, nMax); break;
-		case 4: car.nSel_Wheels = Mathf.Clamp(car.nSel_Wheels + _nDir, 0, nMax); break;
-		case 5: car.nSel_Brake = Mathf.Clamp(car.nSel_Brake + _nDir, 0, nMax); break;
-		case 6: car.nSel_Susp = Mathf.Clamp(car.nSel_Susp + _nDir, 0, nMax); break;
+		case (int)XML_DB.E_CarDetail_TYPE.Engine: car.nSel_Engine = Mathf.Clamp(car.nSel_Engine + _nDir, 0, nMax); break;
+		case (int)XML_DB.E_CarDetail_TYPE.Turbo: car.nSel_Turbo = Mathf.Clamp(car.nSel_Turbo + _nDir, 0, nMax); break;
+		case (int)XML_DB.E_CarDetail_TYPE.Gears: car.nSel_Gears = Mathf.Clamp(car.nSel_Gears + _nDir, 0, nMax); break;
+		case (int)XML_DB.E_CarDetail_TYPE.Wheels: car.nSel_Wheels = Mathf.Clamp(car.nSel_Wheels + _nDir, 0, nMax); break;
+		case (int)XML_DB.E_CarDetail_TYPE.Brake: car.nSel_Brake = Mathf.Clamp(car.nSel_Brake + _nDir, 0, nMax); break;
+		case (int)XML_DB.E_CarDetail_TYPE.Suspension: car.nSel_Susp = Mathf.Clamp(car.nSel_Susp + _nDir, 0, nMax); break;
 		}
 		CarDetail_Display_Update(g_n_Car_Detail_Sel);
 	}

@@ -542,9 +542,7 @@ public partial class iGUICode_World : MonoBehaviour
 	// -backup
 	IEnumerator Cloud_Backup()
 	{
-		string strSave = string.Empty;
-		strSave = XML_DB.Data_Int_set_Get ();
-		string strDataInfo = strSave;
+		string strDataInfo = XML_DB.Data_Int_set_Get ();
 		welvitra_fb_work.g_str_User_ID = welvitra_fb_work.Act_Get_ID();
 		string hash = Sha256Sum (welvitra_fb_work.g_str_User_ID + strDataInfo + XML_DB.g_lis_BaseValue_S[(int)XML_DB.E_BaseValue_S.uKEY].sValue).ToLower();
 
@@ -589,8 +587,7 @@ public partial class iGUICode_World : MonoBehaviour
 				}
 				XML_DB.Data_Int_set_To(strSplit[2]);
 				print("load ");
-				string strTmpUDID = SystemInfo.deviceModel+SystemInfo.graphicsDeviceName+SystemInfo.graphicsDeviceVendor;
-				XML_DB.g_strUDID = strTmpUDID;
+				XML_DB.g_strUDID = SystemInfo.deviceModel+SystemInfo.graphicsDeviceName+SystemInfo.graphicsDeviceVendor;
 				string sT = string.Empty;
 				for(int i=0 ; i<XML_DB.g_lis_Car.Count  ; i++)
 				{

@@ -50,37 +50,37 @@ void WeaponDetail_Display(int _Top, int _Child, int _Seq)
 		button128.setEnabled (false);
 		label157.setEnabled (false);
 
-		if( XML_DB.WeaponDetail_Buy_Check( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue, _Top, _Child, _Seq ) 
+		if( XML_DB.WeaponDetail_Buy_Check( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue, _Top, _Child, _Seq ) 
 		 || _Seq == 0 )
 		{
 			if( _Top == 0 )		//Missile
 			{
-				if( _Seq != XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Launcher )
+				if( _Seq != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Launcher )
 					button126.setEnabled (true);
 			}
 			else if( _Top == 1 )
 			{
-				if( _Seq != XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground && _Child == 0 )
+				if( _Seq != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground && _Child == 0 )
 					button126.setEnabled (true);
-				if( _Seq != XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Sky && _Child == 1 )
+				if( _Seq != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Sky && _Child == 1 )
 					button126.setEnabled (true);
-				if( _Seq != XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Ground && _Child == 2 )
+				if( _Seq != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Ground && _Child == 2 )
 					button126.setEnabled (true);
-				if( _Seq != XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Sky && _Child == 3 )
+				if( _Seq != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Sky && _Child == 3 )
 					button126.setEnabled (true);
-				if( _Seq != XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Ground && _Child == 4 )
+				if( _Seq != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Ground && _Child == 4 )
 					button126.setEnabled (true);
-				if( _Seq != XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Sky && _Child == 5 )
+				if( _Seq != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Sky && _Child == 5 )
 					button126.setEnabled (true);
 			}
 			else if( _Top == 2 )
 			{
-				if( _Seq != XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Gun )
+				if( _Seq != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Gun )
 					button126.setEnabled (true);
 			}
 			else if( _Top == 3 )
 			{
-				if( _Seq != XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Mine )
+				if( _Seq != XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Mine )
 					button126.setEnabled (true);
 			}
 		}
@@ -96,13 +96,13 @@ void WeaponDetail_Display(int _Top, int _Child, int _Seq)
 			
 			button127.label.text = XML_Get_ITEM_Text( "button127", 0  ) + "\n( " + nPrice.ToString("c0") + " )" ;
 			button128.label.text = XML_Get_ITEM_Text( "button128", 0  ) + "\n( "
-				+ ((int)(nPrice/2)).ToString("c0") + "  &  ADc: " + (5*_Seq).ToString() + " )" ;
+				+ (nPrice/2).ToString("c0") + "  &  ADc: " + (5*_Seq).ToString() + " )" ;
 						
-			if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nPrice )
+			if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= nPrice )
 			{
 				button127.passive = false;
 			}
-			if( (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= (int)(nPrice/2) && (int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >=(5*_Seq))
+			if( XML_DB.g_lis_GV_I[LIST_GLOBAL_I.MONEY].nValue >= (nPrice/2) && XML_DB.g_lis_GV_I[LIST_GLOBAL_I.DIA].nValue >=(5*_Seq))
 			{
 				button128.passive = false;
 			}
@@ -155,7 +155,7 @@ void WeaponDetail_Display(int _Top, int _Child, int _Seq)
 			image239.setEnabled (true);
 			label156.setEnabled (true);
 
-			Show_WD_Missile_Detail_Info(0,0,XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Launcher );
+			Show_WD_Missile_Detail_Info(0,0,XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Launcher );
 
 
 			mMsg = XML_Get_ITEM_Text( "label155", 0  ) + "  "
@@ -291,17 +291,15 @@ public void button99_ClickUp(iGUIButton caller){
 	container33.setEnabled(false);
 	container35.setEnabled(false);
 	container36.setEnabled(true);
-	if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor != -1 )
+	if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor != -1 )
 	{
-		Change_Car_Skin( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor );
+		Change_Car_Skin( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nColor );
 	}
 	WeaponDetail_Display( 0, 0, 0 );
 	g_n_WeaponDeal_Sel_One = 0;
 	g_n_WeaponDeal_Sel_Two = 0;
-	int nOne = g_n_WeaponDeal_Sel_One;
-	int nTwo = g_n_WeaponDeal_Sel_Two;
-	int nSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Launcher;
-	WeaponDetail_Display( nOne, nTwo, nSeq );   
+	int nSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Launcher;
+	WeaponDetail_Display( g_n_WeaponDeal_Sel_One, g_n_WeaponDeal_Sel_Two, nSeq );   
 }
 
 public void button113_ClickUp(iGUIButton caller){
@@ -310,10 +308,8 @@ public void button113_ClickUp(iGUIButton caller){
 	CarDetail_Sel_Reset();
 	g_n_WeaponDeal_Sel_One = 0;
 	g_n_WeaponDeal_Sel_Two = 0;
-	int nOne = g_n_WeaponDeal_Sel_One;
-	int nTwo = g_n_WeaponDeal_Sel_Two;
-	int nSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Launcher;
-	WeaponDetail_Display( nOne, nTwo, nSeq );   
+	int nSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Launcher;
+	WeaponDetail_Display( g_n_WeaponDeal_Sel_One, g_n_WeaponDeal_Sel_Two, nSeq );   
 }
 public void button114_ClickUp(iGUIButton caller){
 	XML_DB.SndEffect_Play( 0 );
@@ -321,10 +317,8 @@ public void button114_ClickUp(iGUIButton caller){
 	CarDetail_Sel_Reset();
 	g_n_WeaponDeal_Sel_One = 1;
 	g_n_WeaponDeal_Sel_Two = 0;
-	int nOne = g_n_WeaponDeal_Sel_One;
-	int nTwo = g_n_WeaponDeal_Sel_Two;
-	int nSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground;
-	WeaponDetail_Display( nOne, nTwo, nSeq );   
+	int nSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground;
+	WeaponDetail_Display( g_n_WeaponDeal_Sel_One, g_n_WeaponDeal_Sel_Two, nSeq );   
 }
 public void button115_ClickUp(iGUIButton caller){
 	XML_DB.SndEffect_Play( 0 );
@@ -332,10 +326,8 @@ public void button115_ClickUp(iGUIButton caller){
 	CarDetail_Sel_Reset();
 	g_n_WeaponDeal_Sel_One = 2;
 	g_n_WeaponDeal_Sel_Two = 0;
-	int nOne = g_n_WeaponDeal_Sel_One;
-	int nTwo = g_n_WeaponDeal_Sel_Two;
-	int nSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Gun;
-	WeaponDetail_Display( nOne, nTwo, nSeq );    
+	int nSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Gun;
+	WeaponDetail_Display( g_n_WeaponDeal_Sel_One, g_n_WeaponDeal_Sel_Two, nSeq );    
 }
 public void button116_ClickUp(iGUIButton caller){
 	XML_DB.SndEffect_Play( 0 );
@@ -346,10 +338,8 @@ public void button117_ClickUp(iGUIButton caller){
 	CarDetail_Sel_Reset();
 	g_n_WeaponDeal_Sel_One = 3;
 	g_n_WeaponDeal_Sel_Two = 0;
-	int nOne = g_n_WeaponDeal_Sel_One;
-	int nTwo = g_n_WeaponDeal_Sel_Two;
-	int nSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Mine;
-	WeaponDetail_Display( nOne, nTwo, nSeq );    
+	int nSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Mine;
+	WeaponDetail_Display( g_n_WeaponDeal_Sel_One, g_n_WeaponDeal_Sel_Two, nSeq );    
 }
 
 public void button118_ClickUp(iGUIButton caller){
@@ -358,10 +348,8 @@ public void button118_ClickUp(iGUIButton caller){
 	CarDetail_Sel_Reset();
 	g_n_WeaponDeal_Sel_One = 1;
 	g_n_WeaponDeal_Sel_Two = 0;
-	int nOne = g_n_WeaponDeal_Sel_One;
-	int nTwo = g_n_WeaponDeal_Sel_Two;
-	int nSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground;
-	WeaponDetail_Display( nOne, nTwo, nSeq );    
+	int nSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Ground;
+	WeaponDetail_Display( g_n_WeaponDeal_Sel_One, g_n_WeaponDeal_Sel_Two, nSeq );    
 }
 public void button119_ClickUp(iGUIButton caller){
 	XML_DB.SndEffect_Play( 0 );
@@ -369,10 +357,8 @@ public void button119_ClickUp(iGUIButton caller){
 	CarDetail_Sel_Reset();
 	g_n_WeaponDeal_Sel_One = 1;
 	g_n_WeaponDeal_Sel_Two = 1;
-	int nOne = g_n_WeaponDeal_Sel_One;
-	int nTwo = g_n_WeaponDeal_Sel_Two;
-	int nSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Sky;
-	WeaponDetail_Display( nOne, nTwo, nSeq );   
+	int nSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_SRKM_Sky;
+	WeaponDetail_Display( g_n_WeaponDeal_Sel_One, g_n_WeaponDeal_Sel_Two, nSeq );   
 }
 public void button120_ClickUp(iGUIButton caller){
 	XML_DB.SndEffect_Play( 0 );
@@ -380,10 +366,8 @@ public void button120_ClickUp(iGUIButton caller){
 	CarDetail_Sel_Reset();
 	g_n_WeaponDeal_Sel_One = 1;
 	g_n_WeaponDeal_Sel_Two = 2;
-	int nOne = g_n_WeaponDeal_Sel_One;
-	int nTwo = g_n_WeaponDeal_Sel_Two;
-	int nSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Ground;
-	WeaponDetail_Display( nOne, nTwo, nSeq );    
+	int nSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Ground;
+	WeaponDetail_Display( g_n_WeaponDeal_Sel_One, g_n_WeaponDeal_Sel_Two, nSeq );    
 }
 public void button121_ClickUp(iGUIButton caller){
 	XML_DB.SndEffect_Play( 0 );
@@ -391,10 +375,8 @@ public void button121_ClickUp(iGUIButton caller){
 	CarDetail_Sel_Reset();
 	g_n_WeaponDeal_Sel_One = 1;
 	g_n_WeaponDeal_Sel_Two = 3;
-	int nOne = g_n_WeaponDeal_Sel_One;
-	int nTwo = g_n_WeaponDeal_Sel_Two;
-	int nSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Sky;
-	WeaponDetail_Display( nOne, nTwo, nSeq );   
+	int nSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_LRKM_Sky;
+	WeaponDetail_Display( g_n_WeaponDeal_Sel_One, g_n_WeaponDeal_Sel_Two, nSeq );   
 }
 public void button122_ClickUp(iGUIButton caller){
 	XML_DB.SndEffect_Play( 0 );
@@ -402,10 +384,8 @@ public void button122_ClickUp(iGUIButton caller){
 	CarDetail_Sel_Reset();
 	g_n_WeaponDeal_Sel_One = 1;
 	g_n_WeaponDeal_Sel_Two = 4;
-	int nOne = g_n_WeaponDeal_Sel_One;
-	int nTwo = g_n_WeaponDeal_Sel_Two;
-	int nSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Ground;
-	WeaponDetail_Display( nOne, nTwo, nSeq );     
+	int nSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Ground;
+	WeaponDetail_Display( g_n_WeaponDeal_Sel_One, g_n_WeaponDeal_Sel_Two, nSeq );     
 }
 public void button123_ClickUp(iGUIButton caller){
 	XML_DB.SndEffect_Play( 0 );
@@ -414,10 +394,8 @@ public void button123_ClickUp(iGUIButton caller){
 	WeaponDetail_Display( 1, 5, 0 );
 	g_n_WeaponDeal_Sel_One = 1;
 	g_n_WeaponDeal_Sel_Two = 5;
-	int nOne = g_n_WeaponDeal_Sel_One;
-	int nTwo = g_n_WeaponDeal_Sel_Two;
-	int nSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Sky;
-	WeaponDetail_Display( nOne, nTwo, nSeq );   
+	int nSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_L_Rocket_AntiM_Sky;
+	WeaponDetail_Display( g_n_WeaponDeal_Sel_One, g_n_WeaponDeal_Sel_Two, nSeq );   
 }
 
 void WeaponDetail_Select_Arrow( int _Dir )
@@ -434,23 +412,23 @@ void WeaponDetail_Select_Arrow( int _Dir )
 	{
 		if( _Dir <0 )
 		{
-			XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher -- ;
+			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher -- ;
 			
-			if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher < 0 )
+			if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher < 0 )
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher = 0 ;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher = 0 ;
 			}
 		}
 		else
 		{
-			XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher ++ ;
+			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher ++ ;
 			
-			if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher >= nGoalMax )
+			if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher >= nGoalMax )
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher = nGoalMax-1 ;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher = nGoalMax-1 ;
 			}
 		}
-		nGoalSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher ;
+		nGoalSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Launcher ;
 		Change_Car_MLauncher( nGoalSeq ); 
 	}
 	else if( nOne == 1 )  //"Rocket Launcher"
@@ -460,125 +438,125 @@ void WeaponDetail_Select_Arrow( int _Dir )
 		case 0://S-Rocket-KM (Ground)
 			if( _Dir <0 )
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground -- ;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground -- ;
 				
-				if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground < 0 )
+				if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground < 0 )
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground = 0 ;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground = 0 ;
 				}
 			}
 			else
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground ++ ;
-				if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground >= nGoalMax )
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground ++ ;
+				if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground >= nGoalMax )
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground = nGoalMax-1 ;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground = nGoalMax-1 ;
 				}
 			}
-			nGoalSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground ;
+			nGoalSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Ground ;
 			break;
 			
 		case 1://S-Rocket-KM (Sky)
 			if( _Dir <0 )
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky -- ;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky -- ;
 				
-				if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky < 0 )
+				if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky < 0 )
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky = 0 ;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky = 0 ;
 				}
 			}
 			else
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky ++ ;
-				if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky >= nGoalMax )
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky ++ ;
+				if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky >= nGoalMax )
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky = nGoalMax-1 ;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky = nGoalMax-1 ;
 				}
 			}
-			nGoalSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky ;
+			nGoalSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_SRKM_Sky ;
 			
 			break;
 		case 2://L-Rocket-KM (Ground)
 			if( _Dir <0 )
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground -- ;				
-				if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground < 0 )
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground -- ;				
+				if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground < 0 )
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground = 0 ;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground = 0 ;
 				}
 			}
 			else
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground ++ ;
-				if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground >= nGoalMax )
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground ++ ;
+				if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground >= nGoalMax )
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground = nGoalMax-1 ;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground = nGoalMax-1 ;
 				}
 			}
-			nGoalSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground ;
+			nGoalSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Ground ;
 			
 			break;
 		case 3://L-Rocket-KM (Sky)
 			if( _Dir <0 )
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky -- ;				
-				if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky < 0 )
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky -- ;				
+				if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky < 0 )
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky = 0 ;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky = 0 ;
 				}
 			}
 			else
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky ++ ;
-				if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky >= nGoalMax )
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky ++ ;
+				if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky >= nGoalMax )
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky = nGoalMax-1 ;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky = nGoalMax-1 ;
 				}
 			}
-			nGoalSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky ;
+			nGoalSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_LRKM_Sky ;
 			
 			break;
 		case 4://Rocket-Anti-M (Ground)
 			if( _Dir <0 )
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground -- ;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground -- ;
 				
-				if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground < 0 )
+				if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground < 0 )
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground = 0 ;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground = 0 ;
 				}
 			}
 			else
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground ++ ;
-				if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground >= nGoalMax )
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground ++ ;
+				if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground >= nGoalMax )
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground = nGoalMax-1 ;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground = nGoalMax-1 ;
 				}
 			}
-			nGoalSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground ;
+			nGoalSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Ground ;
 			
 			break;
 		case 5://Rocket-Anti-M (Sky)
 			if( _Dir <0 )
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky -- ;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky -- ;
 				
-				if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky < 0 )
+				if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky < 0 )
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky = 0 ;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky = 0 ;
 				}
 			}
 			else
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky ++ ;
-				if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky >= nGoalMax )
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky ++ ;
+				if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky >= nGoalMax )
 				{
-					XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky = nGoalMax-1 ;
+					XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky = nGoalMax-1 ;
 				}
 			}
-			nGoalSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky ;
+			nGoalSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Rocket_AntiM_Sky ;
 			break;
 		}
 	}
@@ -586,46 +564,46 @@ void WeaponDetail_Select_Arrow( int _Dir )
 	{
 		if( _Dir <0 )
 		{
-			XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun -- ;
+			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun -- ;
 			
-			if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun < 0 )
+			if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun < 0 )
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun = 0 ;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun = 0 ;
 			}
 		}
 		else
 		{
-			XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun ++ ;
+			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun ++ ;
 			
-			if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun >= nGoalMax )
+			if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun >= nGoalMax )
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun = nGoalMax-1 ;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun = nGoalMax-1 ;
 			}
 		}
-		nGoalSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun ;
+		nGoalSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Gun ;
 		Change_Car_Gun( nGoalSeq );
 	}
 	else if( nOne == 3 ) // "Mine"
 	{
 		if( _Dir <0 )
 		{
-			XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine -- ;
+			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine -- ;
 			
-			if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine < 0 )
+			if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine < 0 )
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine = 0 ;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine = 0 ;
 			}
 		}
 		else
 		{
-			XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine ++ ;
+			XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine ++ ;
 			
-			if( XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine >= nGoalMax )
+			if( XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine >= nGoalMax )
 			{
-				XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine = nGoalMax-1 ;
+				XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine = nGoalMax-1 ;
 			}
 		}
-		nGoalSeq = XML_DB.lis_CarData[(int)XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine ;
+		nGoalSeq = XML_DB.lis_CarData[XML_DB.g_lis_GV_I[LIST_GLOBAL_I.CAR_SEL].nValue].nWD_Sel_Mine ;
 	}
 	WeaponDetail_Display( g_n_WeaponDeal_Sel_One, g_n_WeaponDeal_Sel_Two, nGoalSeq);
 }
