@@ -21,26 +21,26 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		image44.setScale( 0.8f );
 		
 		
-		if( (int)XML_DB.g_lis_GV_I[11].nValue >=10	)
+		if( XML_DB.g_lis_GV_I[11].nValue >=10	)
 		{
-			XML_DB.g_lis_GV_I[11].nValue = (int)XML_DB.g_lis_GV_I[11].nValue - 10;
-			if( (int)XML_DB.g_lis_GV_I[11].nValue == 0 ) image23.image = Resources.Load( "game/view_front_3"   ) as Texture;
-			else if( (int)XML_DB.g_lis_GV_I[11].nValue == 1 ) image23.image = Resources.Load( "game/view_front_1"   ) as Texture;
-			else if( (int)XML_DB.g_lis_GV_I[11].nValue == 2 ) image23.image = Resources.Load( "game/view_front_2"   ) as Texture;
+			XML_DB.g_lis_GV_I[11].nValue = XML_DB.g_lis_GV_I[11].nValue - 10;
+			if( XML_DB.g_lis_GV_I[11].nValue == 0 ) image23.image = Resources.Load( "game/view_front_3"   ) as Texture;
+			else if( XML_DB.g_lis_GV_I[11].nValue == 1 ) image23.image = Resources.Load( "game/view_front_1"   ) as Texture;
+			else if( XML_DB.g_lis_GV_I[11].nValue == 2 ) image23.image = Resources.Load( "game/view_front_2"   ) as Texture;
 			
 			g_scpt_PlayerAI.g_Script_Now_Missile.g_n_WeaponOritent = XML_DB.g_lis_GV_I[11].nValue;
 		}
 		else
 		{
 			XML_DB.g_lis_GV_I[11].nValue++;
-			if( (int)XML_DB.g_lis_GV_I[11].nValue > 2 )
+			if( XML_DB.g_lis_GV_I[11].nValue > 2 )
 			{
 				XML_DB.g_lis_GV_I[11].nValue = 0;
 			}
 			
-			if( (int)XML_DB.g_lis_GV_I[11].nValue == 0 ) image23.image = Resources.Load( "game/view_front_3"   ) as Texture;
-			else if( (int)XML_DB.g_lis_GV_I[11].nValue == 1 ) image23.image = Resources.Load( "game/view_front_1"   ) as Texture;
-			else if( (int)XML_DB.g_lis_GV_I[11].nValue == 2 ) image23.image = Resources.Load( "game/view_front_2"   ) as Texture;
+			if( XML_DB.g_lis_GV_I[11].nValue == 0 ) image23.image = Resources.Load( "game/view_front_3"   ) as Texture;
+			else if( XML_DB.g_lis_GV_I[11].nValue == 1 ) image23.image = Resources.Load( "game/view_front_1"   ) as Texture;
+			else if( XML_DB.g_lis_GV_I[11].nValue == 2 ) image23.image = Resources.Load( "game/view_front_2"   ) as Texture;
 			
 			g_scpt_PlayerAI.g_Script_Now_Missile.g_n_WeaponOritent = XML_DB.g_lis_GV_I[11].nValue;
 		}
@@ -54,7 +54,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 	
 	void PopUpShopMenu( int _ID )
 	{
-		if( (int)XML_DB.g_lis_GV_I[50].nValue == 10 ) {	return;	}
+		if( XML_DB.g_lis_GV_I[50].nValue == 10 ) {	return;	}
 		
 		
 		
@@ -62,16 +62,16 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		container3.setEnabled( true );
 		container3.passive = true;
 		
-		if(  (int)XML_DB.g_lis_GV_I[50].nValue != 15 && (int)XML_DB.g_lis_GV_I[50].nValue != 20 && (int)XML_DB.g_lis_GV_I[50].nValue != 25   )
+		if(  XML_DB.g_lis_GV_I[50].nValue != (int)NetCoreWork.TCP_TYPE.BT && XML_DB.g_lis_GV_I[50].nValue != (int)NetCoreWork.TCP_TYPE.IP && XML_DB.g_lis_GV_I[50].nValue != 25   )
 			Time.timeScale = 0;
 		
 		
 		g_nPopUpMenuStage = 1;
 		
-		label29.label.text   =  XML_Get_ITEM_Text( "label29", (int)XML_DB.g_lis_GV_I[50].nValue );
+		label29.label.text   =  XML_Get_ITEM_Text( "label29", XML_DB.g_lis_GV_I[50].nValue );
 		button31.label.text  = XML_Get_ITEM_Text( "button31", g_nAntiSlipOut );
 		
-		button28.label.text  = XML_Get_ITEM_Text( "button28", (int)XML_DB.g_lis_GV_I[61].nValue );
+		button28.label.text  = XML_Get_ITEM_Text( "button28", XML_DB.g_lis_GV_I[61].nValue );
 		
 		container7.setEnabled( true );
 		container3.passive = true;
@@ -107,10 +107,10 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		
 		
 		
-		label59.label.text    = XML_Get_ITEM_Text( "label59", 0 ) + "  "+  (((int)XML_DB.g_lis_GV_I[58].nValue)-XML_DB.g_n_ADBuyItemCur).ToString()  ;
+		label59.label.text    = XML_Get_ITEM_Text( "label59", 0 ) + "  "+  (XML_DB.g_lis_GV_I[58].nValue-XML_DB.g_n_ADBuyItemCur).ToString()  ;
 		
 		
- 		if( XML_DB.g_n_ADBuyItemCur >= (int)XML_DB.g_lis_GV_I[58].nValue )
+ 		if( XML_DB.g_n_ADBuyItemCur >= XML_DB.g_lis_GV_I[58].nValue )
 		{
 			label60.label.text  = XML_Get_ITEM_Text( "label60", 6 );
 			label60.labelColor = Color.red;
@@ -129,15 +129,15 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		
 		
 		container3.setEnabled( true );
-		if(  (int)XML_DB.g_lis_GV_I[50].nValue != 15 && (int)XML_DB.g_lis_GV_I[50].nValue != 20 && (int)XML_DB.g_lis_GV_I[50].nValue != 25  )
+		if(  XML_DB.g_lis_GV_I[50].nValue != (int)NetCoreWork.TCP_TYPE.BT && XML_DB.g_lis_GV_I[50].nValue != (int)NetCoreWork.TCP_TYPE.IP && XML_DB.g_lis_GV_I[50].nValue != 25  )
 		Time.timeScale = 0;
 		
 		g_nPopUpMenuStage = 1;
 		
-		if((int)XML_DB.g_lis_GV_I[50].nValue == 15 || (int)XML_DB.g_lis_GV_I[50].nValue == 20 || (int)XML_DB.g_lis_GV_I[50].nValue == 25 )
+		if(XML_DB.g_lis_GV_I[50].nValue == (int)NetCoreWork.TCP_TYPE.BT || XML_DB.g_lis_GV_I[50].nValue == (int)NetCoreWork.TCP_TYPE.IP || XML_DB.g_lis_GV_I[50].nValue == 25 )
 		{	button14.setEnabled( false );	}
 		
-		label29.label.text   =  XML_Get_ITEM_Text( "label29", (int)XML_DB.g_lis_GV_I[50].nValue );
+		label29.label.text   =  XML_Get_ITEM_Text( "label29", XML_DB.g_lis_GV_I[50].nValue );
 		button31.label.text  = XML_Get_ITEM_Text( "button31", g_nAntiSlipOut );
 		
 		
@@ -186,7 +186,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		
 		if( !g_scpt_PlayerAI )	return;
 		
-		if( (int)g_scpt_PlayerAI.g_nItem_Shield > 0 )
+		if( g_scpt_PlayerAI.g_nItem_Shield > 0 )
 			g_scpt_PlayerAI.Car_Touch_Ctrl( 12, 0, 0, 0 );
 		else
 			PopUpShopMenu( 6 );
@@ -198,7 +198,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		
 		if( !g_scpt_PlayerAI )	return;
 		
-		g_scpt_PlayerAI.Car_Touch_Ctrl( 100, 0 ,(int)XML_DB.g_lis_GV_I[11].nValue, 0 );
+		g_scpt_PlayerAI.Car_Touch_Ctrl( 100, 0 ,XML_DB.g_lis_GV_I[11].nValue, 0 );
 	}
 	
 	void Act_SpeedUp_KeyDown()
@@ -207,7 +207,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		
 		if( !g_scpt_PlayerAI )	return;
 		
-		if( (int)g_scpt_PlayerAI.g_nItem_Speed > 0 )
+		if( g_scpt_PlayerAI.g_nItem_Speed > 0 )
 		{
 			XML_DB.SndEffect_Play( 7, 1f );
 			g_scpt_PlayerAI.Car_Touch_Ctrl( 5, 0, 0, 0 );
@@ -229,20 +229,20 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		if( !g_scpt_PlayerAI )	return;
 		print( "gun keydown" );
 		
-		if( (int)g_scpt_PlayerAI.g_nItem_Gun > 0 && _DirType == 0 )
+		if( g_scpt_PlayerAI.g_nItem_Gun > 0 && _DirType == 0 )
 		{	
 			print( "gun keydown 2" );
 			g_scpt_PlayerAI.Car_Touch_Ctrl( 2, 0, 0, 0 );
 			XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_0].nValue = g_scpt_PlayerAI.g_nItem_Gun;
 		}
-		else if( (int)g_scpt_PlayerAI.g_nItem_Gun <= 0 && _DirType == 0 )
+		else if( g_scpt_PlayerAI.g_nItem_Gun <= 0 && _DirType == 0 )
 			PopUpShopMenu( 2 );
 		
-		if( (int)g_scpt_PlayerAI.g_nItem_Gun_S > 0 && _DirType == 1 )
+		if( g_scpt_PlayerAI.g_nItem_Gun_S > 0 && _DirType == 1 )
 		{	
 			g_scpt_PlayerAI.Car_Touch_Ctrl( 2, 0, 1, 0 );
 		}
-		else if( (int)g_scpt_PlayerAI.g_nItem_Gun_S <= 0 && _DirType == 1 )
+		else if( g_scpt_PlayerAI.g_nItem_Gun_S <= 0 && _DirType == 1 )
 			PopUpShopMenu( 2 );
 		
 		button11.label.text = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_0].nValue.ToString();
@@ -280,32 +280,32 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		if( !g_scpt_PlayerAI )	return;
 		
 		
-		if( (int)g_scpt_PlayerAI.g_nItem_Missile > 0 && _Type == 0 )
+		if( g_scpt_PlayerAI.g_nItem_Missile > 0 && _Type == 0 )
 		{	
 			g_scpt_PlayerAI.Car_Touch_Ctrl( 3, _Val, _Type, 0 );
 			
 			button12.label.text = g_scpt_PlayerAI.g_nItem_Missile.ToString();
 		}
-		else if( (int)g_scpt_PlayerAI.g_nItem_Missile <= 0 && _Type == 0 )
+		else if( g_scpt_PlayerAI.g_nItem_Missile <= 0 && _Type == 0 )
 			PopUpShopMenu( 3 );
 		
 		
 		
-		if( (int)g_scpt_PlayerAI.g_nItem_Missile_AIR > 0 && _Type == 1 )
+		if( g_scpt_PlayerAI.g_nItem_Missile_AIR > 0 && _Type == 1 )
 		{	
 			g_scpt_PlayerAI.Car_Touch_Ctrl( 3, _Val, _Type, 0 );	
 			button1.label.text = g_scpt_PlayerAI.g_nItem_Missile_AIR.ToString();
 		}
-		else if( (int)g_scpt_PlayerAI.g_nItem_Missile_AIR <= 0 && _Type == 1 )
+		else if( g_scpt_PlayerAI.g_nItem_Missile_AIR <= 0 && _Type == 1 )
 			PopUpShopMenu( 4 );
 		
 		
 		
-		if( (int)g_scpt_PlayerAI.g_nItem_Missile_ZEUS > 0 && _Type == 2 )
+		if( g_scpt_PlayerAI.g_nItem_Missile_ZEUS > 0 && _Type == 2 )
 		{	g_scpt_PlayerAI.Car_Touch_Ctrl( 3, _Val, _Type, 0 );	
 			button2.label.text = g_scpt_PlayerAI.g_nItem_Missile_ZEUS.ToString();
 		}
-		else if( (int)g_scpt_PlayerAI.g_nItem_Missile_ZEUS <= 0 && _Type == 2 )
+		else if( g_scpt_PlayerAI.g_nItem_Missile_ZEUS <= 0 && _Type == 2 )
 			PopUpShopMenu( 5 );
 		
 		
@@ -323,7 +323,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		
 		if( !g_scpt_PlayerAI )	return;
 		
-		if( (int)g_scpt_PlayerAI.g_nItem_Mine > 0 )
+		if( g_scpt_PlayerAI.g_nItem_Mine > 0 )
 			g_scpt_PlayerAI.Car_Touch_Ctrl( 4, 0, 0, 0 );
 		else
 			PopUpShopMenu( 1 );
@@ -367,10 +367,10 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 	
 	void Create_Cars()
 	{
-		if( (int)XML_DB.g_lis_GV_I[50].nValue == 10 || (int)XML_DB.g_lis_GV_I[50].nValue == 15 || (int)XML_DB.g_lis_GV_I[50].nValue == 20 || (int)XML_DB.g_lis_GV_I[50].nValue == 25  ) return;
+		if( XML_DB.g_lis_GV_I[50].nValue == 10 || XML_DB.g_lis_GV_I[50].nValue == (int)NetCoreWork.TCP_TYPE.BT || XML_DB.g_lis_GV_I[50].nValue == (int)NetCoreWork.TCP_TYPE.IP || XML_DB.g_lis_GV_I[50].nValue == 25  ) return;
 		XML_DB.g_lis_GV_I[11].nValue = 0;
 
-		GameObject _car;
+		GameObject objPos;
 		int i, nIDSel ;
 		string[] strNPC_Car, strNPC_LineID;
 		
@@ -381,15 +381,15 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		g_nTotalCar = 6;
 		
 		
-		if( (int)XML_DB.g_lis_GV_I[50].nValue == 2  )
+		if( XML_DB.g_lis_GV_I[50].nValue == 2  )
 		{	g_nTotalCar = 1;}
-		else if( (int)XML_DB.g_lis_GV_I[50].nValue == 3  )
+		else if( XML_DB.g_lis_GV_I[50].nValue == 3  )
 		{	g_nTotalCar = 2;}
 		
 		
 		if( g_b_AutoRun ) g_nTotalCar = 2;
 		
-		if( (int)XML_DB.g_lis_GV_I[50].nValue == 1 )
+		if( XML_DB.g_lis_GV_I[50].nValue == 1 )
 		{
 			switch( gDat_Battle.g_s_nSceneID )
 			{
@@ -408,14 +408,14 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		if( nTarSceneID >= 0 &&  nTarSceneID < XML_DB.g_lis_Scene.Count	)
 			for( i=0; i < g_nTotalCar ;i++ )
 			{
-				_car = GameObject.FindWithTag( "Pos" + i );
-				if( (int)XML_DB.g_lis_GV_I[50].nValue == 2  )
-				{	_car = GameObject.FindWithTag( "Pos5" );}
-				if( (int)XML_DB.g_lis_GV_I[50].nValue == 3 && i == 1 )
-				{	_car = GameObject.FindWithTag( "Pos5" );}
+				objPos = GameObject.FindWithTag( "Pos" + i );
+				if( XML_DB.g_lis_GV_I[50].nValue == 2  )
+				{	objPos = GameObject.FindWithTag( "Pos5" );}
+				if( XML_DB.g_lis_GV_I[50].nValue == 3 && i == 1 )
+				{	objPos = GameObject.FindWithTag( "Pos5" );}
 				
-				Vector3 _pos = _car.transform.position;
-				Vector3 dir = new Vector3( 0, _car.transform.eulerAngles.y, 0 );
+				Vector3 _pos = objPos.transform.position;
+				Vector3 dir = new Vector3( 0, objPos.transform.eulerAngles.y, 0 );
 				Quaternion quat = Quaternion.Euler(dir);
 				
 				string _str;
@@ -433,7 +433,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 					nCarID_NPC = int.Parse( _str );
 					
 					
-					if( (int)XML_DB.g_lis_GV_I[50].nValue == 3  )
+					if( XML_DB.g_lis_GV_I[50].nValue == 3  )
 					{	nCarID_NPC = gDat_Battle.g_s_nSceneID+1;
 						
 						if( nCarID_NPC >= XML_DB.g_lis_Car.Count )
@@ -444,11 +444,11 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 				}
 
 				string strPrefabCar = "PreFab/" + XML_DB.g_lis_Car[nIDSel].PreFabName;
-				if( ((int)XML_DB.g_lis_GV_I[55].nValue) <= 2 ) strPrefabCar += "s";
+				if( XML_DB.g_lis_GV_I[55].nValue <= 2 ) strPrefabCar += "s";
 
-				GameObject sbjectCar = Resources.Load(strPrefabCar, typeof(GameObject)) as GameObject;
+				GameObject objCarPrefab = Resources.Load(strPrefabCar, typeof(GameObject)) as GameObject;
 				
-				gobjs_Car[i] = Instantiate(sbjectCar, _pos, quat) as GameObject;
+				gobjs_Car[i] = Instantiate(objCarPrefab, _pos, quat) as GameObject;
 
 				gobjs_Car[i].name = gobjs_Car[i].name + "ID"+ i + "_";
 
@@ -467,23 +467,23 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 				_scp.g_nTotalCar          = g_nTotalCar;
 				_scp.g_nCurID             = i;
 				_scp.g_nRunStage          = 0;
-				_scp.Set_Init_Rot( _car.transform.eulerAngles.y );
+				_scp.Set_Init_Rot( objPos.transform.eulerAngles.y );
 				_scp.g_n_Car_Sel = nIDSel;
 				_scp.nLine = i;
 				_scp.g_bPlayerControl     = false;
-				_scp.g_nSet_SW_Snd = (int)XML_DB.g_lis_GV_I[13].nValue;
-				_scp.g_nSet_SW_Vibra = (int)XML_DB.g_lis_GV_I[15].nValue;
-				_scp.SetCarKit_Sound_Flag ( (int)XML_DB.g_lis_GV_I[13].nValue );
+				_scp.g_nSet_SW_Snd = XML_DB.g_lis_GV_I[13].nValue;
+				_scp.g_nSet_SW_Vibra = XML_DB.g_lis_GV_I[15].nValue;
+				_scp.SetCarKit_Sound_Flag ( XML_DB.g_lis_GV_I[13].nValue );
 				
-				if( (int)XML_DB.g_lis_GV_I[50].nValue == 1  )
+				if( XML_DB.g_lis_GV_I[50].nValue == 1  )
 				{
 					_scp.g_nRace_TotalCircle = XML_DB.g_lis_Scene[nTarSceneID].Laps;
 				}
 				else
-				if( (int)XML_DB.g_lis_GV_I[50].nValue == 2  )
+				if( XML_DB.g_lis_GV_I[50].nValue == 2  )
 				{	_scp.g_nRace_TotalCircle = 100 ;}
 				else
-				if( (int)XML_DB.g_lis_GV_I[50].nValue == 3  )
+				if( XML_DB.g_lis_GV_I[50].nValue == 3  )
 				{	_scp.g_nRace_TotalCircle = 6;}
 				
 				if( g_b_AutoRun ) _scp.g_nRace_TotalCircle = 1;
@@ -499,7 +499,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 						_scp.WeaponRot2View( XML_DB.g_lis_GV_I[11].nValue );
 					}
 					
-					_scp.g_PlayerControlType	= (int)XML_DB.g_lis_GV_I[12].nValue;
+					_scp.g_PlayerControlType	= XML_DB.g_lis_GV_I[12].nValue;
 					
 					
 					
@@ -609,7 +609,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 				_scp.g_nItem_Gun_S       = 1000;
 				
 				
-				_scp.g_nGameMode = (int)XML_DB.g_lis_GV_I[50].nValue;
+				_scp.g_nGameMode = XML_DB.g_lis_GV_I[50].nValue;
 				
 				strNPC_LineID = XML_DB.g_lis_Scene[nTarSceneID].Car_LineID.Split( '_' );
 				_str = strNPC_LineID[i];
@@ -635,7 +635,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 					_scp.g_nItem_Gun_S		= XML_DB.g_lis_GV_I[10].nValue;
 					_scp.g_bPlayerControl = true;
 					
-					_scp.g_PlayerControlType = (int)XML_DB.g_lis_GV_I[12].nValue;
+					_scp.g_PlayerControlType = XML_DB.g_lis_GV_I[12].nValue;
 					
 					
 					camfollow fllow = Camera.main.GetComponent(typeof(camfollow)) as camfollow;
@@ -663,7 +663,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 				break;
 		}
 		
-		if( (int)XML_DB.g_lis_GV_I[50].nValue == 2  )
+		if( XML_DB.g_lis_GV_I[50].nValue == 2  )
 		{	progressBar1.max = g_scpt_PlayerAI.g_nArmorDefend;}
 	}
 

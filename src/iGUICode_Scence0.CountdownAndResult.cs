@@ -5,7 +5,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 	//藍芽連線控制
 	void CountDown_Bluetooth()
 	{
-		if (XML_DB.g_lis_GV_I[50].nValue != 15 && XML_DB.g_lis_GV_I[50].nValue != 20 && XML_DB.g_lis_GV_I[50].nValue != 25)
+		if (XML_DB.g_lis_GV_I[50].nValue != (int)NetCoreWork.TCP_TYPE.BT && XML_DB.g_lis_GV_I[50].nValue != (int)NetCoreWork.TCP_TYPE.IP && XML_DB.g_lis_GV_I[50].nValue != 25)
 			return;
 		//client
 		if( NetCoreWork.g_n_CountDown == 5 ){
@@ -303,8 +303,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 		int minutes = _nTime/6000;
 		int seconds = (_nTime - (minutes * 6000))/100;
 		int fraction = (_nTime - (minutes * 6000)) % 100;
-		string sssd2d = string.Format("{0:0}:{1:00}:{2:00}", minutes, seconds, fraction);
-		return sssd2d;
+		return string.Format("{0:0}:{1:00}:{2:00}", minutes, seconds, fraction);
 	}
 
 
@@ -317,9 +316,9 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 			progressBar1.max = g_scpt_PlayerAI.g_nArmorDefendMax;
 			label2.label.text = g_scpt_PlayerAI.g_nScore.ToString();
 			
-			float fPXBXD = ((g_scpt_PlayerAI.g_Race_fAccDistance + g_scpt_PlayerAI.g_Race_fRunLength) * 4.0f);
-			if( fPXBXD < 0 ){
-				fPXBXD = 0;
+			float fDist = ((g_scpt_PlayerAI.g_Race_fAccDistance + g_scpt_PlayerAI.g_Race_fRunLength) * 4.0f);
+			if( fDist < 0 ){
+				fDist = 0;
 			}
 			
 			if (g_scpt_PlayerAI.g_nArmorDefend <= 0)
@@ -328,8 +327,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 				g_scpt_PlayerAI.g_bRun = false;
 			}
 			
-			if(fPXBXD > this.g_nTg_Dist){
-				fPXBXD = this.g_nTg_Dist;
+			if(fDist > this.g_nTg_Dist){
+				fDist = this.g_nTg_Dist;
 				g_scpt_PlayerAI.g_bRun = false;
 				g_bWin = true;
 			}
@@ -337,18 +336,18 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 			{
 				g_bWin = false;
 			}
-			label2.label.text = ( (int)fPXBXD ).ToString() + " / " + this.g_nTg_Dist.ToString();
+			label2.label.text = ( (int)fDist ).ToString() + " / " + this.g_nTg_Dist.ToString();
 			progressBar1.value = g_scpt_PlayerAI.g_nArmorDefend;
 		}
 
 		if (XML_DB.g_lis_GV_I[50].nValue == 3)
 		{
-			float fAX1 = ((g_scpt_PlayerAI.g_Race_fAccDistance + g_scpt_PlayerAI.g_Race_fRunLength) * 4.0f);
+			float fDistPlayer = ((g_scpt_PlayerAI.g_Race_fAccDistance + g_scpt_PlayerAI.g_Race_fRunLength) * 4.0f);
 			
 			RCar2 pRCar2 = g_list_scp_Player[1];
-			float fAX2 = ((pRCar2.g_Race_fAccDistance + pRCar2.g_Race_fRunLength) * 4.0f);
+			float fDistRival = ((pRCar2.g_Race_fAccDistance + pRCar2.g_Race_fRunLength) * 4.0f);
 			
-			float fVS = fAX1 - fAX2;
+			float fVS = fDistPlayer - fDistRival;
 			
 			
 			label2.label.text = ( (int)fVS ).ToString() + " / " + this.g_nTg_Dist.ToString() + "M";
@@ -372,7 +371,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 			//所有車目前跑的距離
 			float fDistance1 = g_scpt_PlayerAI.g_Race_fAccDistance + g_scpt_PlayerAI.g_Race_fRunLength;
 			//多人比賽-------------
-			if (XML_DB.g_lis_GV_I[50].nValue == 15 || XML_DB.g_lis_GV_I[50].nValue == 20 || XML_DB.g_lis_GV_I[50].nValue == 25)
+			if (XML_DB.g_lis_GV_I[50].nValue == (int)NetCoreWork.TCP_TYPE.BT || XML_DB.g_lis_GV_I[50].nValue == (int)NetCoreWork.TCP_TYPE.IP || XML_DB.g_lis_GV_I[50].nValue == 25)
 			{
 				nRank = 1;
 				for (int ii = 0; ii < NetCoreWork.g_lis_RoomMemeber.Count; ii++)
@@ -416,7 +415,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
 	void Result_Mode()
 	{
-		if (XML_DB.g_lis_GV_I[50].nValue == 15 || XML_DB.g_lis_GV_I[50].nValue == 20 || XML_DB.g_lis_GV_I[50].nValue == 25)
+		if (XML_DB.g_lis_GV_I[50].nValue == (int)NetCoreWork.TCP_TYPE.BT || XML_DB.g_lis_GV_I[50].nValue == (int)NetCoreWork.TCP_TYPE.IP || XML_DB.g_lis_GV_I[50].nValue == 25)
 			return;
 		
 		//送出贏或輸的訊息
@@ -480,10 +479,10 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 				button5.setEnabled(false);
 			}
 			Save_Weapon();
-			Color pxa2 = new Color();
-			pxa2.r = 0; pxa2.g = 255; pxa2.b = 255; pxa2.a = 255;
+			Color clrTitle = new Color();
+			clrTitle.r = 0; clrTitle.g = 255; clrTitle.b = 255; clrTitle.a = 255;
 			label28.label.text = XML_Get_ITEM_Text("label28", 3);
-			label28.setColor(pxa2);
+			label28.setColor(clrTitle);
 		}
 		if (!g_scpt_PlayerAI.g_bRun && !container2.enabled && XML_DB.g_lis_GV_I[50].nValue == 2)
 		{
@@ -520,10 +519,10 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 			label6.label.text = Int_2_Time(nTime);
 			label7.label.text = g_strPlayer_Time;
 
-			Color pxa2 = new Color();
-			pxa2.r = 0; pxa2.g = 1; pxa2.b = 132 / 255f; pxa2.a = 1;
+			Color clrTitle = new Color();
+			clrTitle.r = 0; clrTitle.g = 1; clrTitle.b = 132 / 255f; clrTitle.a = 1;
 			label28.label.text = XML_Get_ITEM_Text("label28", 2);
-			label28.setColor(pxa2);
+			label28.setColor(clrTitle);
 			
 
 			if (g_scpt_PlayerAI.g_nArmorDefend > 0)
@@ -593,9 +592,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 			{
 				string[] Tg_WorldPrize = XML_DB.g_lis_Scene[gDat_Battle.g_s_nSceneID].PrizeType0.Split('_');
 				label8.label.text = Tg_WorldPrize[g_nPlayer_Rank - 1];
-				int n_Get = 0;
-				n_Get = int.Parse(Tg_WorldPrize[g_nPlayer_Rank - 1]);
-				Get_Award(n_Get);
+				Get_Award(int.Parse(Tg_WorldPrize[g_nPlayer_Rank - 1]));
 				XML_DB.g_lis_GV_I[49].nValue += int.Parse(Tg_WorldPrize[g_nPlayer_Rank - 1]);
 				XML_DB.GV_Save();
 				button5.setEnabled(true);
@@ -615,10 +612,10 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 					}
 				}
 			}
-			Color pxa2 = new Color();
-			pxa2.r = 1; pxa2.g = 128 / 255f; pxa2.b = 128 / 255f; pxa2.a = 1;
+			Color clrTitle = new Color();
+			clrTitle.r = 1; clrTitle.g = 128 / 255f; clrTitle.b = 128 / 255f; clrTitle.a = 1;
 			label28.label.text = XML_Get_ITEM_Text("label28", 1);
-			label28.setColor(pxa2);
+			label28.setColor(clrTitle);
 
 			image27.setEnabled(true);
 			switch (g_nPlayer_Rank)

@@ -118,10 +118,10 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 		_pos.y += 1.0f;
 
 		string strPrefabCar = "PreFab/" + XML_DB.g_lis_Car[_nCarID].PreFabName;
-		if( ((int)XML_DB.g_lis_GV_I[55].nValue) <= 2 ) strPrefabCar += "s";
-		GameObject sbjectCar = Resources.Load( strPrefabCar, typeof(GameObject) ) as GameObject;
+		if( XML_DB.g_lis_GV_I[55].nValue <= 2 ) strPrefabCar += "s";
+		GameObject objCarPrefab = Resources.Load( strPrefabCar, typeof(GameObject) ) as GameObject;
 
-		gobjs_Car[_nIdx] = Instantiate( sbjectCar, _pos, Quaternion.Euler( 0, objPos.transform.eulerAngles.y, 0 ) ) as GameObject;
+		gobjs_Car[_nIdx] = Instantiate( objCarPrefab, _pos, Quaternion.Euler( 0, objPos.transform.eulerAngles.y, 0 ) ) as GameObject;
 		gobjs_Car[_nIdx].name = gobjs_Car[_nIdx].name + "ID" + _nIdx + "_" + ( _bPlayer ? "Player" : "" );
 		gDat_Battle.g_lis_gameobj.Add( gobjs_Car[_nIdx] );
 
@@ -131,11 +131,11 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 		_scp.g_nCurID = _nIdx;
 		_scp.nLine = _nIdx;
 		_scp.g_n_Car_Sel = _nCarID;
-		_scp.g_nGameMode = (int)XML_DB.g_lis_GV_I[50].nValue;
+		_scp.g_nGameMode = XML_DB.g_lis_GV_I[50].nValue;
 		_scp.g_bPlayerControl = _bPlayer;
-		_scp.g_nSet_SW_Snd = (int)XML_DB.g_lis_GV_I[13].nValue;
-		_scp.g_nSet_SW_Vibra = (int)XML_DB.g_lis_GV_I[15].nValue;
-		_scp.SetCarKit_Sound_Flag( (int)XML_DB.g_lis_GV_I[13].nValue );
+		_scp.g_nSet_SW_Snd = XML_DB.g_lis_GV_I[13].nValue;
+		_scp.g_nSet_SW_Vibra = XML_DB.g_lis_GV_I[15].nValue;
+		_scp.SetCarKit_Sound_Flag( XML_DB.g_lis_GV_I[13].nValue );
 		_scp.Set_Init_Rot( objPos.transform.eulerAngles.y );
 		_scp.g_nArmorDefend = XML_DB.g_lis_Car[_nCarID].nArmor;
 		_scp.g_nArmorDefendMax = XML_DB.g_lis_Car[_nCarID].nArmor;
@@ -161,7 +161,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 			_scp.g_nItem_Missile_ZEUS = XML_DB.g_lis_GV_I[LIST_GLOBAL_I.GAME_WEAPON_POTION_5].nValue;
 			_scp.g_nItem_Shield = XML_DB.g_lis_GV_I[7].nValue;
 			_scp.g_nItem_Gun_S = XML_DB.g_lis_GV_I[10].nValue;
-			_scp.g_PlayerControlType = (int)XML_DB.g_lis_GV_I[12].nValue;
+			_scp.g_PlayerControlType = XML_DB.g_lis_GV_I[12].nValue;
 			camfollow fllow = Camera.main.GetComponent( typeof(camfollow) ) as camfollow;
 			fllow.target = gobjs_Car[_nIdx].transform;
 		}
@@ -171,7 +171,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 	// mode 10, the self-running race: two cars, one lap, the player's car drives itself; no countdown
 	void Create_Cars_Mode10()
 	{
-		if( (int)XML_DB.g_lis_GV_I[50].nValue != 10 ) return;
+		if( XML_DB.g_lis_GV_I[50].nValue != 10 ) return;
 
 		g_b_AutoRun = true;
 		g_nTotalCar = 2;
@@ -195,8 +195,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 	// ("car_colour_engine_turbo_gears_wheels_brake_susp_launcher_rocketG_rocketA_rocketZ_gun_mine_")
 	void Create_Cars_Mode15()
 	{
-		int nMode = (int)XML_DB.g_lis_GV_I[50].nValue;
-		if( nMode != 15 && nMode != 20 && nMode != 25 ) return;
+		int nMode = XML_DB.g_lis_GV_I[50].nValue;
+		if( nMode != (int)NetCoreWork.TCP_TYPE.BT && nMode != (int)NetCoreWork.TCP_TYPE.IP && nMode != 25 ) return;
 
 		g_nTotalCar = 0;
 		for( int i = 0 ; i < NetCoreWork.g_lis_RoomMemeber.Count ; i++ )
@@ -320,7 +320,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 			welvitra_adv_work.g_f_Time2ReloadInterAdv = 0;	// the next ad loads in a while
 			XML_DB.g_n_ADBuyItemCur++;
 			OneDollarItemAdd();
-			label59.label.text = XML_Get_ITEM_Text( "label59", 0 ) + "  " + (((int)XML_DB.g_lis_GV_I[58].nValue) - XML_DB.g_n_ADBuyItemCur).ToString();
+			label59.label.text = XML_Get_ITEM_Text( "label59", 0 ) + "  " + (XML_DB.g_lis_GV_I[58].nValue - XML_DB.g_n_ADBuyItemCur).ToString();
 		}
 	}
 
@@ -335,7 +335,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 	// watch an ad for the chosen item
 	public void button21_Click( iGUIButton caller )
 	{
-		if( XML_DB.g_n_ADBuyItemCur >= (int)XML_DB.g_lis_GV_I[58].nValue || Application.internetReachability == NetworkReachability.NotReachable )
+		if( XML_DB.g_n_ADBuyItemCur >= XML_DB.g_lis_GV_I[58].nValue || Application.internetReachability == NetworkReachability.NotReachable )
 			return;
 		g_n_AdvShow = 1;
 		welvitra_adv_work.g_n_InterPresentScreen = 0;
@@ -405,9 +405,9 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 	// tilt sensitivity
 	public void button20_Click( iGUIButton caller )
 	{
-		XML_DB.g_lis_GV_I[60].nValue = ( (int)XML_DB.g_lis_GV_I[60].nValue + 1 ) % 5;
-		g_f_Accel_Sensitive = 2f + 0.5f * (int)XML_DB.g_lis_GV_I[60].nValue;
-		button20.label.text = XML_Get_ITEM_Text( "button20", (int)XML_DB.g_lis_GV_I[60].nValue );
+		XML_DB.g_lis_GV_I[60].nValue = ( XML_DB.g_lis_GV_I[60].nValue + 1 ) % 5;
+		g_f_Accel_Sensitive = 2f + 0.5f * XML_DB.g_lis_GV_I[60].nValue;
+		button20.label.text = XML_Get_ITEM_Text( "button20", XML_DB.g_lis_GV_I[60].nValue );
 		XML_DB.GV_Save();
 	}
 

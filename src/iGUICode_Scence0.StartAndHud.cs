@@ -116,7 +116,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 			image20.setEnabled(false);
 			image21.setEnabled(false);
 		}
-		else if( XML_DB.g_lis_GV_I[50].nValue == 15 || XML_DB.g_lis_GV_I[50].nValue == 20 || XML_DB.g_lis_GV_I[50].nValue == 25 )
+		else if( XML_DB.g_lis_GV_I[50].nValue == (int)NetCoreWork.TCP_TYPE.BT || XML_DB.g_lis_GV_I[50].nValue == (int)NetCoreWork.TCP_TYPE.IP || XML_DB.g_lis_GV_I[50].nValue == 25 )
 		{
 			button4.setEnabled(false);
 			button14.setEnabled(false);
@@ -153,11 +153,11 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
 		button16.label.text = XML_Get_ITEM_Text("button16",0);
 		button18.label.text = XML_Get_ITEM_Text("button18",0);
-		button20.label.text = XML_Get_ITEM_Text("button20", (int)XML_DB.g_lis_GV_I[60].nValue );
-		button22.label.text = XML_Get_ITEM_Text("button22", (int)XML_DB.g_lis_GV_I[59].nValue - 1);
-		button28.label.text = XML_Get_ITEM_Text("button28", (int)XML_DB.g_lis_GV_I[61].nValue );
+		button20.label.text = XML_Get_ITEM_Text("button20", XML_DB.g_lis_GV_I[60].nValue );
+		button22.label.text = XML_Get_ITEM_Text("button22", XML_DB.g_lis_GV_I[59].nValue - 1);
+		button28.label.text = XML_Get_ITEM_Text("button28", XML_DB.g_lis_GV_I[61].nValue );
 
-		if( (int)XML_DB.g_lis_GV_I[61].nValue == 1 )
+		if( XML_DB.g_lis_GV_I[61].nValue == 1 )
 		{
 			image6.opacity = 0.5f;
 		}
@@ -388,7 +388,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
 	void MapPos_update_Multi()	//For Multi Player
 	{
-		if( XML_DB.g_lis_GV_I[50].nValue != 15 && XML_DB.g_lis_GV_I[50].nValue != 20 && XML_DB.g_lis_GV_I[50].nValue != 25 ) return;
+		if( XML_DB.g_lis_GV_I[50].nValue != (int)NetCoreWork.TCP_TYPE.BT && XML_DB.g_lis_GV_I[50].nValue != (int)NetCoreWork.TCP_TYPE.IP && XML_DB.g_lis_GV_I[50].nValue != 25 ) return;
 		Rect		rcPlayer;	//Absolute Player
 
 		float		t_x;
@@ -657,9 +657,9 @@ public partial class iGUICode_Scence0 : MonoBehaviour
 
 	void InitPlaySet()
 	{
-		if( g_nInitPlay == true )
+		if( g_bInitPlay == true )
 		{
-			g_nInitPlay = false;
+			g_bInitPlay = false;
 
 			Create_Cars();
 

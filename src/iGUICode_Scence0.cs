@@ -645,105 +645,56 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
     //! reference to "root1"
     [HideInInspector]
     public iGUI.iGUIRoot root1;
-    //! variable "g_lang_table_name" ="Language_game_";
     private string g_lang_table_name = "Language_game_";
-    //! variable "Texx2D"
     private Texture2D Texx2D;
     public AudioSource bgmMusic;
     
-    //! variable "g_n_AdvShow" =? _ ;
     private int g_n_AdvShow;
-    //! variable "g_f_Time2ShowAdv" =? _ ;
     private float g_f_Time2ShowAdv;
-    //! variable "g_f_Open_FadeOutRate" =2;;
     private float g_f_Open_FadeOutRate = 2f;
-    //! variable "g_fMap_Mid_X" =? _ ;
     private float g_fMap_Mid_X;
-    //! variable "g_fMap_Mid_Y" =? _ ;
     private float g_fMap_Mid_Y;
-    //! variable "g_fMap_Mid_X_Ratio" =? _ ;
     private float g_fMap_Mid_X_Ratio;
-    //! variable "g_fMap_Mid_Y_Ratio" =? _ ;
     private float g_fMap_Mid_Y_Ratio;
-    //! variable "g_b_DrivingTypeSelAllow" =? _ ;
     private bool g_b_DrivingTypeSelAllow;
-    //! variable "g_b_Hide_FB_Button" =false;;
     private bool g_b_Hide_FB_Button = false;
-    //! variable "g_str_niceTime" =none;;
     private string g_str_niceTime = "none";
-    //! variable "g_n_SB_Capture" =0;;
     public int g_n_SB_Capture = 0;
-    //! variable "g_n_FB_Fail_Post_Count" =0;;
     private int g_n_FB_Fail_Post_Count = 0;
-    //! variable "g_n_InterstitLoadStage" =0;;
     private int g_n_InterstitLoadStage = 0;
-    //! variable "g_nMultiplayer_Start_CountDownCount" =0;;
     private int g_nMultiplayer_Start_CountDownCount = 0;
-    //! variable "g_bReq_Init" =true;;
     private bool g_bReq_Init = true;
-    //! variable "g_n_Facebook_Stage" =0;;
     private int g_n_Facebook_Stage = 0;
-    //! variable "g_n_Facebook_logon_status" =0;;
     private int g_n_Facebook_logon_status = 0;
-    //! variable "g_n_FB_wait_login_count" =0;;
     private int g_n_FB_wait_login_count = 0;
-    //! variable "g_lis_igui_lbl"
     private List<iGUILabel> g_lis_igui_lbl;
-    //! variable "g_lis_igui_btn"
     private List<iGUIButton> g_lis_igui_btn;
-    //! variable "g_n_Show_FB_Profile_Pic" =0;;
     private int g_n_Show_FB_Profile_Pic = 0;
-    //! variable "g_f_CapturingTime" =0.0f;;
     private float g_f_CapturingTime = 0.0f;
-    //! variable "g_n_Start_Screen_Capture" =0;;
     private int g_n_Start_Screen_Capture = 0;
-    //! variable "g_b_Monitor_Speed_Start" =false;;
     private bool g_b_Monitor_Speed_Start = false;
-    //! variable "g_nTotalCar" =6; // player + 5 cpu
-    private int g_nTotalCar = 6;
-    //! variable "g_n_InitTotal" =6; // player + 5 cpu
-    private int g_n_InitTotal = 6;
-    //! variable "g_bReq_Quit" =false;;
+    private int g_nTotalCar = 6;	// player + 5 cpu
+    private int g_n_InitTotal = 6;	// player + 5 cpu
     private bool g_bReq_Quit = false;
-    //! variable "g_nResultMulti_Rank" =-1;;
     private int g_nResultMulti_Rank = -1;
-    //! variable "g_v2_DeltaTouch" =Vector2.zero;;
     private Vector2 g_v2_DeltaTouch = Vector2.zero;
-    //! variable "g_v2_Touch_Pos_Last" =Vector2.zero;;
     private Vector2 g_v2_Touch_Pos_Last = Vector2.zero;
-    //! variable "g_nInitPlay" =true;;
-    private bool g_nInitPlay = true;
-    //! variable "g_fEduOpt" =1.5f;;
+    private bool g_bInitPlay = true;
     private float g_fEduOpt = 1.5f;
-    //! variable "g_fMapWidth" =100.0f;;
     private float g_fMapWidth = 100.0f;
-    //! variable "g_fMapHeight" =100.0f;;
     private float g_fMapHeight = 100.0f;
-    //! variable "g_str_User_Profile"
     private string g_str_User_Profile;
-    //! variable "g_b_Flap" =false;;
     private bool g_b_Flap = false;
-    //! variable "g_n_CPU_CAR_Speed" =-1;;
     private int g_n_CPU_CAR_Speed = -1;
-    //! variable "g_b_button10_lock" =false;;
     private bool g_b_button10_lock = false;
-    //! variable "g_b_button11_lock" =false;;
     private bool g_b_button11_lock = false;
-    //! variable "g_b_button12_lock" =false;;
     private bool g_b_button12_lock = false;
-    //! variable "g_b_button13_lock" =false;;
     private bool g_b_button13_lock = false;
-    //! variable "g_b_ShieldUp_lock" =false;;
     private bool g_b_ShieldUp_lock = false;
-    //! variable "g_b_AutoRun_lock" =false;;
     private bool g_b_AutoRun_lock = false;
-    //! variable "g_b_ControlType_lock" =false;;
     private bool g_b_ControlType_lock = false;
-    //! variable "g_f_TurningTire" =0f;;
     private float g_f_TurningTire = 0;
-    //! variable "g_b_TouchPad_Touched" =false;;
     private bool g_b_TouchPad_Touched = false;
-    //! variable "g_b_OpenShow_Allow" =? no ;
     private bool g_b_OpenShow_Allow;
     
     private float RPMNeedleRotation;
@@ -751,81 +702,46 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
     private float smoothedNeedleRotation;
     
     
-    //! variable "g_f_WaitTimeShowPreview" =0.0f;;
     private float g_f_WaitTimeShowPreview = 0.0f;
-    //! variable "g_nWaitDot" =0;;
     private int g_nWaitDot = 0;
-    //! variable "g_lis_Lang"
     private List<clsLang> g_lis_Lang;
-    //! variable "g_lis_GGSGUIItems"
     public static List<clsGGSGUIItems> g_lis_GGSGUIItems;
-    //! variable "g_lis_ResultGUIItems"
     public static List<clsResultGUIItems> g_lis_ResultGUIItems;
-    //! variable "gobjs_Car" =? _ ;
     private GameObject[] gobjs_Car;
-    //! variable "g_nPlayerMoveDir" =0;;
     private int g_nPlayerMoveDir = 0;
-    //! variable "g_n_No_Restart" =0;;
     private int g_n_No_Restart = 0;
-    //! variable "g_nScreenCapture_TimeCount" =0;;
     private int g_nScreenCapture_TimeCount = 0;
-    //! variable "g_b_AutoRun" =false;;
     private bool g_b_AutoRun = false;
-    //! variable "g_nPlayer_Rank" =0;;
     private int g_nPlayer_Rank = 0;
-    //! variable "g_nAntiSlipOut" =0;;
     private int g_nAntiSlipOut = 0;
-    //! variable "tex_ScreenCapture" =null;;
     private Texture2D tex_ScreenCapture = null;
-    //! variable "g_nGlobalRunCount" =0;;
     private int g_nGlobalRunCount = 0;
-    //! variable "g_nBattleStart" =0;;
     private int g_nBattleStart = 0;
-    //! variable "g_nPopUpMenuStage" =0;;
     private int g_nPopUpMenuStage = 0;
-    //! variable "g_strPlayer_Time"
     private string g_strPlayer_Time;
-    //! variable "g_f_FB_ShareDone_Opacity" =0.0f;;
     private float g_f_FB_ShareDone_Opacity = 0.0f;
-    //! variable "g_nPrev_View_Type" =0;;
     private int g_nPrev_View_Type = 0;
-    //! variable "g_nFB_Share_Status" =0;;
     private int g_nFB_Share_Status = 0;
     
     private float g_f_Anim_Opacity;
     
-    //! variable "g_nRunCount" =0;;
     private int g_nRunCount = 0;
-    //! variable "g_fBattleStartCountDown"
     private float g_fBattleStartCountDown;
-    //! variable "g_nBattleStartCountDownStage"
     private int g_nBattleStartCountDownStage;
-    //! variable "g_nTg_Dist"
     private int g_nTg_Dist;
-    //! variable "g_nTg_Award"
     private int g_nTg_Award;
-    //! variable "g_n_1dollarItemType" =0;;
     private int g_n_1dollarItemType = 0;
-    //! variable "instance" =null;;
     private static iGUICode_Scence0 instance = null;
-    //! variable "g_nCarSel" =0;;
     private int g_nCarSel = 0;
-    //! variable "g_f_Accel_Sensitive"
     private float g_f_Accel_Sensitive;
-    //! variable "g_bBrake" =false;;
     private bool g_bBrake = false;
 
     
     private int g_nLang;
-    //! variable "g_bWin" =false;;
     private bool g_bWin = false;
-    //! variable "g_b_M_Air_Allow" =false;;
     private bool g_b_M_Air_Allow = false;
-    //! variable "g_b_M_Zeus_Allow" =false;;
     private bool g_b_M_Zeus_Allow = false;
-    //! variable "g_scpt_PlayerAI"
     private RCar2 g_scpt_PlayerAI;
-    //! variable "g_list_scp_Player"
     private RCar2[] g_list_scp_Player;
 
     private bool g_b_Image10_Block;
@@ -848,7 +764,7 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 		g_fMap_Mid_Y = a.y + a.height/2;
 		g_fMap_Mid_X_Ratio = a.width / g_fMapWidth;
 		g_fMap_Mid_Y_Ratio = a.height/ g_fMapHeight;
-		if((int)XML_DB.g_lis_GV_I[50].nValue < 10){
+		if(XML_DB.g_lis_GV_I[50].nValue < 10){
 			for(int i=g_nTotalCar;i<7;++i){
 				switch(i){
 				case 2:image17.setEnabled(false);break;
@@ -859,8 +775,8 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
 				}
 			}
 		}
-		if((int)XML_DB.g_lis_GV_I[50].nValue ==15 || (int)XML_DB.g_lis_GV_I[50].nValue ==20 
-		   || (int)XML_DB.g_lis_GV_I[50].nValue ==25){
+		if(XML_DB.g_lis_GV_I[50].nValue ==(int)NetCoreWork.TCP_TYPE.BT || XML_DB.g_lis_GV_I[50].nValue ==(int)NetCoreWork.TCP_TYPE.IP 
+		   || XML_DB.g_lis_GV_I[50].nValue ==25){
 			for(int i=0;i<NetCoreWork.g_lis_RoomMemeber.Count;++i){
 				if(NetCoreWork.g_lis_RoomMemeber[i].nStatus == 2 && NetCoreWork.g_lis_RoomMemeber[i].bUse){
 					switch(i){
@@ -935,31 +851,31 @@ public partial class iGUICode_Scence0 : MonoBehaviour {
         image44.opacity =  1.0f;
         image23.setScale(.8f);
         image44.setScale(1);
-        if((int)XML_DB.g_lis_GV_I[11].nValue < 10){
+        if(XML_DB.g_lis_GV_I[11].nValue < 10){
             XML_DB.g_lis_GV_I[11].nValue +=10;
-            if((int)XML_DB.g_lis_GV_I[11].nValue == 10){
+            if(XML_DB.g_lis_GV_I[11].nValue == 10){
                 image44.image = Resources.Load("game/view_rear_3") as Texture;
-            }else if((int)XML_DB.g_lis_GV_I[11].nValue == 11){
+            }else if(XML_DB.g_lis_GV_I[11].nValue == 11){
                 image44.image = Resources.Load("game/view_rear_1") as Texture;
-            }else if((int)XML_DB.g_lis_GV_I[11].nValue == 12){
+            }else if(XML_DB.g_lis_GV_I[11].nValue == 12){
                 image44.image = Resources.Load("game/view_rear_2") as Texture;
             }
             
-            g_scpt_PlayerAI.g_Script_Now_Missile.g_n_WeaponOritent = (int)XML_DB.g_lis_GV_I[11].nValue;
+            g_scpt_PlayerAI.g_Script_Now_Missile.g_n_WeaponOritent = XML_DB.g_lis_GV_I[11].nValue;
         }else{
             XML_DB.g_lis_GV_I[11].nValue +=1;
-            if((int)XML_DB.g_lis_GV_I[11].nValue >12){
+            if(XML_DB.g_lis_GV_I[11].nValue >12){
                 XML_DB.g_lis_GV_I[11].nValue = 10;
             }
-            if((int)XML_DB.g_lis_GV_I[11].nValue == 10){
+            if(XML_DB.g_lis_GV_I[11].nValue == 10){
                 image44.image = Resources.Load("game/view_rear_3") as Texture;
-            }else if((int)XML_DB.g_lis_GV_I[11].nValue == 11){
+            }else if(XML_DB.g_lis_GV_I[11].nValue == 11){
                 image44.image = Resources.Load("game/view_rear_1") as Texture;
-            }else if((int)XML_DB.g_lis_GV_I[11].nValue == 12){
+            }else if(XML_DB.g_lis_GV_I[11].nValue == 12){
                 image44.image = Resources.Load("game/view_rear_2") as Texture;
             }
             
-            g_scpt_PlayerAI.g_Script_Now_Missile.g_n_WeaponOritent = (int)XML_DB.g_lis_GV_I[11].nValue;
+            g_scpt_PlayerAI.g_Script_Now_Missile.g_n_WeaponOritent = XML_DB.g_lis_GV_I[11].nValue;
         }
     }
 };
