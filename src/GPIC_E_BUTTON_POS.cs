@@ -1,4 +1,4 @@
-// Values of the cross-promotion pictures of gpic. (Not in a file "GPIC.cs": the compiler and
+// Values of the cross-promotion pictures of gpic. (Not in a file "GPIC.cs":
 // case-insensitive file systems take that for gpic.cs.)
 public class GPIC
 {

@@ -79,7 +79,7 @@ public class NetCoreWork : MonoBehaviour
 		public string strMsg;
 	}
 	public static List<clsChatMsg> g_lis_ChatMsg=null;
-	public static bool g_n_InitCreate=false;
+	public static bool g_b_InitCreate=false;
 	public static int g_n_WIFI_ConStage=0;
 	public static int g_n_GameVersion=100;
 	public static bool g_b_BToothLock=false;
@@ -125,9 +125,9 @@ public class NetCoreWork : MonoBehaviour
 	
 	void Start()
 	{	
-		if(!g_n_InitCreate)
+		if(!g_b_InitCreate)
 		{
-			g_n_InitCreate=true;
+			g_b_InitCreate=true;
 			g_networkView=GetComponent<NetworkView>();
 		
 			g_lis_RoomMemeber=new List<clsRoomMember>();
@@ -176,7 +176,7 @@ public class NetCoreWork : MonoBehaviour
 				udp_client.DropMulticastGroup(group_address);
 			}
 
-			if((int)XML_DB.g_lis_GV_I[50].nValue==20)
+			if(XML_DB.g_lis_GV_I[50].nValue==(int)TCP_TYPE.IP)
 			{
 				udp_client.Close();
 			}
@@ -203,7 +203,7 @@ public class NetCoreWork : MonoBehaviour
 				{
 					g_f_Time2LoadLevel=0.0f;
 					g_b_ReqLoadLevel=false;
-					string strLevel=XML_DB.g_lis_Scene[(int)g_n_Sel_Track].strLoadScene;
+					string strLevel=XML_DB.g_lis_Scene[g_n_Sel_Track].strLoadScene;
 					Application.LoadLevel(strLevel);
 					
 				}
@@ -316,7 +316,7 @@ public class NetCoreWork : MonoBehaviour
 		                                 Vector3 v3P,Vector3 v3F,Quaternion qRot,
 		                                 float fMotor,float fBoost,float fMaxSpeed,float fSteerAngle,int nMisOrient) 
 	{ 
-		if((int)XML_DB.g_lis_GV_I[50].nValue!=25)
+		if(XML_DB.g_lis_GV_I[50].nValue!=25)
 		{
 			if(Network.connections.Length>0)
 				g_networkView.RPC("NetMsg_Car",RPCMode.Others,nSID,fMT_Left,fMT_Right,fMT_RLeft,fMT_RRight,
@@ -337,7 +337,7 @@ public class NetCoreWork : MonoBehaviour
 	// RPC 開火
 	public static void Send2O_CarShoot(int nType,int _P0,int _P1,int _P2) 
 	{ 
-		if((int)XML_DB.g_lis_GV_I[50].nValue!=25)
+		if(XML_DB.g_lis_GV_I[50].nValue!=25)
 		{
 			g_networkView.RPC("NetMsg_Shoot",RPCMode.Others,g_str_PlayerID,g_n_ChatRoomSeqID,nType,_P0,_P1,_P2);
 		}
@@ -442,7 +442,7 @@ public class NetCoreWork : MonoBehaviour
 	
 	public static void Send(int nMode,string sA,string sB,string sC,string sD)
 	{
-		if((int)XML_DB.g_lis_GV_I[50].nValue!=25)
+		if(XML_DB.g_lis_GV_I[50].nValue!=25)
 		{
 			g_str_Msg1+="eee"+sA+"\n";
 			if(nMode==0)g_networkView.RPC("NetMsg2",RPCMode.All,g_str_PlayerID,sA,sB,sC,sD);
@@ -457,7 +457,7 @@ public class NetCoreWork : MonoBehaviour
 
 	public static void Send2O_Traps(int nType,Vector3 v3Pos,Quaternion quaRot)
 	{  
-		if((int)XML_DB.g_lis_GV_I[50].nValue!=25)
+		if(XML_DB.g_lis_GV_I[50].nValue!=25)
 		{
 			g_networkView.RPC("NetMsg_Traps",RPCMode.All,nType,v3Pos,quaRot);
 		}
@@ -530,7 +530,7 @@ public class NetCoreWork : MonoBehaviour
 				g_lis_RoomMemeber[nSeqID].strUID=strB;
 				g_lis_RoomMemeber[nSeqID].strName=strC;
 				g_lis_RoomMemeber[nSeqID].bUse=true;
-				if(nSeqID==0 && (int)XML_DB.g_lis_GV_I[50].nValue!=25)g_lis_RoomMemeber[nSeqID].nHost=1;
+				if(nSeqID==0 && XML_DB.g_lis_GV_I[50].nValue!=25)g_lis_RoomMemeber[nSeqID].nHost=1;
 			}
 			if(g_n_Stage==2)
 			{
@@ -819,7 +819,7 @@ public class NetCoreWork : MonoBehaviour
 			}
 		}
 
-		if((int)XML_DB.g_lis_GV_I[50].nValue==25)
+		if(XML_DB.g_lis_GV_I[50].nValue==25)
 		{
 			if(nRemove!=-1 && bWasHost)
 			{

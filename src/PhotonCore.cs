@@ -24,7 +24,7 @@ public class PhotonCore : Photon.MonoBehaviour
 
     private void Check_Photon_PlayerList()
     {
-        if ((int)XML_DB.g_lis_GV_I[50].nValue != 25) return;
+        if (XML_DB.g_lis_GV_I[50].nValue != 25) return;
         g_fTime2Refresh += Time.deltaTime;
         if (g_fTime2Refresh < 3) return;
         g_fTime2Refresh = 0;
@@ -59,9 +59,7 @@ public class PhotonCore : Photon.MonoBehaviour
         Check_Photon_PlayerList();
         g_str_Msg2 = string.Empty;
 
-        RoomInfo [] esk = PhotonNetwork.GetRoomList();
-            
-        foreach (var item in esk) 
+        foreach (var item in PhotonNetwork.GetRoomList()) 
         {
             g_str_Msg2 += item.playerCount + "/" + item.maxPlayers + "  " + item.name + "\n";
         }
@@ -163,19 +161,17 @@ public class PhotonCore : Photon.MonoBehaviour
         g_str_Msg0 += "Player connected " + newPlayer.ID + " " + newPlayer.name + "\n";
     }
 
-    public void OnPhotonPlayerDisconnected(PhotonPlayer newPlayer)
+    public void OnPhotonPlayerDisconnected(PhotonPlayer otherPlayer)
     {        
-        string sUID = "_" + newPlayer.ID + "_";
+        string sUID = "_" + otherPlayer.ID + "_";
 
         NetCoreWork.Member_Remove(sUID);
 
         NetCoreWork.g_b_ReqUpdate = true;
         
-        sUID = "_" + newPlayer.ID + "_";
-        
         NetCoreWork.Client_Quit(sUID);        
         
-        g_str_Msg0 += "Player disconnected " + newPlayer.ID + " " + newPlayer.name + "\n";
+        g_str_Msg0 += "Player disconnected " + otherPlayer.ID + " " + otherPlayer.name + "\n";
     }
 
 

@@ -280,7 +280,7 @@ public class PhotonWork : MonoBehaviour
                         NetCoreWork.g_lis_RoomMemeber[nTemp0].bUse = true;
 
 
-                        if (nTemp0 == 0 && (int)XML_DB.g_lis_GV_I[50].nValue != 25) 
+                        if (nTemp0 == 0 && XML_DB.g_lis_GV_I[50].nValue != 25) 
                         {
                             NetCoreWork.g_lis_RoomMemeber[nTemp0].nHost = 1;
                         }
@@ -309,7 +309,7 @@ public class PhotonWork : MonoBehaviour
                         
                         NetCoreWork.g_lis_RoomMemeber[nTemp0].nHost = int.Parse(x[1]);
                         
-                        if (nTemp0 == 0 && (int)XML_DB.g_lis_GV_I[50].nValue != 25)
+                        if (nTemp0 == 0 && XML_DB.g_lis_GV_I[50].nValue != 25)
                         {
                             NetCoreWork.g_lis_RoomMemeber[nTemp0].nHost = 1;
                         }

@@ -117,7 +117,7 @@ public class work_ggs : MonoBehaviour {
 	
 	public static int g_n_ReqFightNow;
 	
-	public static bool g_n_InitCreate;
+	public static bool g_b_InitCreate;
 	
 	
 	public static int g_nSelf_Car_Color = -1;
@@ -184,9 +184,9 @@ public class work_ggs : MonoBehaviour {
 		g_n_Battle_Finish = 0;
 		
 		
-		if( !g_n_InitCreate )
+		if( !g_b_InitCreate )
 		{
-			g_n_InitCreate = true;
+			g_b_InitCreate = true;
 			
 			g_lis_RoomMemeber = new List< clsRoomMember >();
 			
@@ -422,7 +422,7 @@ public class work_ggs : MonoBehaviour {
 	
 	void FightNow()
 	{
-		ES2.Save( 10 , (string)XML_DB.g_lis_BaseValue_S[108].sValue  );
+		ES2.Save( 10 , XML_DB.g_lis_BaseValue_S[108].sValue  );
 				
 		XML_DB.g_lis_Owner[0].nScene2Play = g_n_Sel_Scene;
 		XML_DB.g_lis_Owner[0].nCarSel = g_n_Sel_Car;
@@ -535,7 +535,7 @@ public class work_ggs : MonoBehaviour {
 	
 	public static void Reset()
 	{
-		//////////÷  Init  All Values //////////////
+		//////////  Init  All Values //////////////
 		for( int i=0 ; i<g_lis_RoomMemeber.Count; ++i )
 		{
 			g_lis_RoomMemeber[i].bReqUpdate = false;
