@@ -25,11 +25,11 @@ public class BodyClr : MonoBehaviour {
 	public void ChangeClr(int nColorID)
 	{
 		for (int j = 0; j < XML_DB.g_lis_cardetail.Count; j++) {
-			if ((int)(XML_DB.g_lis_cardetail [j].nT) == (int)(XML_DB.NODETYPE.COLOR_B)) {
-				if((int)(XML_DB.g_lis_cardetail [j].nLv) == nColorID)
+			if (XML_DB.g_lis_cardetail [j].nT == (int)(XML_DB.NODETYPE.COLOR_B)) {
+				if(XML_DB.g_lis_cardetail [j].nLv == nColorID)
 				{
 					string[] strTextSplit;
-					string line = (string)XML_DB.g_lis_cardetail [j].strContent;
+					string line = XML_DB.g_lis_cardetail [j].strContent;
 					strTextSplit = line.Split(new char[]{'_'});    
 					if(strTextSplit.Length >= 3)
 					{

@@ -42,7 +42,7 @@ public class CreateTraps : MonoBehaviour
 		if (!g_b_Allow || g_objs_Trap == null || g_objs_Trap.Length == 0) return;
 
 		int nMode = XML_DB.g_lis_GV_I[50].nValue;
-		bool bNet = nMode == 15 || nMode == 20 || nMode == 25;
+		bool bNet = nMode == (int)NetCoreWork.TCP_TYPE.BT || nMode == (int)NetCoreWork.TCP_TYPE.IP || nMode == 25;
 		if (bNet && NetCoreWork.g_n_Server != 1) return;
 
 		g_f_Time += Time.deltaTime;

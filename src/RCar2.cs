@@ -91,7 +91,7 @@ public class RCar2 : MonoBehaviour
 
 	public float Get_Race_Distance() { return g_Race_fAccDistance + g_Race_fRunLength; }
 
-	bool Is_Net_Mode() { return g_nGameMode == 15 || g_nGameMode == 20 || g_nGameMode == 25; }
+	bool Is_Net_Mode() { return g_nGameMode == (int)NetCoreWork.TCP_TYPE.BT || g_nGameMode == (int)NetCoreWork.TCP_TYPE.IP || g_nGameMode == 25; }
 
 	public void Set_Init_Rot(float _fRotY)
 	{
@@ -106,12 +106,12 @@ public class RCar2 : MonoBehaviour
 		else auS.Stop();
 	}
 
-	// the first value of a car part's level in the car detail table (engine km/h, turbo %, ...)
+	// value number _nIdx of a car part's level in the car detail table (engine km/h, turbo %, ...)
 	int Get_CarDetail_Value(int _nType, int _nLv, int _nIdx)
 	{
 		for (int j = 0; j < XML_DB.g_lis_cardetail.Count; j++)
 		{
-			if ((int)XML_DB.g_lis_cardetail[j].nT == _nType && (int)XML_DB.g_lis_cardetail[j].nLv == _nLv)
+			if (XML_DB.g_lis_cardetail[j].nT == _nType && XML_DB.g_lis_cardetail[j].nLv == _nLv)
 			{
 				string[] aV = ((string)XML_DB.g_lis_cardetail[j].strContent).Split('_');
 				int n;
@@ -124,11 +124,11 @@ public class RCar2 : MonoBehaviour
 	// the car's parts, colour and weapons take effect
 	public void Update_Inside_Property()
 	{
-		int nEngine = Get_CarDetail_Value(1, g_n_CS1_Engine, 0);
+		int nEngine = Get_CarDetail_Value((int)XML_DB.E_CarDetail_TYPE.Engine, g_n_CS1_Engine, 0);
 		if (nEngine > 0) g_CarCtrl.maxspeed = nEngine;
-		g_f_BoostRate = 1.3f + Get_CarDetail_Value(2, g_n_CS2_Turbo, 0) / 100f;
-		g_f_BoostAdd = 3 + Get_CarDetail_Value(2, g_n_CS2_Turbo, 1);
-		g_f_Accel = 40 + Get_CarDetail_Value(3, g_n_CS3_Gear, 0) / 10f;
+		g_f_BoostRate = 1.3f + Get_CarDetail_Value((int)XML_DB.E_CarDetail_TYPE.Turbo, g_n_CS2_Turbo, 0) / 100f;
+		g_f_BoostAdd = 3 + Get_CarDetail_Value((int)XML_DB.E_CarDetail_TYPE.Turbo, g_n_CS2_Turbo, 1);
+		g_f_Accel = 40 + Get_CarDetail_Value((int)XML_DB.E_CarDetail_TYPE.Gears, g_n_CS3_Gear, 0) / 10f;
 		g_f_SteerRate = 2 + g_n_CS4_Wheel * 0.25f;
 
 		foreach (BodyClr scp in GetComponentsInChildren<BodyClr>(true)) scp.ChangeClr(g_n_CS0_Color);
@@ -215,12 +215,12 @@ public class RCar2 : MonoBehaviour
 		case 2:
 			if (_P1 == 0)
 			{
-				if ((int)g_nItem_Gun <= 0) return;
+				if (g_nItem_Gun <= 0) return;
 				g_nItem_Gun--;
 			}
 			else
 			{
-				if ((int)g_nItem_Gun_S <= 0) return;
+				if (g_nItem_Gun_S <= 0) return;
 				g_nItem_Gun_S--;
 			}
 			g_n_GunSide = 1 - g_n_GunSide;
@@ -231,35 +231,35 @@ public class RCar2 : MonoBehaviour
 		case 3:
 			if (_P1 == 0)
 			{
-				if ((int)g_nItem_Missile <= 0) return;
+				if (g_nItem_Missile <= 0) return;
 				g_nItem_Missile--;
 			}
 			else if (_P1 == 1)
 			{
-				if ((int)g_nItem_Missile_AIR <= 0) return;
+				if (g_nItem_Missile_AIR <= 0) return;
 				g_nItem_Missile_AIR--;
 			}
 			else
 			{
-				if ((int)g_nItem_Missile_ZEUS <= 0) return;
+				if (g_nItem_Missile_ZEUS <= 0) return;
 				g_nItem_Missile_ZEUS--;
 			}
 			if (g_Script_Now_Missile) g_Script_Now_Missile.Fire_Start(g_nWD_L_Launcher, _P1);
 			if (Is_Net_Mode()) NetCoreWork.Send2O_CarShoot(3, g_nWD_L_Launcher, _P1, 0);
 			break;
 		case 4:
-			if ((int)g_nItem_Mine <= 0) return;
+			if (g_nItem_Mine <= 0) return;
 			g_nItem_Mine--;
 			if (g_Script_Now_Mine) g_Script_Now_Mine.Fire_Start();
 			if (Is_Net_Mode()) NetCoreWork.Send2O_CarShoot(4, 0, 0, 0);
 			break;
 		case 5:
-			if ((int)g_nItem_Speed <= 0) return;
+			if (g_nItem_Speed <= 0) return;
 			g_nItem_Speed--;
 			g_f_BoostTime = g_f_BoostAdd;
 			break;
 		case 12:
-			if ((int)g_nItem_Shield <= 0) return;
+			if (g_nItem_Shield <= 0) return;
 			g_nItem_Shield--;
 			ShieldUp_Enable();
 			if (Is_Net_Mode()) NetCoreWork.Send2O_CarShoot(12, 0, 0, 0);

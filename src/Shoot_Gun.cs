@@ -163,7 +163,7 @@ public class Shoot_Gun : MonoBehaviour
             else
                 tmp = Instantiate(gobj_Bullet_1, v3Pos, pointQuaternion1) as GameObject;
 
-            if ((int)XML_DB.g_lis_GV_I[13].nValue == 0)
+            if (XML_DB.g_lis_GV_I[13].nValue == 0)
             {
                 tmp.audio.Stop();
             }
@@ -230,7 +230,7 @@ public class Shoot_Gun : MonoBehaviour
                     tmp.transform.forward = transform.root.forward;
                     tmp.rigidbody.velocity = transform.root.forward * 300;
                 }
-                else if ((bool)gobj_Target)
+                else if (gobj_Target)
                 {
                     scp_Blt_0.g_obj_Target = gobj_Target;
                     Vector3 v3Dir = gobj_Target.transform.position + new Vector3(0, 0.5f, 0) - transform.position;
@@ -293,7 +293,7 @@ public class Shoot_Gun : MonoBehaviour
             else
                 tmp = Instantiate(gobj_Bullet_1, v3Pos, pointQuaternion1) as GameObject;
 
-            if ((int)XML_DB.g_lis_GV_I[13].nValue == 0)
+            if (XML_DB.g_lis_GV_I[13].nValue == 0)
             {
                 tmp.audio.Stop();
             }
@@ -307,7 +307,7 @@ public class Shoot_Gun : MonoBehaviour
 
             for (int nC = 0; nC < gDat_Battle.g_lis_gameobj.Count; nC++)
             {
-                if ((bool)gDat_Battle.g_lis_gameobj[nC])
+                if (gDat_Battle.g_lis_gameobj[nC])
                 {
                     bTarget = false;
                     string sName = gDat_Battle.g_lis_gameobj[nC].name;
@@ -359,7 +359,7 @@ public class Shoot_Gun : MonoBehaviour
                         tmp.transform.forward = transform.root.forward;
                         tmp.rigidbody.velocity = transform.root.forward * 300;
                     }
-                    else if ((bool)gobj_Target)
+                    else if (gobj_Target)
                     {
                         scp_Blt_0.g_obj_Target = gobj_Target;
                         Vector3 v3Dir = gobj_Target.transform.position + new Vector3(0, 0.5f, 0) - transform.position;

@@ -63,7 +63,7 @@ public class Shoot_Mine : MonoBehaviour {
                 Mine scpTemp = tmp.GetComponent<Mine>();
                 scpTemp.g_nDestoryPower = g_DestoryPower;
 
-                if ((int)XML_DB.g_lis_GV_I[13].nValue == 0)
+                if (XML_DB.g_lis_GV_I[13].nValue == 0)
                 {
                     tmp.audio.Stop();
                 }

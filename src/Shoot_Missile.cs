@@ -307,9 +307,9 @@ public class Shoot_Missile : MonoBehaviour
         scp.g_nDistance = g_lis_MissilePPT[nID].nDistance;
         scp.g_nDestoryPower = g_lis_MissilePPT[nID].nPower;
 
-        if ((bool)tmp)
+        if (tmp)
         {
-            if ((int)XML_DB.g_lis_GV_I[13].nValue == 0)
+            if (XML_DB.g_lis_GV_I[13].nValue == 0)
             {
                 tmp.audio.Stop();
             }

@@ -6,7 +6,7 @@ public class SndControl : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        if ((int)XML_DB.g_lis_GV_I[13].nValue == 1)
+        if (XML_DB.g_lis_GV_I[13].nValue == 1)
         {
             AudioSource auS = this.GetComponentInChildren<AudioSource>();
             auS.Play();
