@@ -18,7 +18,7 @@ public static partial class Levels
 	static readonly string RankRows = string.Join(" ", Enumerable.Range(184, 30).Select(n => "label" + n)) + " " +
 		string.Join(" ", Enumerable.Range(250, 10).Select(n => "image" + n));
 
-	// which container holds which elements (as far as the menu's jobs reach); the rest lie on the root
+	// which container holds which elements (as far as the menu's code uses them); the rest lie on the root
 	static readonly string[] MenuLayout = {
 		"container1: progressBar2",
 		"container2: button98 button4 button5 button6 button7 button9 button10 button62 button65 button70 button73 button88 button112 " +

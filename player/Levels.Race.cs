@@ -7,7 +7,7 @@ public static partial class Levels
 	static readonly string[] RaceNames = { "Track1", "Track2", "Track3", "Track4", "Track5", "Track6", "Track7", "Track8" };
 	const int MODELS = 6;		// weapon models (levels) a car carries
 
-	// which container holds which elements of the race screen (as far as the race's jobs reach); the rest lie on the root
+	// which container holds which elements of the race screen (as far as the race's code uses them); the rest lie on the root
 	// (the in-race shop, container7, lies over the pause menu, container3, which it makes passive)
 	static readonly string[] RaceLayout = {
 		"container1: image4 image5 image6 image7 image11 image12 image13 image14 image15 image16 image17 image18 image19 image20 " +
@@ -95,12 +95,12 @@ public static partial class Levels
 		Object("Sound", snd.transform, typeof(AudioSource)).GetComponent<AudioSource>().clip = new AudioClip();
 	}
 
-	static bool raceMade;
+	static bool racePrefabsMade;
 	// the prefab table's cars (PreFab/Car0..7, and their "s" forms for low quality) and weapons (PreFabWeap/...)
 	static void Race_Prefabs()
 	{
-		if (raceMade) return;
-		raceMade = true;
+		if (racePrefabsMade) return;
+		racePrefabsMade = true;
 		for (int n = 0; n < 8; n++)
 		{
 			int id = n;
@@ -108,9 +108,8 @@ public static partial class Levels
 			prefabs["PreFab/Car" + id + "s"] = () => Car("Car" + id + "s");
 		}
 		prefabs["PreFabWeap/BulletT2"] = () => new GameObject("BulletT2", typeof(Rigidbody), typeof(AudioSource), typeof(bullet));
-		foreach (string s in new[] { "G", "A", "Z" })
+		foreach (string kind in new[] { "G", "A", "Z" })
 		{
-			string kind = s;
 			prefabs["PreFabWeap/Missile_" + kind] = () =>
 			{
 				GameObject m = new GameObject("Missile_" + kind, typeof(Rigidbody), typeof(AudioSource), typeof(MeshRenderer), typeof(Missile));

@@ -2,11 +2,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The race (jobs 22-29): a track loaded with the selection the menu sets, driven through the race screen.
+// The race: a track loaded with the selection the menu sets, driven through the race screen.
 [Collection("game")]
 public class RaceTests : GameTest
 {
-	public static iGUICode_Scence0 Screen { get { return iGUICode_Scence0.getInstance(); } }
 	public static RCar2 Player { get { return Object.FindObjectsOfType<RCar2>().First(c => c.g_bPlayerControl); } }
 	public static RCar2[] Cars { get { return Object.FindObjectsOfType<RCar2>(); } }
 

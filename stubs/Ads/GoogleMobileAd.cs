@@ -1,6 +1,7 @@
 // Stand-in for Stan's Assets "Google Mobile Ad" plugin (GoogleMobileAd, GoogleMobileAdBanner, GADBannerSize).
 // No ad service here: an interstitial loads when asked, opens when shown and closes at once; a banner loads when
-// created (Show and Hide draw nothing). Events fire on the game's thread, inside the call that causes them.
+// created (Show and Hide draw nothing). Events fire on the game's thread: an interstitial's inside the call that
+// causes them, a banner's load at the start of the next frame.
 using System;
 using UnityEngine;
 

@@ -22,7 +22,6 @@ public class XMLInStream
 		foreach (XmlNode n in node.GetElementsByTagName(name)) each(new XMLInStream((XmlElement)n));
 		return this;
 	}
-	public XMLInStream Start(string name) { XmlElement e = node[name]; return e == null ? this : new XMLInStream(e); }
 	string Text(string name) { XmlElement e = node[name]; return e == null ? "" : e.InnerText; }
 	public XMLInStream Content(string name, out string value) { value = Text(name); return this; }
 	public XMLInStream Content(string name, out int value) { int.TryParse(Text(name), NumberStyles.Integer, CultureInfo.InvariantCulture, out value); return this; }

@@ -18,7 +18,7 @@ namespace Facebook
 		public FBResult(string error) { Error = error; }
 	}
 
-	public static partial class FB
+	public static class FB
 	{
 		public const string UserSetting = "ARMOREDCAR_FB_USER";
 

@@ -3,7 +3,7 @@
 // An HttpListener on 127.0.0.1; requests are routed by the file name at the end of the path (any directory, any
 // host, since the game's WWW stand-in maps every host here). It keeps what is posted in memory and answers in the
 // formats the game's code parses.
-// Form field names are those the game's base-value table is to carry (see Field).
+// Form field names are those of the game's base-value table, Resources/DB_BaseValue_S.xml (see Field).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

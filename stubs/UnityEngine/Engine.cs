@@ -85,7 +85,7 @@ namespace UnityEngine
 			Loopback.Pump();	// what the network links received, on the game's thread (Loopback.cs)
 			List<MonoBehaviour> live = Behaviours();
 			foreach (MonoBehaviour m in live)
-				if (!m.started && m.enabled && !m.destroyed && m.gameObject.activeInHierarchy) { m.started = true; object r = Invoke(m, "Start", null); if (r is IEnumerator) m.StartCoroutine((IEnumerator)r); }
+				if (!m.started && m.enabled && !m.destroyed && m.gameObject.activeInHierarchy) { m.started = true; Call(m, "Start"); }
 			foreach (MonoBehaviour m in live) if (Runs(m)) Call(m, "Update");
 			foreach (MonoBehaviour m in Behaviours())
 				if (m.gameObject.activeInHierarchy && !m.destroyed)
@@ -158,12 +158,6 @@ namespace UnityEngine
 			object r = mi.Invoke(m, mi.GetParameters().Length == 0 ? null : new[] { value });
 			if (r is IEnumerator) m.StartCoroutine((IEnumerator)r);
 			return true;
-		}
-		internal static object Invoke(MonoBehaviour m, string name, object value)
-		{
-			MethodInfo mi = Find(m.GetType(), name);
-			if (mi == null) return null;
-			return mi.Invoke(m, mi.GetParameters().Length == 0 ? null : new[] { value });
 		}
 	}
 

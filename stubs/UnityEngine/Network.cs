@@ -158,8 +158,7 @@ namespace UnityEngine
 
 		static void FromClient(LoopbackLink link, byte kind, object[] v)
 		{
-			NetworkPlayer sender;
-			if (!clients.TryGetValue(link, out sender)) return;
+			if (!clients.ContainsKey(link)) return;
 			if (kind == Bye) { link.Close(); ClientGone(link); return; }
 			if (kind != Call) return;
 			RPCMode mode = (RPCMode)(int)v[3];

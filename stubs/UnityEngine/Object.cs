@@ -33,15 +33,15 @@ namespace UnityEngine
 		}
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object o = Instantiate(original, null);
+			Object o = Instantiate(original);
 			GameObject go = o is Component ? ((Component)o).gameObject : o as GameObject;
 			if (go) { go.transform.position = position; go.transform.rotation = rotation; }
 			return o;
 		}
-		static Object Instantiate(Object original, Transform parent)
+		static Object Instantiate(Object original)
 		{
-			if (original is GameObject) return ((GameObject)original).Clone(parent);
-			if (original is Component) { Component c = (Component)original; return c.gameObject.Clone(parent).GetComponent(c.GetType()); }
+			if (original is GameObject) return ((GameObject)original).Clone();
+			if (original is Component) { Component c = (Component)original; return c.gameObject.Clone().GetComponent(c.GetType()); }
 			return original;
 		}
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
@@ -159,14 +159,13 @@ namespace UnityEngine
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 
 		// a copy of this object, its children and their components, with the public and private fields of the components copied
-		internal GameObject Clone(Transform parent)
+		internal GameObject Clone()
 		{
 			var map = new Dictionary<object, object>();
 			GameObject copy = CloneTree(map);
 			foreach (var pair in map.ToList())
 				if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
-			if (parent != null) copy.transform.parent = parent;
-			copy.name = name + (parent == null ? "(Clone)" : "");
+			copy.name = name + "(Clone)";
 			foreach (GameObject g in copy.transform.SelfAndChildren().ToList()) g.WakeUp();
 			return copy;
 		}

@@ -1,5 +1,5 @@
 // Stand-in for Unity's runtime services: Time, Debug, Application, PlayerPrefs, Resources, TextAsset, Texture2D,
-// Input, Screen and the attributes the scripts carry. Settings come from environment variables (see README).
+// the GUIStyle the iGUI elements carry and the HideInInspector attribute. Settings come from environment variables (see README).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,10 +14,9 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float deltaTime { get { return step * timeScale; } }
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
-		internal static void Advance() { time += deltaTime; realtimeSinceStartup += step; frameCount++; }
-		internal static void Reset() { time = 0; realtimeSinceStartup = 0; frameCount = 0; timeScale = 1; }
+		internal static void Advance() { time += deltaTime; frameCount++; }
+		internal static void Reset() { time = 0; frameCount = 0; timeScale = 1; }
 	}
 
 	public static partial class Debug
@@ -40,7 +39,6 @@ namespace UnityEngine
 		/// <summary>The last URL the game opened (a store link, a page); the player reports it.</summary>
 		public static string lastOpenedURL;
 		public static bool quitRequested;
-		public static event Action<string> URLOpened;
 
 		public static string persistentDataPath
 		{
@@ -55,7 +53,7 @@ namespace UnityEngine
 		public static void LoadLevel(int index) { Engine.pendingLevel = index; }
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
 		public static AsyncOperation LoadLevelAsync(int index) { LoadLevel(index); return new AsyncOperation { frame = Time.frameCount }; }
-		public static void OpenURL(string url) { lastOpenedURL = url; if (URLOpened != null) URLOpened(url); }
+		public static void OpenURL(string url) { lastOpenedURL = url; }
 		public static void Quit() { quitRequested = true; }
 		public static void CaptureScreenshot(string file)
 		{
@@ -158,10 +156,6 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-}
-
-namespace UnityEngine
-{
 	public enum ScaleMode { ScaleToFit }
 	public enum TextAnchor { UpperCenter, MiddleLeft, MiddleCenter, MiddleRight }
 	public partial class GUIStyleState { public Texture2D background; }

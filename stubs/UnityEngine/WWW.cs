@@ -35,7 +35,7 @@ namespace UnityEngine
 		readonly Task<Result> task;
 		public string url { get; private set; }
 
-		public WWW(string url) : this(url, (WWWForm)null) { }
+		public WWW(string url) : this(url, null) { }
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;

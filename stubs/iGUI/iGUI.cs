@@ -80,13 +80,12 @@ namespace iGUI
 		/// <summary>Makes the elements a screen's code component names (its iGUI-typed fields) under this root and binds them.</summary>
 		public static iGUIRoot Bind(MonoBehaviour code)
 		{
-			iGUIRoot root = null;
 			var fields = code.GetType().GetFields(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
 				.Where(f => typeof(iGUIElement).IsAssignableFrom(f.FieldType)).ToList();
 			FieldInfo rootField = fields.FirstOrDefault(f => f.FieldType == typeof(iGUIRoot));
 			GameObject go = new GameObject(rootField != null ? rootField.Name : "root");
 			go.transform.parent = code.transform;
-			root = go.AddComponent<iGUIRoot>();
+			iGUIRoot root = go.AddComponent<iGUIRoot>();
 			root.code = code;
 			root.root = root;
 			foreach (FieldInfo f in fields)
